@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class BreakForce : MonoBehaviour {
+	
+	void OnJointBreak( float breakForce )
+	{
+		transform.rigidbody.useGravity = true;
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class CFX_AutodestructWhenNoChildren : MonoBehaviour {
+
+	
+	void Update () {
+		// Checked every frame, so an object that starts with no children is destroyed on its first
+		// Update.
+		if (transform.childCount == 0) {
+			GameObject.Destroy(gameObject);
+		}
+	}
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class CFX_Demo_RotateCamera : MonoBehaviour {
+	/// <summary>
+	/// Static, so one switch pauses or resumes every rotating camera at once.
+	/// </summary>
+	public static bool rotating = true;	
+	public Transform rotationCenter;
+	public float speed = 30;
+	
+	void Update() {
+		if(rotating) {
+			// Turns speed degrees per second around world up; rotationCenter must be assigned.
+			transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+		}
+	}
+	
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+public class TotalCoin : MonoBehaviour {
+	public Texture2D[] numbers;
+	public GameObject[] coinArr1 = new GameObject[10];
+	public string[] coinArray = new string[10];
+	public GameObject totalCoinObject;
+	private int totalDigits = 7;
+	
+	// Use this for initialization
+	void Awake () {
+	}
+	void Start() {
+		totalCoinObject = GameObject.FindGameObjectWithTag("MainMenuCoins");
+		for(int i = 0 ; i < totalDigits ; i++)
+		{
+			coinArr1[i].guiTexture.texture = numbers[i];
+			coinArr1[i].guiTexture.texture = numbers[0];
+		}
+	}
+	
+	public void LateUpdate () {
+		// Every slot is hidden first so unused slots stay blank.
+		for(int i = 0 ; i < totalDigits ; i++){
+			coinArr1[i].guiTexture.enabled = false;
+		}
+		
+		string _str = PlayerPrefs.GetInt("totalCoins").ToString();
+		int _length = _str.Length;
+		if(_length != 1)
+		{
+			for(int i = 0 ; i < _length && i < totalDigits; i++)
+			{
+				// Digits are read right to left, so slot 0 holds the ones digit: a total of 305
+				// puts 5, 0 and 3 in slots 0, 1 and 2.
+				coinArray[i] = _str.Substring(_length-i-1,1);
+				coinArr1[i].guiTexture.texture = numbers[int.Parse(coinArray[i])];
+				coinArr1[i].guiTexture.enabled = true;
+			
+			}
+		}
+	}
+}
