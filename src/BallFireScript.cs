@@ -436,8 +436,8 @@ public class BallFireScript : MonoBehaviour
 				GameController.NormalFire=true;
 				Fireball=Instantiate(ball[0], FirePoint.transform.position, FirePoint.transform.rotation) as Transform;
 
-				//star power normal or star 2
-				Fireball.GetComponent<fireBallScript>().bALL_TYPE=(!GameController.isStarPowerBall_2)?BALL_TYPE.STAR_POWER_BALL:BALL_TYPE.STAR_POWER_2BALL;
+				//normal or star power 2
+				Fireball.GetComponent<fireBallScript>().bALL_TYPE=(!GameController.isStarPowerBall_2)?BALL_TYPE.NORMAL:BALL_TYPE.STAR_POWER_2BALL;
 				Fireball.renderer.material=transform.renderer.material;
 				Fireball.GetComponent<fireBallScript>().NormalImpactExplosion=NormalImpactEffect;
 
@@ -460,7 +460,7 @@ public class BallFireScript : MonoBehaviour
 					Fireball.GetComponent<TrailRenderer>().material=HomingEffectmat;
 					Fireball.GetComponent<TrailRenderer>().enabled=true;
 					Fireball.GetComponent<fireBallScript>().checkForCameraCollider=true;
-					Fireball.GetComponent<fireBallScript>().bALL_TYPE=(GameController.heatSeekingPower)?BALL_TYPE.HEATSEEKING:BALL_TYPE.DOUBLEHEATSEEK;
+					Fireball.GetComponent<fireBallScript>().bALL_TYPE=(GameController.heatSeekingPower)?BALL_TYPE.HEAT_SEEKER_1BALL:BALL_TYPE.HEAT_SEEKER_2BALL;
 				}
 			}
 		  

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using MySound;
+using static MySound;
 
 /// <summary>
 /// Full-screen loading overlay drawn from OnGUI while the static loading flag is set; the static
@@ -230,8 +230,8 @@ public class Loading_Script : MonoBehaviour
 		}
 		// The sound clip cache is replaced with an empty array of the same size, dropping clip
 		// references from the previous scene.
-		MySoundScript.SoundClip = null;
-		MySoundScript.SoundClip = new AudioClip[MySoundScript.totalSounds];
+		MySound.SoundClip = null;
+		MySound.SoundClip = new AudioClip[MySound.totalSounds];
 	}
 
 	/// <summary>
@@ -253,8 +253,8 @@ public class Loading_Script : MonoBehaviour
 		catch(System.Exception e){
 			Debug.Log("Exception at Loading Script chartBoost" + e);
 		}
-		MySoundScript.SoundClip = null;
-		MySoundScript.SoundClip = new AudioClip[MySoundScript.totalSounds];
+		MySound.SoundClip = null;
+		MySound.SoundClip = new AudioClip[MySound.totalSounds];
 	}
 
 	/// <summary>
@@ -275,8 +275,8 @@ public class Loading_Script : MonoBehaviour
 		catch(System.Exception e){
 			Debug.Log("Exception at Loading Script chartBoost" + e);
 		}
-		MySoundScript.SoundClip = null;
-		MySoundScript.SoundClip = new AudioClip[MySoundScript.totalSounds];
+		MySound.SoundClip = null;
+		MySound.SoundClip = new AudioClip[MySound.totalSounds];
 	}
 
 	/// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using MySound;
+using static MySound;
 
 /// <summary>
 /// Scales a health bar from the per-chapter hit count saved in PlayerPrefs and unlocks that
@@ -43,26 +43,26 @@ public class MonsterHealth : MonoBehaviour {
 			setProgressBarScale();
 		// isDestroy, set at the start of DestroyMonster, keeps the popup and unlock from firing
 		// again on later ticks.
-		if(!isDestroy && hits >= totalHits && !Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONKEY_SKIN + MonsterId)) {
+		if(!isDestroy && hits >= totalHits && !Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_MONKEY_SKIN + MonsterId - 1)) {
 			switch(MonsterId) {
 			case 1:
-				GameObject.Find("popup - Monkey").GetComponent<ChestPopup_Monkey>().enabled = true;
+				GameObject.Find("popup - Monkey").GetComponent<ChestPopup_Bear>().enabled = true;
 				break;
 			case 2:
 				GameObject.Find("popup - SnowHunter").GetComponent<ChestPopup_Bear>().enabled = true;
 				break;
 			case 3:
-				GameObject.Find("popup - Scorpion").GetComponent<ChestPopup_Scorpion>().enabled = true;
+				GameObject.Find("popup - Scorpion").GetComponent<ChestPopup_Bear>().enabled = true;
 				break;
 			case 4:
-				GameObject.Find("popup - Octopus").GetComponent<ChestPopup_Octopus>().enabled = true;
+				GameObject.Find("popup - Octopus").GetComponent<ChestPopup_Bear>().enabled = true;
 				break;
 			case 5:
-				GameObject.Find("popup - DragonSlayer").GetComponent<ChestPopup_Dragon>().enabled = true;
+				GameObject.Find("popup - DragonSlayer").GetComponent<ChestPopup_Bear>().enabled = true;
 				break;
 			}
 			PlayerPrefs.SetInt("MonsterSkin_"+MonsterId, 1);
-			Achievement.SharedInstance.UnLock(ACHIEVEMENTS.MONKEY_SKIN + MonsterId);
+			Achievement.SharedInstance.UnLock(ACHIEVEMENTS.MONSTER_MONKEY_SKIN + MonsterId - 1);
 			StartCoroutine(DestroyMonster());
 		}
 	}

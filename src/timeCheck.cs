@@ -51,7 +51,7 @@ public class timeCheck : MonoBehaviour {
 	void FixedUpdate () {
 		// The bonus checks use up stored counts, so they are paused during this screen, during
 		// loading and while a chest popup is open.
-		if(GameManager.currentScreen!=Screens.GAME_PLAY_SCREEN2 && !Loading_Script.loading && !GameController.isChestPopupEnable)
+		if(GameManager.currentScreen!=GameManager.GAME_SCREEN.IN_GAME && !Loading_Script.loading && !GameController.isChestPopupEnable)
 		{
 			checkForFortuneBonus();
 		}

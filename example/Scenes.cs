@@ -1,0 +1,42 @@
+// The scenes, built as Unity's scene files would hold them: only the objects the scripts look up
+// by name or tag, with the project's components and the clips, colliders and bodies they use.
+using UnityEngine;
+
+public static partial class Scenes
+{
+	/// <summary>A new object in the scene, under the parent if one is given.</summary>
+	public static GameObject Make(string name, Transform parent = null, string tag = null)
+	{
+		GameObject go = new GameObject(name);
+		if (tag != null) go.tag = tag;
+		if (parent != null) go.transform.parent = parent;
+		return go;
+	}
+
+	/// <summary>Scene 0: the kept "GameManager" object and the menu's camera.</summary>
+	public static void Menu()
+	{
+		GameObject manager = Make("GameManager");
+		manager.AddComponent<AudioSource>();
+		manager.AddComponent<MySound>();
+		manager.AddComponent<GameManager>();
+		manager.AddComponent<Loading_Script>().messageSkin = new GUISkin();
+		manager.AddComponent<Achievement>();
+		manager.AddComponent<timeCheck>();
+		manager.AddComponent<ApplicationManager>();
+		MainCamera();
+	}
+
+	/// <summary>The scene's camera, tagged MainCamera, with the music's audio source.</summary>
+	public static GameObject MainCamera()
+	{
+		GameObject camera = Make("Main Camera", null, "MainCamera");
+		camera.AddComponent<Camera>();
+		camera.AddComponent<AudioSource>().loop = true;
+		return camera;
+	}
+
+	public static void LevelSelection() { MainCamera(); }
+	public static void Level() { MainCamera(); }
+	public static void Valut() { MainCamera(); }
+}

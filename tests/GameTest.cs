@@ -1,0 +1,65 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test plays a fresh game through the host: the game's and plug-ins' statics as at a new
+/// start, PlayerPrefs in a file of its own, and the log collected.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string prefsPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".prefs");
+	readonly StringBuilder output = new StringBuilder();
+
+	protected GameTest()
+	{
+		foreach (Assembly assembly in new[] { typeof(GameManager).Assembly, typeof(GoogleIAB).Assembly })
+			foreach (Type type in assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+				ResetStatics(type);
+		Engine.Log = line => output.AppendLine(line);
+		UnityEngine.Random.InitState(7);
+	}
+
+	static void ResetStatics(Type type)
+	{
+		foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if (!field.IsLiteral && !field.IsInitOnly)
+				field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+		type.TypeInitializer?.Invoke(null, null);
+	}
+
+	/// <summary>Starts the game as the host does, with the prefs file as it stands.</summary>
+	protected string StartGame()
+	{
+		int from = output.Length;
+		Host.Start(prefsPath);
+		return output.ToString(from, output.Length - from);
+	}
+
+	/// <summary>Runs host commands and returns what they printed.</summary>
+	protected string Run(params string[] commands)
+	{
+		int from = output.Length;
+		foreach (string command in commands) Host.Execute(command);
+		return output.ToString(from, output.Length - from);
+	}
+
+	protected string Log { get { return output.ToString(); } }
+
+	/// <summary>Writes saved progress before the start, as a previous run would have left it.</summary>
+	protected void SavePrefs(params (string key, object value)[] values)
+	{
+		File.AppendAllLines(prefsPath, values.Select(v => v.key + "\t" + (v.value is int ? "i" : v.value is float ? "f" : "s") + "\t" + v.value));
+	}
+
+	public void Dispose()
+	{
+		if (File.Exists(prefsPath)) File.Delete(prefsPath);
+	}
+}
