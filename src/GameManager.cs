@@ -957,7 +957,27 @@ public class GameManager : MonoBehaviour
 			PlayerPrefs.SetInt("CubeStats", 1);
 		}
 		VungleAndroid.init("YOUR_VUNGLE_APP_ID");
+		// The store's answers reach GameManager through the plug-in's events. A menu load runs
+		// Start again on a copy of GameManager, so each handler is taken off before it is put on
+		// and stays subscribed once.
+		GoogleIAB.billingSupportedEvent -= GameManager.billingSupportedEvent;
+		GoogleIAB.billingSupportedEvent += GameManager.billingSupportedEvent;
+		GoogleIAB.purchaseSucceededEvent -= GameManager.InAppSuccessEvent;
+		GoogleIAB.purchaseSucceededEvent += GameManager.InAppSuccessEvent;
+		GoogleIAB.purchaseFailedEvent -= GameManager.purchaseFailedEvent;
+		GoogleIAB.purchaseFailedEvent += GameManager.purchaseFailedEvent;
 		GoogleIAB.init("YOUR_GOOGLE_PLAY_PUBLIC_KEY");
+	}
+
+	private static void billingSupportedEvent(bool supported)
+	{
+		GameManager.isBillingSupported = supported;
+		GameManager.isSubscriptionsSupported = supported;
+	}
+
+	private static void purchaseFailedEvent(string error)
+	{
+		GameManager.PurchaseFailed = true;
 	}
 
 	/// <summary>
@@ -1881,8 +1901,8 @@ public class GameManager : MonoBehaviour
 			this.starButtonAnim.UpdateStarButtonAnimation(63.3f, 692.73004f);
 			this.starWhiteAnim.UpdateStarsAnimation(137f, 602.33997f);
 			// The OK button sits higher when tex_Logo is loaded. It is ignored while the
-			// achievement scroll is still visible (opacity 0.1 or more).
-			if ((GUI.Button((!(this.tex_Logo == null)) ? new Rect(245.8f, 593.7f, 147f, 98f) : new Rect(245.8f, 744.53f, 147f, 98f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed) && Achievement.SharedInstance.Scroll.opacity < 0.1f)
+			// achievement unlock notice is still showing.
+			if ((GUI.Button((!(this.tex_Logo == null)) ? new Rect(245.8f, 593.7f, 147f, 98f) : new Rect(245.8f, 744.53f, 147f, 98f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed) && !Achievement.SharedInstance.showAchievement)
 			{
 				GameManager.isBackKeyPressed = false;
 				MySound.playSound(MySound.SOUND_CLIP.backButtonClicked, base.transform.audio);

@@ -185,6 +185,15 @@ namespace UnityEngine
 			return (p - Abs(half), p + Abs(half));
 		}
 		internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
+		/// <summary>The ray against this collider alone, whatever lies in front of it.</summary>
+		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			float? t = Physics.Enter(ray, Box());
+			if (!enabled || !t.HasValue || t.Value > maxDistance) return false;
+			hitInfo = new RaycastHit { collider = this, distance = t.Value, point = ray.GetPoint(t.Value) };
+			return true;
+		}
 	}
 	public class BoxCollider : Collider
 	{
@@ -234,7 +243,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		const int DefaultRaycastLayers = ~(1 << 2);
+		public const int DefaultRaycastLayers = ~(1 << 2);
 
 		static IEnumerable<Collider> Colliders(int layerMask)
 		{
@@ -246,14 +255,7 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
 		{
-			hitInfo = new RaycastHit { distance = Mathf.Infinity };
-			foreach (Collider c in Colliders(layerMask))
-			{
-				if (c.isTrigger) continue;
-				float? t = Enter(ray, c.Box());
-				if (t.HasValue && t.Value <= distance && t.Value < hitInfo.distance)
-					hitInfo = new RaycastHit { collider = c, distance = t.Value, point = ray.GetPoint(t.Value) };
-			}
+			hitInfo = Hits(ray, distance, layerMask).OrderBy(h => h.distance).FirstOrDefault();
 			return hitInfo.collider != null;
 		}
 
@@ -262,8 +264,25 @@ namespace UnityEngine
 			return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask);
 		}
 
+		/// <summary>Every collider the ray enters within the distance, in no particular order.</summary>
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask)
+		{
+			return Hits(new Ray(origin, direction), distance, layerMask).ToArray();
+		}
+
+		static IEnumerable<RaycastHit> Hits(Ray ray, float distance, int layerMask)
+		{
+			foreach (Collider c in Colliders(layerMask))
+			{
+				if (c.isTrigger) continue;
+				float? t = Enter(ray, c.Box());
+				if (t.HasValue && t.Value <= distance)
+					yield return new RaycastHit { collider = c, distance = t.Value, point = ray.GetPoint(t.Value) };
+			}
+		}
+
 		/// <summary>Slab test: the distance at which the ray enters the box, if it does.</summary>
-		static float? Enter(Ray ray, (Vector3 min, Vector3 max) box)
+		internal static float? Enter(Ray ray, (Vector3 min, Vector3 max) box)
 		{
 			float near = 0, far = float.MaxValue;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
