@@ -5,5 +5,11 @@ public static partial class Prefabs
 {
 	public static void Register()
 	{
+		RegisterMenuPrefabs();
+		RegisterShopPrefabs();
+		RegisterLevelPrefabs();
 	}
+	static partial void RegisterMenuPrefabs();
+	static partial void RegisterShopPrefabs();
+	static partial void RegisterLevelPrefabs();
 }

@@ -36,7 +36,11 @@ public static partial class Scenes
 		return camera;
 	}
 
-	public static void LevelSelection() { MainCamera(); }
-	public static void Level() { MainCamera(); }
-	public static void Valut() { MainCamera(); }
+	// Each scene is built in a file of its own.
+	public static void LevelSelection() { LevelSelectionScene(); }
+	public static void Level() { LevelScene(); }
+	public static void Valut() { ValutScene(); }
+	static partial void LevelSelectionScene();
+	static partial void LevelScene();
+	static partial void ValutScene();
 }
