@@ -31,7 +31,14 @@ public abstract class GameTest : IDisposable
 		foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 			if (!field.IsLiteral && !field.IsInitOnly)
 				field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-		type.TypeInitializer?.Invoke(null, null);
+		if (type.TypeInitializer == null) return;
+		// Invoking the type initializer by reflection does nothing once it has run, so a call
+		// to it is emitted instead.
+		var rerun = new System.Reflection.Emit.DynamicMethod("cctor", null, null, type, true);
+		System.Reflection.Emit.ILGenerator il = rerun.GetILGenerator();
+		il.Emit(System.Reflection.Emit.OpCodes.Call, type.TypeInitializer);
+		il.Emit(System.Reflection.Emit.OpCodes.Ret);
+		rerun.Invoke(null, null);
 	}
 
 	/// <summary>Starts the game as the host does, with the prefs file as it stands.</summary>
