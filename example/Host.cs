@@ -82,6 +82,16 @@ public static class Host
 				foreach (var pair in PlayerPrefs.All)
 					Engine.Log("  " + pair.Key + " = " + Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
 				return;
+			case "background":
+				if (words.Length != 1) break;
+				Engine.Pause(true);
+				Engine.Run(Settle);
+				return;
+			case "foreground":
+				if (words.Length != 1) break;
+				Engine.Pause(false);
+				Engine.Run(Settle);
+				return;
 			case "quit":
 				if (words.Length != 1) break;
 				Application.Quit();
@@ -92,9 +102,9 @@ public static class Host
 
 	static bool Point(string[] words, out float x, out float y)
 	{
-		y = 0;
-		return words.Length == 3 & float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-			& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
+		x = y = 0;
+		return words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+			&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
 	}
 
 	/// <summary>The flying ball strikes the named object: the ball comes to rest against it and both get the collision.</summary>

@@ -19,7 +19,7 @@ public static partial class Scenes
 		GameObject manager = Make("GameManager");
 		manager.AddComponent<AudioSource>();
 		manager.AddComponent<MySound>();
-		manager.AddComponent<GameManager>();
+		manager.AddComponent<GameManager>().MsgStyle = new GUISkin();
 		manager.AddComponent<Loading_Script>().messageSkin = new GUISkin();
 		manager.AddComponent<Achievement>();
 		manager.AddComponent<timeCheck>();
