@@ -313,7 +313,7 @@ namespace UnityEngine
 		static void SendAll(string message)
 		{
 			foreach (MonoBehaviour mb in Running())
-				if (mb.isActiveAndEnabled && mb.Has(message)) mb.Send(message);
+				if (mb.started && mb.isActiveAndEnabled && mb.Has(message)) mb.Send(message);
 		}
 
 		/// <summary>Runs one frame: Start, FixedUpdate and physics, Update, coroutines, LateUpdate, OnGUI, destroys, a scene load.</summary>
@@ -335,8 +335,9 @@ namespace UnityEngine
 			RunCoroutines();
 			SendAll("LateUpdate");
 			GUI.BeginPass();
+			// A script made during this frame waits for its Start, at the next frame, as in Unity.
 			foreach (MonoBehaviour mb in Running().Where(m => m.Has("OnGUI")).OrderBy(m => m.guiDepth))
-				if (mb.isActiveAndEnabled)
+				if (mb.started && mb.isActiveAndEnabled)
 				{
 					GUI.BeginScript();
 					mb.Send("OnGUI");
@@ -430,6 +431,14 @@ namespace UnityEngine
 					if (trigger) mb.Send("OnTriggerEnter", other.collider);
 					else mb.Send(message, collision);
 				}
+		}
+
+		/// <summary>The app goes to the background (true) or comes back: OnApplicationPause, PlayerPrefs written when pausing, OnApplicationFocus.</summary>
+		public static void Pause(bool paused)
+		{
+			Broadcast("OnApplicationPause", paused);
+			if (paused) PlayerPrefs.Save();
+			Broadcast("OnApplicationFocus", !paused);
 		}
 
 		/// <summary>Sends a message to every running script, e.g. OnApplicationPause(true) when the phone goes to the background.</summary>
