@@ -34,6 +34,7 @@ namespace UnityEngine
 		public void SetTexture(string propertyName, Texture texture) { mainTexture = texture; }
 		public void SetTextureScale(string propertyName, Vector2 scale) { mainTextureScale = scale; }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { mainTextureOffset = offset; }
+		internal Material Copy() { return (Material)MemberwiseClone(); }
 	}
 	/// <summary>A blank clip lasts one second unless the host gives it a length.</summary>
 	public class AudioClip : Object
@@ -50,9 +51,16 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material = new Material();
+		Material shared = new Material();
+		[RuntimeOnly] bool ownCopy;
+		/// <summary>This renderer's own material: the first use copies the shared one (a prefab's, say), so changes stay here.</summary>
+		public Material material
+		{
+			get { if (!ownCopy && shared != null) { shared = shared.Copy(); ownCopy = true; } return shared; }
+			set { shared = value; ownCopy = false; }
+		}
 		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material sharedMaterial { get { return shared; } set { shared = value; ownCopy = false; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer

@@ -113,7 +113,7 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image) { Note("texture", Name(image), position); }
 		public static void Label(Rect position, string text) { Note("label", text, position); }
-		public static void Label(Rect position, string text, GUIStyle style) { Note("label", text, position); }
+		public static void Label(Rect position, string text, GUIStyle style) { Note("label", Content(text, style), position); }
 		public static void Label(Rect position, Texture image) { Note("texture", Name(image), position); }
 		public static void Label(Rect position, Texture image, GUIStyle style) { Note("texture", Name(image), position); }
 		public static bool Button(Rect position, string text) { return Hit(Note("button", text, position)); }
