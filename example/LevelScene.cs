@@ -53,10 +53,15 @@ public static partial class Scenes
 		behind.transform.localScale = new Vector3(80, 40, 1);
 		behind.AddComponent<BoxCollider>().isTrigger = true;
 
+		// The nuke ball appears here, high over the stack, and drops onto it.
+		Make("NuclearExplosionPoint").transform.position = new Vector3(0, 20, -25);
+
 		Monster();
 		Prop(level);
 		if (level == 1)
 			TutorialObjects(cannon);
+		if (level == 2)
+			BallTutorialObjects();
 	}
 
 	/// <summary>The prince cube: aims, fires, keeps the score and shows the end screens.</summary>
@@ -270,6 +275,31 @@ public static partial class Scenes
 			tutorial.Arrows[i] = new Texture2D { name = "Tutorial/arrow_" + i };
 		tutorial.Maincube = cannon.transform;
 		tutorial.BlackBG = backdrop.transform;
+	}
+
+	/// <summary>
+	/// Level 2's power-up ball tutorial: its dark backdrop "TutorialBg", the hand, the captions'
+	/// skin, the arrows and a lock over each ring ball past the free shot (the lock of step i lies
+	/// over the i-th ring ball).
+	/// </summary>
+	static void BallTutorialObjects()
+	{
+		Make("TutorialBg").AddComponent<MeshRenderer>().enabled = false;
+		Tutorial_Balls tutorial = Make("Tutorial_Balls").AddComponent<Tutorial_Balls>();
+		tutorial.Tex_Hand = new Texture2D { name = "Tutorial/hand" };
+		tutorial.Tex_Hand_tap = new Texture2D { name = "Tutorial/hand_tap" };
+		tutorial.MsgStyle = new GUISkin();
+		tutorial.Arrows = new Texture2D[8];
+		for (int i = 1; i < 8; i++)
+			tutorial.Arrows[i] = new Texture2D { name = "Tutorial/arrow_" + i };
+		string[] balls = { "Explosive_", "HeatSeak_", "RapidFireShots2_", "StarPower2Shots_", "RapidFire_", "DoubleHeatSeek_", "Nuclear_" };
+		tutorial.BallsLock = new Transform[9];
+		for (int i = 2; i < 9; i++)
+		{
+			GameObject ballLock = Part(balls[i - 2] + "Lock", GameObject.Find(balls[i - 2]).transform);
+			ballLock.AddComponent<MeshRenderer>();
+			tutorial.BallsLock[i] = ballLock.transform;
+		}
 	}
 
 	/// <summary>A child at its parent's place, as a part of the parent's prefab.</summary>

@@ -143,10 +143,15 @@ namespace UnityEngine
 
 	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
-	/// <summary>No simulation: a body moves by its velocity, slowed by its drag, and sleeps once it stops.</summary>
+	/// <summary>No simulation: a body moves by its velocity, slowed by its drag, and sleeps once it has stopped for a moment.</summary>
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
+		// Motion is not copied by Instantiate: a clone starts at rest.
+		[RuntimeOnly] public Vector3 velocity, angularVelocity;
+		// As in PhysX, a body sleeps after 0.4 s at rest; until then a move of its transform keeps it awake.
+		const float SleepDelay = 0.4f;
+		[RuntimeOnly] float restTime;
+		[RuntimeOnly] Vector3 restPosition;
 		public float mass = 1, drag, angularDrag = 0.05f;
 		public bool isKinematic, useGravity = true, freezeRotation;
 
@@ -154,6 +159,7 @@ namespace UnityEngine
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
+			restTime = 0;
 			switch (mode)
 			{
 				case ForceMode.Force: velocity += force / mass * Time.fixedDeltaTime; break;
@@ -171,12 +177,19 @@ namespace UnityEngine
 			Vector3 direction = distance > 0 ? away / distance : Vector3.up;
 			AddForce((direction + Vector3.up * upwardsModifier).normalized * force * (1 - distance / radius));
 		}
-		public bool IsSleeping() { return velocity == Vector3.zero; }
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { }
+		public bool IsSleeping() { return velocity == Vector3.zero && restTime >= SleepDelay; }
+		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; restTime = SleepDelay; }
+		public void WakeUp() { restTime = 0; }
 		internal void Step(float dt)
 		{
-			if (isKinematic || velocity == Vector3.zero) return;
+			if (isKinematic) return;
+			if (velocity == Vector3.zero)
+			{
+				if (restTime < SleepDelay) restTime = transform.position == restPosition ? restTime + dt : 0;
+				restPosition = transform.position;
+				return;
+			}
+			restTime = 0;
 			transform.position += velocity * dt;
 			velocity *= Math.Max(0, 1 - drag * dt);
 			if (velocity.magnitude < 0.05f) velocity = Vector3.zero;
