@@ -273,7 +273,6 @@ public class BallFireScript : MonoBehaviour
 		if(Tutorial_Balls.showBallTutorial && Tutorial_Balls.ballUsedCount<=1)
 		{
 			PlayerPrefs.SetInt("ballUsedCount_2",-1);
-			Tutorial_Balls.showBallTutorial=false;	
 		}
 		if(Tutorial_Balls.showBallTutorial)
 		{
