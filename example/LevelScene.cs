@@ -81,10 +81,11 @@ public static partial class Scenes
 		animation.AddClip(new AnimationClip("change1", 1f), "change1");
 		animation.AddClip(new AnimationClip("change2", 1f), "change2");
 
-		// The barrel runs along the cube's local up; the fire point looks along it.
+		// The barrel runs along the cube's local down, so an aim of 80 degrees (where the first drag
+		// holds the starting 280) looks level at the stack; the fire point looks along it.
 		GameObject firepoint = Part("firepoint", cannon.transform);
-		firepoint.transform.localPosition = new Vector3(0, 1, 0);
-		firepoint.transform.localEulerAngles = new Vector3(-90, 0, 0);
+		firepoint.transform.localPosition = new Vector3(0, -1, 0);
+		firepoint.transform.localEulerAngles = new Vector3(90, 0, 0);
 		GameObject ball = Part("Ball", cannon.transform);
 		ball.transform.localPosition = new Vector3(0, 0.6f, 0);
 		ball.AddComponent<MeshRenderer>();

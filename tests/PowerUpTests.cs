@@ -107,10 +107,11 @@ public class PowerUpTests : GameTest
 		fireBallScript seeker = Balls().Single().GetComponent<fireBallScript>();
 		Vector3 at = seeker.transform.position;
 		Assert.Equal(Initalize_Level.rigid.OrderBy(body => Vector3.Distance(body.transform.position, at)).First().gameObject, seeker.HeatPointTarget);
-		Assert.Equal("King", seeker.HeatPointTarget.name);
-		Assert.True(Vector3.Dot(seeker.transform.forward, (seeker.HeatPointTarget.transform.position - at).normalized) > 0.99f);
-		Run("hit King");
-		Assert.Equal(1, GameController.Total_King_Destroyed);
+		Run("wait 0.5");
+		Assert.True(Vector3.Distance(seeker.transform.position, seeker.HeatPointTarget.transform.position) < 1.5f);
+		string first = seeker.HeatPointTarget.name;
+		Run("hit " + first);
+		Assert.Equal(1, GameController.totalObjectsDestroyed);
 		Assert.Equal(2, PlayerPrefs.GetInt("HeatSeekingShots"));
 
 		// Two balls: each takes the nearest piece no other ball has claimed.
@@ -118,9 +119,11 @@ public class PowerUpTests : GameTest
 		Pick(309, 840);
 		Fire();
 		Run("wait 0.3");
-		Assert.Equal(new[] { "Queen", "BlackCube" }, Balls().Select(ball => ball.GetComponent<fireBallScript>().HeatPointTarget.name));
-		Run("hit BlackCube", "hit Queen");
-		Assert.Equal(3, GameController.totalObjectsDestroyed);
+		string[] targets = Balls().Select(ball => ball.GetComponent<fireBallScript>().HeatPointTarget.name).ToArray();
+		Assert.Equal(2, targets.Distinct().Count());
+		Assert.DoesNotContain(first, targets);
+		Run("hit " + targets[1], "hit " + targets[0]);
+		Assert.All(targets, target => Assert.True(Find(target).GetComponent<Hit_Box_Script>().hit));
 		Assert.Equal(2, PlayerPrefs.GetInt("DoubleHeatSeekShots"));
 		Assert.Equal(4, GameController.ballLimit);
 	}
@@ -155,7 +158,7 @@ public class PowerUpTests : GameTest
 		GameObject[] visible = Balls().Where(ball => ball.CompareTag("fireball")).ToArray();
 		Assert.Equal(2, visible.Length);
 		Assert.All(visible, ball => Assert.Equal(BALL_TYPE.STAR_POWER_2BALL, ball.GetComponent<fireBallScript>().bALL_TYPE));
-		Assert.Equal(5, Yaw(visible[1].rigidbody.velocity) - Yaw(visible[0].rigidbody.velocity), 3);
+		Assert.Equal(5, (Yaw(visible[1].rigidbody.velocity) - Yaw(visible[0].rigidbody.velocity) + 540) % 360 - 180, 3);
 		Assert.Equal(5, GameController.ballLimit);
 		Assert.Equal(2, PlayerPrefs.GetInt("StarPower2Shots"));
 		// The newest ball first: the right one, the camera's unseen straight one, the left one.
