@@ -59,6 +59,22 @@ public abstract class GameTest : IDisposable
 
 	protected string Log { get { return output.ToString(); } }
 
+	/// <summary>Opens the level as the editor would and waits out its intro.</summary>
+	protected void StartLevel(string scene)
+	{
+		StartGame();
+		Run("load " + scene, "wait 4");
+	}
+
+	/// <summary>Fires a ball from the cannon that strikes the named object, then waits for the camera to come home.</summary>
+	protected void Shoot(string target)
+	{
+		Run("touch 309 872", "move 320 860", "release", "hit " + target, "wait 2");
+	}
+
+	protected static bool Drawn(string content) { return Engine.DrawList.Any(d => d.content == content); }
+	protected static GameObject Find(string name) { return GameObject.Find(name); }
+
 	/// <summary>Writes saved progress before the start, as a previous run would have left it.</summary>
 	protected void SavePrefs(params (string key, object value)[] values)
 	{

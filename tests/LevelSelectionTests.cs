@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>The loading overlay, the kingdom list, the level grid and starting a level.</summary>
 public class LevelSelectionTests : GameTest
 {
-	static int Drawn(string content) { return Engine.DrawList.Count(d => d.content == content); }
+	static int Times(string content) { return Engine.DrawList.Count(d => d.content == content); }
 
 	/// <summary>Play on the main menu, then the kingdom list once the overlay is done.</summary>
 	void OpenLevelSelection()
@@ -20,7 +20,7 @@ public class LevelSelectionTests : GameTest
 		StartGame();
 		Run("tap 300 620", "wait 1");
 		Assert.True(Loading_Script.loading);
-		Assert.Equal(2, Drawn("Settings_Screen/green_Squre"));
+		Assert.Equal(2, Times("Settings_Screen/green_Squre"));
 		Assert.Equal(0f, AudioListener.volume);
 		Assert.DoesNotContain(Engine.DrawList, d => d.kind == "label");
 		Assert.Contains("Chartboost: interstitial shown", Log);
@@ -28,13 +28,13 @@ public class LevelSelectionTests : GameTest
 		Assert.Equal("Menu", Application.loadedLevelName);
 
 		Run("wait 1.5");
-		Assert.Equal(4, Drawn("Settings_Screen/green_Squre"));
+		Assert.Equal(4, Times("Settings_Screen/green_Squre"));
 
 		Assert.Contains("AdMob: banner removed", Run("wait 1.5"));
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Assert.False(Loading_Script.loading);
 		Assert.Equal(1f, AudioListener.volume);
-		Assert.Equal(0, Drawn("Settings_Screen/green_Squre"));
+		Assert.Equal(0, Times("Settings_Screen/green_Squre"));
 	}
 
 	[Fact]
@@ -55,18 +55,18 @@ public class LevelSelectionTests : GameTest
 		SavePrefs(("unLockKingdom2", 1));
 		OpenLevelSelection();
 		Assert.Equal(GameManager.GAME_SCREEN.LEVEL_SELECTION, GameManager.currentScreen);
-		Assert.Equal(3, Drawn("KingdomLock"));
+		Assert.Equal(3, Times("KingdomLock"));
 
 		Run("tap 300 430");
-		Assert.Equal(3, Drawn("KingdomLock"));
-		Assert.Equal(0, Drawn("Texture/lock_button"));
+		Assert.Equal(3, Times("KingdomLock"));
+		Assert.Equal(0, Times("Texture/lock_button"));
 
 		Run("tap 300 250");
 		Assert.Equal(1, csharp_java.currentSwipe);
 		Assert.Equal("ArcticBG", GameObject.Find("backgroundBg").renderer.material.mainTexture.name);
-		Assert.Equal(1, Drawn("LevelsName/arctic_tital"));
-		Assert.Equal(12, Drawn("Texture/lock_button"));
-		Assert.Equal(0, Drawn("KingdomLock"));
+		Assert.Equal(1, Times("LevelsName/arctic_tital"));
+		Assert.Equal(12, Times("Texture/lock_button"));
+		Assert.Equal(0, Times("KingdomLock"));
 	}
 
 	[Fact]
@@ -75,24 +75,24 @@ public class LevelSelectionTests : GameTest
 		SavePrefs(("levelUnlock", 2), ("_StarLevel1", 3), ("_StarLevel2", 1));
 		OpenLevelSelection();
 		Run("tap 300 80");
-		Assert.Equal(2, Drawn("Texture/blue button_2"));
-		Assert.Equal(4, Drawn("Texture/star"));
-		Assert.Equal(10, Drawn("Texture/lock_button"));
-		Assert.Equal(2, Drawn("2"));
+		Assert.Equal(2, Times("Texture/blue button_2"));
+		Assert.Equal(4, Times("Texture/star"));
+		Assert.Equal(10, Times("Texture/lock_button"));
+		Assert.Equal(2, Times("2"));
 
 		Run("tap 470 260");
 		Assert.False(Loading_Script.loading);
-		Assert.Equal(10, Drawn("Texture/lock_button"));
+		Assert.Equal(10, Times("Texture/lock_button"));
 
 		Run("back");
 		Assert.True(GameManager.isLevelViewScreen);
-		Assert.Equal(0, Drawn("Texture/lock_button"));
-		Assert.Equal(4, Drawn("KingdomLock"));
+		Assert.Equal(0, Times("Texture/lock_button"));
+		Assert.Equal(4, Times("KingdomLock"));
 
 		Run("back");
 		Assert.Equal(GameManager.GAME_SCREEN.MAIN_MENU, GameManager.currentScreen);
 		Assert.Null(GameObject.Find("Levels_Object"));
-		Assert.Equal(1, Drawn("Texture/play_normal"));
+		Assert.Equal(1, Times("Texture/play_normal"));
 	}
 
 	[Fact]

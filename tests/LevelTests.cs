@@ -8,26 +8,13 @@ using Xunit;
 /// </summary>
 public class LevelTests : GameTest
 {
-	/// <summary>Opens the level as the editor would and waits out its intro.</summary>
-	void StartLevel(string scene)
-	{
-		StartGame();
-		Run("load " + scene, "wait 4");
-	}
 
-	/// <summary>Fires a ball that strikes the named object, then waits for the camera to come home.</summary>
-	void Shoot(string target)
-	{
-		Run("touch 309 872", "move 320 860", "release", "hit " + target, "wait 2");
-	}
 
-	static bool Drawn(string content) { return Engine.DrawList.Any(d => d.content == content); }
 	/// <summary>The number drawn in digit textures on the row at y.</summary>
 	static string Digits(float y)
 	{
 		return string.Concat(Engine.DrawList.Where(d => d.rect.y == y && d.content.StartsWith("Numbers/")).Select(d => d.content.Substring(8)));
 	}
-	static GameObject Find(string name) { return GameObject.Find(name); }
 
 	[Fact]
 	public void LevelStartShowsTheShotsMakesTheTrajectoryPlaysTheIntroThenAllowsFiring()

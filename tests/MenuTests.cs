@@ -15,7 +15,6 @@ public class MenuTests : GameTest
 		return Run(FormattableString.Invariant($"tap {r.x + r.width / 2} {r.y + r.height / 2}"));
 	}
 
-	static bool Shows(string content) { return Engine.DrawList.Any(d => d.content == content); }
 
 	static string[] Swipe = { "touch 500 500", "move 200 500", "release", "wait 0.5" };
 
@@ -35,12 +34,12 @@ public class MenuTests : GameTest
 		Assert.True(GameController.isInvert_Y_Axis);
 		Assert.True(GameController.toggleMech);
 		Assert.False(Camera.main.audio.isPlaying);
-		Assert.All(new[] { "music_off", "sound_off", "invert_BTN_on", "tap_BTN_on" }, art => Assert.True(Shows("Settings_Screen/" + art)));
+		Assert.All(new[] { "music_off", "sound_off", "invert_BTN_on", "tap_BTN_on" }, art => Assert.True(Drawn("Settings_Screen/" + art)));
 
 		Tap("Settings_Screen/music_off");
 		Assert.Equal(0, PlayerPrefs.GetInt("musicON"));
 		Assert.True(Camera.main.audio.isPlaying);
-		Assert.True(Shows("Settings_Screen/music_on"));
+		Assert.True(Drawn("Settings_Screen/music_on"));
 
 		Tap("Settings_Screen/credtts_normal");
 		Assert.Equal(GAME_SCREEN.CREDITS, currentScreen);
@@ -61,10 +60,10 @@ public class MenuTests : GameTest
 		Run("wait 4");
 		Assert.Equal(GAME_SCREEN.HELP, currentScreen);
 		Assert.NotNull(GameObject.Find("Help_Object(Clone)"));
-		Assert.True(Shows("Help_menu/cubeCompendium_page_0"));
+		Assert.True(Drawn("Help_menu/cubeCompendium_page_0"));
 		Run(Swipe);
-		Assert.True(Shows("Help_menu/cubeCompendium_page_1"));
-		Assert.False(Shows("Help_menu/cubeCompendium_page_0"));
+		Assert.True(Drawn("Help_menu/cubeCompendium_page_1"));
+		Assert.False(Drawn("Help_menu/cubeCompendium_page_0"));
 		Run("back");
 		Assert.Equal(GAME_SCREEN.MAIN_MENU, currentScreen);
 		Assert.Null(GameObject.Find("Help_Object(Clone)"));
@@ -77,11 +76,11 @@ public class MenuTests : GameTest
 		StartGame();
 		Tap("Texture/snapit_normal");
 		Assert.Equal(GAME_SCREEN.SNAP_IT, currentScreen);
-		Assert.True(Shows("SnapIT/golden axe"));
-		Assert.False(Shows("SnapIT/mystic_crystal"));
+		Assert.True(Drawn("SnapIT/golden axe"));
+		Assert.False(Drawn("SnapIT/mystic_crystal"));
 		Assert.Equal(1, Engine.DrawList.Count(d => d.content == "SnapIT/gems"));
-		Assert.True(Shows("SnapIT/crown1"));
-		Assert.False(Shows("SnapIT/crown2"));
+		Assert.True(Drawn("SnapIT/crown1"));
+		Assert.False(Drawn("SnapIT/crown2"));
 		Run("back");
 		Assert.Equal(GAME_SCREEN.MAIN_MENU, currentScreen);
 	}
@@ -95,10 +94,10 @@ public class MenuTests : GameTest
 		Run("wait 4");
 		Assert.Equal(GAME_SCREEN.ACHIEVEMENTS, currentScreen);
 		Func<int> litOnScreen = () => Engine.DrawList.Count(d => d.content == "Menu/box_1" && d.rect.x >= 0 && d.rect.x < 640);
-		Assert.True(Shows("Menu/Achievement/achivement_List_1"));
+		Assert.True(Drawn("Menu/Achievement/achivement_List_1"));
 		Assert.Equal(3, litOnScreen());
 		Run(Swipe);
-		Assert.True(Shows("Menu/Achievement/achivement_List_2"));
+		Assert.True(Drawn("Menu/Achievement/achivement_List_2"));
 		Assert.Equal(5, litOnScreen());
 		Run("back");
 		Assert.Equal(GAME_SCREEN.MAIN_MENU, currentScreen);
@@ -110,9 +109,9 @@ public class MenuTests : GameTest
 	{
 		StartGame();
 		Run("back");
-		Assert.True(Shows("Do you want to exit from the game?"));
+		Assert.True(Drawn("Do you want to exit from the game?"));
 		Tap("StageEndResources/no_1");
-		Assert.False(Shows("Do you want to exit from the game?"));
+		Assert.False(Drawn("Do you want to exit from the game?"));
 		Assert.False(Engine.QuitRequested);
 		Run("back");
 		Tap("StageEndResources/yes_1");
@@ -127,7 +126,7 @@ public class MenuTests : GameTest
 		StartGame();
 		Tap("Texture/vault_normal");
 		Assert.Equal(GAME_SCREEN.VAULT, currentScreen);
-		Assert.All(new[] { "upgrade_normal", "get_gold_coins_normal", "FreeCoins_normal", "Spin_Master_normal" }, art => Assert.True(Shows("Texture/valutUPDATE/" + art)));
+		Assert.All(new[] { "upgrade_normal", "get_gold_coins_normal", "FreeCoins_normal", "Spin_Master_normal" }, art => Assert.True(Drawn("Texture/valutUPDATE/" + art)));
 		// Digit art, a row each: the coins above the gems.
 		var rows = Engine.DrawList.Where(d => d.content.StartsWith("Numbers/")).GroupBy(d => d.rect.y).OrderBy(g => g.Key)
 			.Select(g => string.Concat(g.OrderBy(d => d.rect.x).Select(d => d.content.Substring(8))));

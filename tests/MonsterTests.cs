@@ -11,17 +11,7 @@ using Xunit;
 /// </summary>
 public class MonsterTests : GameTest
 {
-	void StartLevel(string scene)
-	{
-		StartGame();
-		Run("load " + scene, "wait 4");
-	}
 
-	/// <summary>Fires a ball that strikes the named object, then waits for the camera to come home.</summary>
-	void Shoot(string target)
-	{
-		Run("touch 309 872", "move 320 860", "release", "hit " + target, "wait 2");
-	}
 
 	/// <summary>Plays the level to a win and waits for the end screens.</summary>
 	void Win()
@@ -36,8 +26,6 @@ public class MonsterTests : GameTest
 			Shoot(piece);
 	}
 
-	static bool Drawn(string content) { return Engine.DrawList.Any(d => d.content == content); }
-	static GameObject Find(string name) { return GameObject.Find(name); }
 
 	[Fact]
 	public void AMonsterHitMakesItAngryCountsItGivesAShotBackAndShrinksItsHealthBar()

@@ -26,10 +26,8 @@ public class PowerUpTests : GameTest
 
 	void Fire() { Run("touch 309 872", "move 320 860", "release"); }
 
-	static GameObject Find(string name) { return GameObject.Find(name); }
 	static string Count(string ball) { return Find(ball + "Count").GetComponent<TextMesh>().text; }
 	static GameObject[] Balls() { return Engine.Objects.Where(go => go.activeInHierarchy && go.GetComponent<fireBallScript>() != null).ToArray(); }
-	static bool Drawn(string content) { return Engine.DrawList.Any(d => d.content == content); }
 	static double Yaw(Vector3 direction) { return System.Math.Atan2(direction.x, direction.z) * 180 / System.Math.PI; }
 	static void Land(GameObject piece) { Engine.Collide(piece, Find("Ground")); }
 

@@ -8,7 +8,6 @@ public class ShopTests : GameTest
 {
 	const string Vault = "tap 300 710", Upgrade = "tap 150 300", GetCoins = "tap 460 300", FreeCoins = "tap 170 600", SpinMaster = "tap 460 600";
 
-	static bool Shown(string content) { return Engine.DrawList.Any(d => d.content == content); }
 	static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 
 	[Fact]
@@ -17,22 +16,22 @@ public class ShopTests : GameTest
 		SavePrefs(("totalCoins", 7000), ("totalGems", 40), ("UnlockCubeId3", 1));
 		StartGame();
 		Run(Vault, Upgrade, "wait 4", "tap 480 615");
-		Assert.True(Shown("NewGraphics/InSufficientFunds_0914_AE_v03_01"));
+		Assert.True(Drawn("NewGraphics/InSufficientFunds_0914_AE_v03_01"));
 		Assert.Equal((7000, 40, 1), (Pref("totalCoins"), Pref("totalGems"), Pref("CurrentCubeID")));
 
 		Run("tap 220 535", "tap 480 275");
-		Assert.True(Shown("CubeSelect_Ingame/kaching_bord"));
+		Assert.True(Drawn("CubeSelect_Ingame/kaching_bord"));
 		Assert.Equal((1000, 35, 2, 1), (Pref("totalCoins"), Pref("totalGems"), Pref("CurrentCubeID"), Pref("UnlockCubeId2")));
 		Assert.Equal(60000f, PlayerPrefs.GetFloat("stat_fireBallForce"));
 		Assert.Equal("prince_2/prince_normal", PlayerPrefs.GetString("texture"));
 
 		Run("tap 320 545", "tap 480 445");
-		Assert.True(Shown("Menu/Upgrades/text_1"));
+		Assert.True(Drawn("Menu/Upgrades/text_1"));
 		Assert.Equal((3, 69000f), (Pref("CurrentCubeID"), PlayerPrefs.GetFloat("stat_fireBallForce")));
 
 		Run("tap 320 580", "tap 480 785", "tap 320 545");
 		Assert.Equal((5, 1), (Pref("totalGems"), Pref("Bonus_1")));
-		Assert.True(Shown("Numbers/colon"));
+		Assert.True(Drawn("Numbers/colon"));
 		Assert.Equal(GameManager.GAME_SCREEN.VAULT_MY_CUBES, GameManager.currentScreen);
 	}
 
@@ -41,19 +40,19 @@ public class ShopTests : GameTest
 	{
 		StartGame();
 		Assert.Contains("GoogleIAB: inventory of kc_product1", Run(Vault, GetCoins));
-		Assert.True(Shown("Menu/getcoins/kingsloot"));
+		Assert.True(Drawn("Menu/getcoins/kingsloot"));
 
 		Run("tap 520 215");
-		Assert.True(Shown("Texture/purchaseFailedTexture"));
+		Assert.True(Drawn("Texture/purchaseFailedTexture"));
 		Run("tap 520 790");
-		Assert.False(Shown("Texture/purchaseFailedTexture"));
+		Assert.False(Drawn("Texture/purchaseFailedTexture"));
 		Assert.Equal(1000, Pref("totalCoins"));
 
 		GoogleIAB.completePurchase("kc_product1");
 		Run("wait 0.1");
 		Assert.Equal(6000, Pref("totalCoins"));
 		Assert.Contains("GoogleIAB: consumed kc_product1", Log);
-		Assert.True(Shown("CubeSelect_Ingame/kaching_bord"));
+		Assert.True(Drawn("CubeSelect_Ingame/kaching_bord"));
 	}
 
 	[Fact]
@@ -62,7 +61,7 @@ public class ShopTests : GameTest
 		GoogleIAB.supported = false;
 		StartGame();
 		Run(Vault, GetCoins);
-		Assert.True(Shown("Texture/RuntimePopups/oops_Product_Not"));
+		Assert.True(Drawn("Texture/RuntimePopups/oops_Product_Not"));
 		Run("tap 320 590");
 		Assert.Equal(GameManager.GAME_SCREEN.VAULT, GameManager.currentScreen);
 	}
@@ -72,9 +71,9 @@ public class ShopTests : GameTest
 	{
 		StartGame();
 		Run(Vault, FreeCoins);
-		Assert.True(Shown("Texture/RuntimePopups/ups no video add"));
+		Assert.True(Drawn("Texture/RuntimePopups/ups no video add"));
 		Run("tap 320 580");
-		Assert.False(Shown("Texture/RuntimePopups/ups no video add"));
+		Assert.False(Drawn("Texture/RuntimePopups/ups no video add"));
 		Assert.Equal(GameManager.GAME_SCREEN.VAULT, GameManager.currentScreen);
 	}
 
@@ -91,7 +90,7 @@ public class ShopTests : GameTest
 		int shots = new[] { "DoubleHeatSeekShots", "ExplosiveShots", "RapidFireShots", "HeatSeekingShots", "NuclearShots" }.Sum(Pref);
 		Assert.Equal(950 + coins, Pref("totalCoins"));
 		Assert.Equal(output == "Lose" || coins > 0 ? 0 : 3, shots);
-		Assert.True(Shown(output == "Lose" ? "Gacha_Lose" : "Gacha_Win"));
+		Assert.True(Drawn(output == "Lose" ? "Gacha_Lose" : "Gacha_Win"));
 
 		Run("tap 320 580", "tap 320 810");
 		Assert.Equal(GameManager.GAME_SCREEN.VAULT, GameManager.currentScreen);
@@ -104,7 +103,7 @@ public class ShopTests : GameTest
 		SavePrefs(("totalCoins", 20));
 		StartGame();
 		Run(Vault, SpinMaster, "wait 4", "tap 320 700");
-		Assert.True(Shown("NewGraphics/InSufficientFunds_0914_AE_v03_01"));
+		Assert.True(Drawn("NewGraphics/InSufficientFunds_0914_AE_v03_01"));
 		Run("tap 420 530");
 		Assert.Equal(GameManager.GAME_SCREEN.VAULT, GameManager.currentScreen);
 		Assert.Null(GameObject.Find("GachaPon_Menu(Clone)"));
@@ -117,13 +116,13 @@ public class ShopTests : GameTest
 		SavePrefs(("Bonus_1", 1), ("Bonus_Time_1", DateTime.Now.AddDays(-2).ToString()));
 		StartGame();
 		int Shots() { return new[] { "ExplosiveShots", "HeatSeekingShots", "RapidFireShots2", "StarPower2Shots", "RapidFireShots", "DoubleHeatSeekShots", "NuclearShots" }.Sum(Pref); }
-		Assert.True(Shown("ChestPopup/GoldPower_title"));
+		Assert.True(Drawn("ChestPopup/GoldPower_title"));
 		Assert.Equal(3, Shots());
 		Run("tap 350 735");
-		Assert.True(Shown("ChestPopup/GoldPower_title"));
+		Assert.True(Drawn("ChestPopup/GoldPower_title"));
 		Assert.Equal(6, Shots());
 		Run("tap 350 735", "wait 1");
-		Assert.False(Shown("ChestPopup/GoldPower_title"));
+		Assert.False(Drawn("ChestPopup/GoldPower_title"));
 		Assert.Equal(6, Shots());
 		Assert.Equal(GameManager.GAME_SCREEN.MAIN_MENU, GameManager.currentScreen);
 	}
@@ -137,7 +136,7 @@ public class ShopTests : GameTest
 		Assert.Equal(1, Pref("OfferFlag"));
 		Assert.InRange(Pref("OfferDays"), 4, 14);
 		Run(Vault, GetCoins);
-		Assert.True(Shown("Menu/getcoins/kingsfortune_1"));
+		Assert.True(Drawn("Menu/getcoins/kingsfortune_1"));
 	}
 
 	[Fact]
@@ -145,14 +144,14 @@ public class ShopTests : GameTest
 	{
 		StartGame();
 		Run("load Valut", "tap 300 650");
-		Assert.True(Shown("Total Coins : 901"));
+		Assert.True(Drawn("Total Coins : 901"));
 		Run("wait 4.5");
 		string prize = GameObject.Find("Gatcha_Output").GetComponent<TextMesh>().text;
 		Assert.Matches("^(Sphere [1-7]|Coins (50|100|500))$", prize);
-		Assert.True(Shown("Total Coins : " + (901 + (prize.StartsWith("Coins") ? int.Parse(prize.Substring(6)) : 0))));
+		Assert.True(Drawn("Total Coins : " + (901 + (prize.StartsWith("Coins") ? int.Parse(prize.Substring(6)) : 0))));
 
 		Run("tap 300 700");
-		Assert.True(Shown("Total Coins : 1000"));
+		Assert.True(Drawn("Total Coins : 1000"));
 		Assert.Equal("", GameObject.Find("Gatcha_Output").GetComponent<TextMesh>().text);
 	}
 }

@@ -8,14 +8,7 @@ using Xunit;
 /// </summary>
 public class TutorialTests : GameTest
 {
-	/// <summary>Fires a ball that strikes the named object, then waits for the camera to come home.</summary>
-	void Shoot(string target)
-	{
-		Run("touch 309 872", "move 320 860", "release", "hit " + target, "wait 2");
-	}
 
-	static bool Drawn(string content) { return Engine.DrawList.Any(d => d.content == content); }
-	static GameObject Find(string name) { return GameObject.Find(name); }
 	static string Face() { return Find("CrazyCube").renderer.material.mainTexture.name; }
 
 	[Fact]
