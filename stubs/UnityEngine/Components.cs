@@ -60,7 +60,6 @@ namespace UnityEngine
 			set { shared = value; ownCopy = false; }
 		}
 		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
-		public Material sharedMaterial { get { return shared; } set { shared = value; ownCopy = false; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class TrailRenderer : Renderer
@@ -83,21 +82,17 @@ namespace UnityEngine
 
 		public void Play() { playing = clip; startedAt = clip == null ? -1 : Time.time; }
 		public void Stop() { startedAt = -1; playing = null; }
-		public void PlayOneShot(AudioClip oneShot) { }
 		public bool isPlaying
 		{
 			get { return startedAt >= 0 && playing == clip && (loop || Time.time < startedAt + clip.length); }
 		}
 	}
 
-	public enum WrapMode { Default, Once, Loop }
-
 	/// <summary>Plays named clips by their lengths; nothing is animated.</summary>
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
 		public List<AnimationClip> clips = new List<AnimationClip>();
-		public WrapMode wrapMode;
 		[RuntimeOnly] AnimationClip current;
 		[RuntimeOnly] float startedAt;
 		[RuntimeOnly] List<AnimationClip> queue = new List<AnimationClip>();
@@ -129,7 +124,7 @@ namespace UnityEngine
 		/// <summary>The clip running now, moving on through the queue as clips end.</summary>
 		AnimationClip Playing()
 		{
-			while (current != null && wrapMode != WrapMode.Loop && Time.time >= startedAt + current.length)
+			while (current != null && Time.time >= startedAt + current.length)
 			{
 				float end = startedAt + current.length;
 				current = queue.FirstOrDefault();
@@ -179,7 +174,6 @@ namespace UnityEngine
 		}
 		public bool IsSleeping() { return velocity == Vector3.zero && restTime >= SleepDelay; }
 		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; restTime = SleepDelay; }
-		public void WakeUp() { restTime = 0; }
 		internal void Step(float dt)
 		{
 			if (isKinematic) return;
@@ -259,7 +253,6 @@ namespace UnityEngine
 			if (!names.Contains(layerName)) names.Add(layerName);
 			return names.IndexOf(layerName);
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
 	}
 
 	public static class Physics
@@ -393,7 +386,6 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public TextAnchor anchor;
 	}
 
 	/// <summary>Emits nothing: a system plays from its creation, and is alive while it plays, for its duration.</summary>

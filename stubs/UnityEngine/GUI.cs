@@ -5,7 +5,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
 
 	public class GUIStyleState
 	{
@@ -18,15 +17,13 @@ namespace UnityEngine
 		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), hover = new GUIStyleState(), focused = new GUIStyleState();
 		public Font font;
 		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool wordWrap;
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other)
 		{
 			normal = new GUIStyleState { background = other.normal.background, textColor = other.normal.textColor };
 			active = new GUIStyleState { background = other.active.background, textColor = other.active.textColor };
-			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap;
+			font = other.font; fontSize = other.fontSize; alignment = other.alignment;
 		}
 		public static GUIStyle none { get { return new GUIStyle(); } }
 	}

@@ -13,13 +13,12 @@ namespace UnityEngine
 		public static float deltaTime { get { return timeScale / 60f; } }
 		public static float fixedDeltaTime { get { return deltaTime; } }
 		public static float timeScale = 1;
-		public static float realtimeSinceStartup { get; private set; }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
 		public static int frameCount { get { return Engine.frame; } }
 		static float levelLoadTime;
 
-		internal static void Reset() { time = 0; realtimeSinceStartup = 0; timeScale = 1; levelLoadTime = 0; }
-		internal static void Advance() { time += deltaTime; realtimeSinceStartup += 1 / 60f; }
+		internal static void Reset() { time = 0; timeScale = 1; levelLoadTime = 0; }
+		internal static void Advance() { time += deltaTime; }
 		internal static void LevelLoaded() { levelLoadTime = time; }
 	}
 
@@ -154,8 +153,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value ?? ""; }
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void Save()
 		{
@@ -202,7 +199,5 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogError(object message) { Log(message); }
-		public static void LogWarning(object message) { Log(message); }
 	}
 }
