@@ -125,7 +125,7 @@ public static partial class Scenes
 		lose.coinAudioSource = coinSound.transform;
 		lose.enabled = false;
 
-		// Aimed at the stack: the barrel points away from the camera and a little up.
+		// The starting pose, the one BallFireScript resets to after each shot.
 		cannon.transform.eulerAngles = new Vector3(280, 0, 0);
 		cannon.transform.localScale = new Vector3(2, 2, 2);
 		return cannon;
