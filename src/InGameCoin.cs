@@ -8,7 +8,6 @@ public class InGameCoin : MonoBehaviour
 {
 	public Texture2D coinTex;
 	private Texture2D[] digitTex;
-	private int shownCoins = -1;
 
 	void Start()
 	{
@@ -24,8 +23,7 @@ public class InGameCoin : MonoBehaviour
 	/// </summary>
 	public void UpdateTotalCoinsTexture()
 	{
-		shownCoins = PlayerPrefs.GetInt("totalCoins");
-		string digits = shownCoins.ToString();
+		string digits = PlayerPrefs.GetInt("totalCoins").ToString();
 		digitTex = new Texture2D[digits.Length];
 		for(int i = 0; i < digits.Length; i++)
 		{
@@ -37,9 +35,6 @@ public class InGameCoin : MonoBehaviour
 	{
 		if(!camera.enabled || Loading_Script.loading)
 			return;
-		// Coins spent or won elsewhere show on the next pass.
-		if(PlayerPrefs.GetInt("totalCoins") != shownCoins)
-			UpdateTotalCoinsTexture();
 
 		Menu_BG.setGUIScale();
 		// Digits end left of the coin symbol, so the total grows leftwards.
