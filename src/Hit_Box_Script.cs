@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// On each scoring piece and each TNT cube. The tag gives the kind: GoldCube the king, GoalCube
 /// the queen, GrayCube a white cube, BlackCube a black cube. A piece is knocked down once, when
-/// the ball or the ground first strikes it; a TNT cube scores nothing and explodes when it lands.
+/// the ball or the ground first strikes it; a TNT cube scores nothing (the ball sets off its blast).
 /// </summary>
 public class Hit_Box_Script : MonoBehaviour
 {
@@ -23,11 +23,7 @@ public class Hit_Box_Script : MonoBehaviour
 	void OnCollisionEnter (Collision collision)
 	{
 		if (collision.transform.CompareTag ("ground")) {
-			if (CompareTag ("TNT_Cube")) {
-				if (!hit) {
-					Explode ();
-				}
-			} else {
+			if (!CompareTag ("TNT_Cube")) {
 				switch (Random.Range (1, 4)) {
 				case 1:
 					MySound.playSound (MySound.SOUND_CLIP.GROUND_AND_GOAL_CUBE_IMPACT_1, transform.audio);
@@ -98,33 +94,6 @@ public class Hit_Box_Script : MonoBehaviour
 		pointScore.fontWidth = 60;
 		pointScore.fontHeight = 40;
 		pointLabels.Add (label);
-	}
-
-	/// <summary>
-	/// Plays the shared TNT effect here and pushes every free, non-static body within 7 units, as
-	/// a ball striking the cube does.
-	/// </summary>
-	void Explode ()
-	{
-		Transform effect = GameObject.FindGameObjectWithTag ("Player").GetComponent<BallFireScript> ().TNT_Explosioneffect;
-		effect.position = transform.position;
-		effect.gameObject.SetActive (true);
-		effect.particleSystem.Play ();
-		if (MySound.soundON) {
-			effect.audio.Play ();
-		} else {
-			effect.audio.Stop ();
-		}
-		MySound.playSound (MySound.SOUND_CLIP.TNT, transform.audio);
-
-		Vector3 position = transform.position;
-		Collider[] hitColliders = Physics.OverlapSphere (position, 7f);
-		for (int j = 0; j < hitColliders.Length; j++) {
-			Collider collider = hitColliders [j];
-			if (((bool)collider.rigidbody) && !collider.rigidbody.isKinematic && !collider.gameObject.isStatic) {
-				collider.rigidbody.AddExplosionForce (20000f, position, 7f, 2f);
-			}
-		}
 	}
 
 	/// <summary>
