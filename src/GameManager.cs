@@ -2706,6 +2706,7 @@ public class GameManager : MonoBehaviour
 		this.purchaseTexture1 = null;
 		this.purchaseTexture = null;
 		this.coinsPackTex = null;
+		this.getcoinstitle = null;
 		Resources.UnloadUnusedAssets();
 	}
 

@@ -8,6 +8,7 @@ public class InGameCoin : MonoBehaviour
 {
 	public Texture2D coinTex;
 	private Texture2D[] digitTex;
+	private int shownCoins;
 
 	void Start()
 	{
@@ -23,7 +24,8 @@ public class InGameCoin : MonoBehaviour
 	/// </summary>
 	public void UpdateTotalCoinsTexture()
 	{
-		string digits = PlayerPrefs.GetInt("totalCoins").ToString();
+		shownCoins = PlayerPrefs.GetInt("totalCoins");
+		string digits = shownCoins.ToString();
 		digitTex = new Texture2D[digits.Length];
 		for(int i = 0; i < digits.Length; i++)
 		{
@@ -35,6 +37,9 @@ public class InGameCoin : MonoBehaviour
 	{
 		if(!camera.enabled || Loading_Script.loading)
 			return;
+		// Coins won or spent while it shows (hits, the gachapon's spins) show at once.
+		if(PlayerPrefs.GetInt("totalCoins") != shownCoins)
+			UpdateTotalCoinsTexture();
 
 		Menu_BG.setGUIScale();
 		// Digits end left of the coin symbol, so the total grows leftwards.

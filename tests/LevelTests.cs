@@ -101,6 +101,7 @@ public class LevelTests : GameTest
 		Assert.Equal(0, GameController.Total_King_Remain);
 		Assert.Equal(1, GameController.totalObjectsDestroyed);
 		Assert.Equal(1100, PlayerPrefs.GetInt("totalCoins"));
+		Assert.Equal("1100", Digits(24));
 		Assert.StartsWith("Sounds/GOAL_CUBE_IMPACT_", Find("King").audio.clip.name);
 
 		Shoot("King");
@@ -153,7 +154,12 @@ public class LevelTests : GameTest
 		Run("tap 560 900");
 		Assert.Equal(GameManager.GAME_SCREEN.GACHAPON, GameManager.currentScreen);
 		Assert.NotNull(Find("GachaPon(Clone)"));
-		Run("tap 560 850", "tap 320 810", "wait 4");
+		// The counter follows the spin's cost at once and its prize when it stops.
+		Run("tap 560 850", "tap 320 700");
+		Assert.Equal("1130", Digits(24));
+		Run("wait 5");
+		Assert.Equal(PlayerPrefs.GetInt("totalCoins").ToString(), Digits(24));
+		Run("tap 320 580", "tap 320 810", "wait 4");
 		Assert.Equal("Level04", Application.loadedLevelName);
 	}
 

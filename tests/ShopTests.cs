@@ -64,6 +64,7 @@ public class ShopTests : GameTest
 		Assert.True(Drawn("Texture/RuntimePopups/oops_Product_Not"));
 		Run("tap 320 590");
 		Assert.Equal(GameManager.GAME_SCREEN.VAULT, GameManager.currentScreen);
+		Assert.True(Drawn("Texture/valutUPDATE/get_coins"));
 	}
 
 	[Fact]
