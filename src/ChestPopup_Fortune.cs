@@ -1,8 +1,10 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// The fortune chest popups that timeCheck spawns on the menus: shows the chest and the ball pack
-/// just granted, and holds GameController.isChestPopupEnable up, so timeCheck waits, until OK.
+/// The chest popups that timeCheck spawns on the menus: shows the chest and what it grants, the
+/// gold power chest's ball pack or a fortune chest's daily coins, which the popup adds as it pops,
+/// and holds GameController.isChestPopupEnable up, so timeCheck waits, until OK.
 /// </summary>
 public class ChestPopup_Fortune : MonoBehaviour
 {
@@ -11,6 +13,11 @@ public class ChestPopup_Fortune : MonoBehaviour
 	/// x3, double heat seeker, nuclear. Set before the popup is made.
 	/// </summary>
 	public static int ballIndex;
+
+	// The coins each fortune chest pays a day, ten for each gem it costs in the upgrade page.
+	private static Dictionary<string, int> dailyCoins = new Dictionary<string, int> {
+		{ "BronzeFortune", 200 }, { "SilverFortune", 300 }, { "GoldFortune", 500 }
+	};
 
 	// The pack pictures, by ballIndex - 1; the names follow the shot counts' keys.
 	private static string[] ballPacks = {
@@ -21,6 +28,7 @@ public class ChestPopup_Fortune : MonoBehaviour
 	public Texture2D Tex_Title;
 	public Texture2D Tex_Ball;
 	public GUIStyle Style_Ok;
+	private int coins;
 
 	private GameManager.StarAnimation starsWhite;
 	private GameManager.StarButtonAnimation starButton;
@@ -35,12 +43,17 @@ public class ChestPopup_Fortune : MonoBehaviour
 	{
 		// Each chest has its own title, named after the prefab: "popup - GoldPower" loads
 		// "ChestPopup/GoldPower_title".
+		string chest = transform.name.Replace("(Clone)", string.Empty).Replace("popup - ", string.Empty);
 		if(Tex_Title == null)
 		{
-			string chest = transform.name.Replace("(Clone)", string.Empty).Replace("popup - ", string.Empty);
 			Tex_Title = Resources.Load("ChestPopup/" + chest + "_title") as Texture2D;
 		}
-		if(Tex_Ball == null && ballIndex >= 1 && ballIndex <= ballPacks.Length)
+		if(dailyCoins.TryGetValue(chest, out coins))
+		{
+			PlayerScore.totalCoins = PlayerPrefs.GetInt("totalCoins") + coins;
+			PlayerPrefs.SetInt("totalCoins", PlayerScore.totalCoins);
+		}
+		else if(Tex_Ball == null && ballIndex >= 1 && ballIndex <= ballPacks.Length)
 		{
 			Tex_Ball = Resources.Load("Choose_ball_screen/" + ballPacks[ballIndex - 1]) as Texture2D;
 		}
@@ -64,7 +77,11 @@ public class ChestPopup_Fortune : MonoBehaviour
 
 		GUI.DrawTexture(new Rect(320 - Tex_Title.width / 2, 240, Tex_Title.width, Tex_Title.height), Tex_Title);
 		starsWhite.UpdateStarsAnimation(115.2f, 316f);
-		if(Tex_Ball != null)
+		if(coins > 0)
+		{
+			Fonts.drawNumber(320, 460, 40, 40, coins, false, true, true);
+		}
+		else if(Tex_Ball != null)
 		{
 			GUI.DrawTexture(new Rect(320 - Tex_Ball.width / 2, 480 - Tex_Ball.height / 2, Tex_Ball.width, Tex_Ball.height), Tex_Ball);
 		}

@@ -601,8 +601,6 @@ public class Getballs_GUI : MonoBehaviour
 		
 		if(purchaseTexture == null)
 		{
-			// The artwork is picked only when purchaseTexture is null; the Back button does not
-			// clear it, so a later shortage of the other currency shows the earlier artwork.
 			purchaseTexture = insufficientId == 1 ? Resources.Load ("NewGraphics/InSufficientFunds_0914_AE_v03_01") as Texture2D : Resources.Load ("Texture/InSufficientgems_") as Texture2D;
 		}
 		
@@ -644,6 +642,7 @@ public class Getballs_GUI : MonoBehaviour
 			csharp_java.allowInputSwipe=true;
 			Insufficient = false;
 			guienabled = true;
+			purchaseTexture = null;
 			purchaseTexture1 = null;
 			style_BackBtn.normal.background = null;
 			style_BackBtn.active.background = null;

@@ -34,15 +34,15 @@ public class timeCheck : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Example: waitHrs 24 and 5:10:20 elapsed gives "18", "50", "40".
+	/// Example: waitHrs 24 and 5:10:20 elapsed gives "18", "49", "40".
 	/// </summary>
 	public static string[] getRemainingTimeForBonus(string BonusId, int waitHrs){
 		DateTime result= DateTime.Now;
 		TimeSpan _difference= result- Convert.ToDateTime(PlayerPrefs.GetString(BonusId));
 
 		int remainingHrs = (waitHrs - 1) - _difference.Hours;//inHours
-		int remainingSeconds = 60 - _difference.Seconds;
-		int remainingMin = 60 - _difference.Minutes;
+		int remainingSeconds = 59 - _difference.Seconds;
+		int remainingMin = 59 - _difference.Minutes;
 
 		string remainingTime = remainingHrs.ToString("00") + ":" + remainingMin.ToString("00") + ":" + remainingSeconds.ToString("00");
 		return remainingTime.Split(':');
@@ -87,7 +87,7 @@ public class timeCheck : MonoBehaviour {
 		// key or count.
 		if(PlayerPrefs.GetInt("Bonus_1")==1 && CheckHoursDifference("Bonus_Time_1",24))
 		{
-			// Only this chest grants shots; the other chests only show their popup.
+			// Only this chest grants shots; the other chests' popups pay their coins.
 			Add3BallSRandomly();
 			
 			var popup_CoinFortune = Resources.Load ("ChestPopup/popup - GoldPower") as GameObject;

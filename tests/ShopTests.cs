@@ -13,15 +13,15 @@ public class ShopTests : GameTest
 	[Fact]
 	public void UpgradeBuysEquipsAndRefusesWhatCannotBePaid()
 	{
-		SavePrefs(("totalCoins", 7000), ("totalGems", 40), ("UnlockCubeId3", 1));
+		SavePrefs(("totalCoins", 7000), ("totalGems", 34), ("UnlockCubeId3", 1));
 		StartGame();
 		Run(Vault, Upgrade, "wait 4", "tap 480 615");
 		Assert.True(Drawn("NewGraphics/InSufficientFunds_0914_AE_v03_01"));
-		Assert.Equal((7000, 40, 1), (Pref("totalCoins"), Pref("totalGems"), Pref("CurrentCubeID")));
+		Assert.Equal((7000, 34, 1), (Pref("totalCoins"), Pref("totalGems"), Pref("CurrentCubeID")));
 
 		Run("tap 220 535", "tap 480 275");
 		Assert.True(Drawn("CubeSelect_Ingame/kaching_bord"));
-		Assert.Equal((1000, 35, 2, 1), (Pref("totalCoins"), Pref("totalGems"), Pref("CurrentCubeID"), Pref("UnlockCubeId2")));
+		Assert.Equal((1000, 29, 2, 1), (Pref("totalCoins"), Pref("totalGems"), Pref("CurrentCubeID"), Pref("UnlockCubeId2")));
 		Assert.Equal(60000f, PlayerPrefs.GetFloat("stat_fireBallForce"));
 		Assert.Equal("prince_2/prince_normal", PlayerPrefs.GetString("texture"));
 
@@ -29,9 +29,14 @@ public class ShopTests : GameTest
 		Assert.True(Drawn("Menu/Upgrades/text_1"));
 		Assert.Equal((3, 69000f), (Pref("CurrentCubeID"), PlayerPrefs.GetFloat("stat_fireBallForce")));
 
-		Run("tap 320 580", "tap 480 785", "tap 320 545");
+		// Gems short after coins were: the gems artwork.
+		Run("tap 320 580", "tap 480 785");
+		Assert.True(Drawn("Texture/InSufficientgems_"));
+		PlayerPrefs.SetInt("totalGems", 35);
+		Run("tap 220 535", "tap 480 785", "tap 320 545");
 		Assert.Equal((5, 1), (Pref("totalGems"), Pref("Bonus_1")));
-		Assert.True(Drawn("Numbers/colon"));
+		// The chest's timer, bought just now.
+		Assert.Matches("^23:59:5[0-9]$", string.Concat(Engine.DrawList.Where(d => d.rect.height == 20 || d.content == "Numbers/colon").OrderBy(d => d.rect.x).Select(d => d.content == "Numbers/colon" ? ":" : d.content.Substring(8))));
 		Assert.Equal(GameManager.GAME_SCREEN.VAULT_MY_CUBES, GameManager.currentScreen);
 	}
 
@@ -112,12 +117,13 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void GoldPowerChestGrantsShotsOncePerDayPassed()
+	public void DailyChestsGrantOncePerDayPassed()
 	{
 		SavePrefs(("Bonus_1", 1), ("Bonus_Time_1", DateTime.Now.AddDays(-2).ToString()));
 		StartGame();
 		int Shots() { return new[] { "ExplosiveShots", "HeatSeekingShots", "RapidFireShots2", "StarPower2Shots", "RapidFireShots", "DoubleHeatSeekShots", "NuclearShots" }.Sum(Pref); }
 		Assert.True(Drawn("ChestPopup/GoldPower_title"));
+		Assert.Contains(Engine.DrawList, d => d.content.StartsWith("Choose_ball_screen/"));
 		Assert.Equal(3, Shots());
 		Run("tap 350 735");
 		Assert.True(Drawn("ChestPopup/GoldPower_title"));
@@ -126,6 +132,21 @@ public class ShopTests : GameTest
 		Assert.False(Drawn("ChestPopup/GoldPower_title"));
 		Assert.Equal(6, Shots());
 		Assert.Equal(GameManager.GAME_SCREEN.MAIN_MENU, GameManager.currentScreen);
+
+		// A fortune chest a day old pays its coins once, shown in place of a ball pack.
+		foreach (var (bonus, chest, coins) in new[] { (2, "BronzeFortune", 200), (3, "SilverFortune", 300), (4, "GoldFortune", 500) })
+		{
+			int before = Pref("totalCoins");
+			PlayerPrefs.SetInt("Bonus_" + bonus, 1);
+			PlayerPrefs.SetString("Bonus_Time_" + bonus, DateTime.Now.AddDays(-1).AddMinutes(-1).ToString());
+			Run("wait 0.5");
+			Assert.True(Drawn("ChestPopup/" + chest + "_title"));
+			Assert.Equal(coins.ToString(), string.Concat(Engine.DrawList.Where(d => d.rect.y == 460).Select(d => d.content.Substring(8))));
+			Assert.DoesNotContain(Engine.DrawList, d => d.content.StartsWith("Choose_ball_screen/"));
+			Run("tap 350 735", "wait 1");
+			Assert.False(Drawn("ChestPopup/" + chest + "_title"));
+			Assert.Equal(before + coins, Pref("totalCoins"));
+		}
 	}
 
 	[Fact]
