@@ -8,6 +8,13 @@ public class Achievement : MonoBehaviour
 	
 	private const float PLATE_X_MIN = -53;
 	private float plateX = -53;
+	// The notice's icon by ACHIEVEMENTS value, the achievements page's art; PERFECTO has none.
+	private static string[] icons = {
+		string.Empty, "golden axe", "mystic crystal", "golden skull", "pearl necklace", "gong",
+		"apeskinner", "snowhunter", "scorpionking", "octopus", "dragonslayer"
+	};
+	private Texture2D plateTex;
+	private Texture2D iconTex;
 	
 	public int count=0;
 	private static Achievement _instance = null;
@@ -28,9 +35,25 @@ public class Achievement : MonoBehaviour
 
 	}
 	
+	void OnGUI()
+	{
+		AchievementsGUI();
+	}
+
+	/// <summary>
+	/// While a notice shows: its plate at plateX, in percent of the screen's width, so the plate's
+	/// 53 percent slide in from the left, with the icon of the achievement shown.
+	/// </summary>
 	public void AchievementsGUI()
 	{	
-		
+		if(!showAchievement)
+			return;
+		if(plateTex == null)
+			plateTex = Resources.Load("Menu/Achievement/notice_plate") as Texture2D;
+		Menu_BG.setGUIScale();
+		GUI.depth = -2;
+		GUI.DrawTexture(new Rect(plateX * 6.4f, 150, 339.2f, 96), plateTex);
+		GUI.DrawTexture(new Rect(plateX * 6.4f + 16, 158, 80, 80), iconTex);
 	}
 	
 	
@@ -74,7 +97,8 @@ public class Achievement : MonoBehaviour
 	{
 		showAchievement = true;
 		count++;
-		// Removes the queue head, which is the entry being shown now.
+		// Removes the queue head, which is the entry being shown now, keeping its icon to draw.
+		iconTex = Resources.Load("Menu/Achievement/" + icons[(int)achievementList[0]]) as Texture2D;
 		achievementList.RemoveAt(0);
 		plateX = PLATE_X_MIN;
 		

@@ -126,9 +126,17 @@ public class MonsterTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("MONSTER_MONKEY_SKIN"));
 		Assert.Equal(6, PlayerPrefs.GetInt("totalGems"));
 		Assert.Contains("Flurry: ACHIEVEMENT_MONSTER_MONKEY_SKIN", Log);
-		Assert.True(achievement.showAchievement);
+		// The notice slides in from the left with the monster's icon; a second unlock shows next.
+		float x = Engine.DrawList.Single(d => d.content == "Menu/Achievement/apeskinner").rect.x;
+		Run("wait 0.1");
+		Assert.True(Drawn("Menu/Achievement/notice_plate"));
+		Assert.InRange(Engine.DrawList.Single(d => d.content == "Menu/Achievement/apeskinner").rect.x, x + 1, 0);
+		achievement.UnLock(ACHIEVEMENTS.COLLECTION_AXE);
+		Run("wait 2.5");
+		Assert.True(Drawn("Menu/Achievement/golden axe") && !Drawn("Menu/Achievement/apeskinner"));
 		Run("wait 3");
 		Assert.False(achievement.showAchievement);
+		Assert.False(Drawn("Menu/Achievement/notice_plate"));
 
 		// Home, then the menu's Snap It and achievements screens.
 		Run("tap 60 60", "tap 60 900", "wait 4", "tap 316 806");
