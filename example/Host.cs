@@ -76,6 +76,14 @@ public static class Host
 				if (words.Length != 1) break;
 				Engine.Log("screen: " + GameManager.currentScreen + " scene: " + Application.loadedLevelName);
 				foreach (GUI.Drawn drawn in Engine.DrawList) Engine.Log("  " + drawn);
+				// The GUITextures and GUITexts that show, with their rects in the same pixels (origin top left).
+				foreach (GUIElement element in Engine.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<GUIElement>()).Where(e => e.enabled))
+				{
+					string shown = element is GUITexture texture ? texture.texture?.name : ((GUIText)element).text;
+					Rect rect = element.GetScreenRect();
+					rect.y = Screen.height - rect.y - rect.height;
+					if (!string.IsNullOrEmpty(shown)) Engine.Log("  " + element.GetType().Name.ToLowerInvariant() + " " + element.name + " " + shown + " " + rect);
+				}
 				return;
 			case "prefs":
 				if (words.Length != 1) break;
@@ -115,6 +123,8 @@ public static class Host
 		var balls = Engine.Objects.Where(go => go.activeInHierarchy && go.GetComponent<fireBallScript>() != null).ToList();
 		GameObject ball = balls.LastOrDefault(go => go.rigidbody != null && !go.rigidbody.IsSleeping()) ?? balls.LastOrDefault();
 		if (ball == null) { Engine.Log("no ball in flight"); return; }
+		// As in Unity, a new ball meets nothing before its scripts have started.
+		if (!Engine.Started(ball)) Engine.Frame();
 		if (ball.rigidbody != null) ball.rigidbody.Sleep();
 		ball.transform.position = target.transform.position;
 		Engine.Collide(ball, target);

@@ -62,17 +62,28 @@ public static partial class Prefabs
 			return hint;
 		});
 
-		foreach (string effect in new[] { "Impact", "Explosion", "Sparks", "Explosion_TNT_cube", "Nuke fire", "Nuclear_Empty" })
+		foreach (string effect in new[] { "Impact", "Explosion_TNT_cube", "Nuclear_Empty" })
 		{
 			string name = effect;
-			Engine.RegisterPrefab("Particles/" + name, () =>
-			{
-				GameObject particles = Scenes.Make(name);
-				particles.AddComponent<ParticleSystem>();
-				particles.AddComponent<AudioSource>();
-				return particles;
-			});
+			Engine.RegisterPrefab("Particles/" + name, () => Effect(name).gameObject);
 		}
+		// BallFireScript makes the explosion once a level and replays it at each blast, so its end only hides it.
+		Engine.RegisterPrefab("Particles/Explosion", () =>
+		{
+			CFX_AutoDestructShuriken explosion = Effect("Explosion");
+			explosion.OnlyDeactivate = true;
+			return explosion.gameObject;
+		});
+		// The nuke's fire turns as it burns.
+		Engine.RegisterPrefab("Particles/Nuke fire", () => Effect("Nuke fire").gameObject.AddComponent<CFX2_AutoRotate>().gameObject);
+		// The explosive ball's trail: the sparks under an empty parent that goes when they do.
+		Engine.RegisterPrefab("Particles/Sparks", () =>
+		{
+			GameObject trail = Scenes.Make("Sparks");
+			trail.AddComponent<CFX_AutodestructWhenNoChildren>();
+			Effect("Sparks").transform.parent = trail.transform;
+			return trail;
+		});
 
 		// The bonus picture on the root; its child is the area a touch closes it by.
 		Engine.RegisterPrefab("Prefabs/Pop-ups/Popup_BallBonus", () =>
@@ -90,6 +101,16 @@ public static partial class Prefabs
 			popup.AddComponent<ChestPopup_Collectables>();
 			return popup;
 		});
+	}
+
+	/// <summary>A particle effect with its sound; it releases its emission a frame late and removes itself when its particles end.</summary>
+	static CFX_AutoDestructShuriken Effect(string name)
+	{
+		GameObject particles = Scenes.Make(name);
+		particles.AddComponent<ParticleSystem>();
+		particles.AddComponent<AudioSource>();
+		particles.AddComponent<CFX_ShurikenThreadFix>();
+		return particles.AddComponent<CFX_AutoDestructShuriken>();
 	}
 
 	/// <summary>A ball as fired: tagged "fireball" on the "fireBall" layer, with body, collider, trail and children with renderers.</summary>

@@ -58,6 +58,7 @@ public static partial class Scenes
 
 		Monster();
 		Prop(level);
+		Scenery();
 		if (level == 1)
 			TutorialObjects(cannon);
 		if (level == 2)
@@ -199,6 +200,7 @@ public static partial class Scenes
 		body.drag = 2;
 		piece.AddComponent<AudioSource>();
 		piece.AddComponent<Hit_Box_Script>();
+		piece.AddComponent<setScaleScript>();
 	}
 
 	/// <summary>The chapter's monster: its "T_Cube" takes the hits, its health bar shrinks, and its chest popups wait disabled.</summary>
@@ -256,6 +258,47 @@ public static partial class Scenes
 		prop.AddComponent<BoxCollider>();
 		prop.AddComponent<AudioSource>();
 		prop.AddComponent<Props_Script>();
+	}
+
+	/// <summary>
+	/// Beside the play: a platform moving between its points, sprite-sheet water and fire, a
+	/// monster sprite, a tree that drops its leaf when first struck and a sign on a breakable joint.
+	/// </summary>
+	static void Scenery()
+	{
+		GameObject platform = Make("Platform");
+		platform.transform.position = new Vector3(14, 6, -35);
+		platform.AddComponent<PlatformScript>().AbsoluteSpeed = 4;
+		Make("Point", platform.transform, "Point").transform.position = new Vector3(18, 6, -35);
+		Make("Point", platform.transform, "Point").transform.position = new Vector3(10, 6, -35);
+
+		// 8 frames from the 5th of a 4x4 sheet.
+		GameObject water = Make("Water");
+		water.AddComponent<MeshRenderer>();
+		TileScript1 waves = water.AddComponent<TileScript1>();
+		waves.numberOfFrames = 8; waves.StartFrame = 4; waves.numberOfColumns = 4; waves.numberOfRows = 4;
+		GameObject fire = Make("Fire");
+		fire.AddComponent<MeshRenderer>();
+		TileScript2 flames = fire.AddComponent<TileScript2>();
+		flames.numberOfFrames = 8; flames.StartFrame = 4; flames.numberOfColumns = 4; flames.numberOfRows = 4;
+		GameObject sprite = Make("MonsterSprite");
+		sprite.AddComponent<MeshRenderer>();
+		MonsterAnim anim = sprite.AddComponent<MonsterAnim>();
+		anim.numberOfColumns = 4; anim.numberOfRows = 3;
+
+		GameObject tree = Make("Tree", null, "tree");
+		tree.transform.position = new Vector3(-14, 3, -30);
+		tree.AddComponent<BoxCollider>();
+		tree.AddComponent<AudioSource>();
+		// Its leaf prefab is only art: a blank placeholder.
+		tree.AddComponent<TreeLeaf>().Leaf = (Transform)Resources.Load("Leaf", typeof(Transform));
+
+		GameObject sign = Make("Sign");
+		sign.transform.position = new Vector3(12, 8, -28);
+		sign.AddComponent<BoxCollider>();
+		sign.AddComponent<Rigidbody>().useGravity = false;
+		sign.AddComponent<FixedJoint>().breakForce = 500;
+		sign.AddComponent<BreakForce>();
 	}
 
 	/// <summary>Level 1's tutorial: its hints "Tutorial_1".."Tutorial_5", the dark backdrop and the hand.</summary>

@@ -13,7 +13,7 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>Scene 0: the kept "GameManager" object and the menu's camera.</summary>
+	/// <summary>Scene 0: the kept "GameManager" object, the menu's camera and its coin total.</summary>
 	public static void Menu()
 	{
 		GameObject manager = Make("GameManager");
@@ -25,6 +25,19 @@ public static partial class Scenes
 		manager.AddComponent<timeCheck>();
 		manager.AddComponent<ApplicationManager>();
 		MainCamera();
+
+		// The coin total: seven digit slots across the top, the ones digit on the right.
+		GameObject coins = Make("TotalCoin", null, "MainMenuCoins");
+		TotalCoin total = coins.AddComponent<TotalCoin>();
+		total.numbers = new Texture2D[10];
+		for (int i = 0; i < 10; i++)
+			total.numbers[i] = new Texture2D { name = "Numbers/" + i };
+		total.coinArr1 = new GameObject[7];
+		for (int i = 0; i < 7; i++)
+		{
+			total.coinArr1[i] = Make("digit" + i, coins.transform);
+			total.coinArr1[i].AddComponent<GUITexture>().pixelInset = new Rect(395 - i * 30, 905, 30, 40);
+		}
 	}
 
 	/// <summary>The scene's camera, tagged MainCamera, with the music's audio source.</summary>

@@ -64,7 +64,7 @@ public class PowerUpTests : GameTest
 		Assert.True(GameController.ExplosiveFire);
 		Assert.False(GameController.SphereSelectionClick);
 		Assert.Equal(10000, Find("GameObject").transform.position.y);
-		Assert.Equal("Explosive", Find("ballName").guiText.text);
+		Assert.Contains("guitext ballName Explosive ", Run("screen"));
 		Assert.Equal(new[] { "ExplosiveShots", "ExplosiveShots", "ExplosiveShots", "Normal_Ball_1" },
 			Enumerable.Range(1, 4).Select(i => Find("shot" + i).guiTexture.texture.name.Substring("Choose_ball_screen/".Length)));
 	}
@@ -76,6 +76,7 @@ public class PowerUpTests : GameTest
 		Pick(118, 913);
 		Fire();
 		Run("hit WhiteCube");
+		Assert.NotNull(Find("Explosion(Clone)"));
 		Assert.All(new[] { "King", "Queen", "BlackCube", "TNT" }, name => Assert.True(Find(name).rigidbody.velocity.magnitude > 1));
 		Assert.Equal(1, GameController.totalObjectsDestroyed);
 		Land(Find("King"));
@@ -87,12 +88,17 @@ public class PowerUpTests : GameTest
 		Assert.Equal("", Find("ballName").guiText.text);
 
 		Run("wait 2", "tap 530 910");
+		// Its particles have ended.
+		Assert.Null(Find("Explosion(Clone)"));
 		Assert.Equal("", Count("Explosive_"));
 		Assert.True(Find("Explosive_child").renderer.enabled);
 		Run("tap 530 910", "wait 1");
 		Fire();
 		Assert.Equal(BALL_TYPE.NORMAL, Find("Ball -  Normal(Clone)").GetComponent<fireBallScript>().bALL_TYPE);
 		Assert.Null(Find("Ball -  Explosive(Clone)"));
+		// The TNT's blast effect, only hidden when its particles end, plays again at the next TNT hit.
+		Run("hit TNT", "wait 2");
+		Shoot("TNT");
 	}
 
 	[Fact]
@@ -169,9 +175,10 @@ public class PowerUpTests : GameTest
 	{
 		StartLevel(("NuclearShots", 2));
 		Pick(276, 913);
-		// The nuke appears over the stack a second of game time after the release, and strikes it as it drops.
+		// The nuke appears over the stack a second of game time after the release, and strikes it
+		// as it drops: here in the very frame it appears.
 		Fire();
-		Run("wait 0.55");
+		for (int i = 0; i < 33 && Find("Ball - Nuclear(Clone)") == null; i++) Engine.Frame();
 		Assert.Equal(new Vector3(0, 20, -25), Find("Ball - Nuclear(Clone)").transform.position);
 		Assert.Equal(1, PlayerPrefs.GetInt("NuclearShots"));
 		Run("hit King");
@@ -196,8 +203,7 @@ public class PowerUpTests : GameTest
 		Fire();
 		Assert.NotNull(Find("Ball -  Normal(Clone)"));
 		Assert.Equal(6, GameController.ballLimit);
-		Assert.True(Find("shot1").guiTexture.enabled);
-		Assert.Equal("Choose_ball_screen/Normal_Ball_1", Find("shot1").guiTexture.texture.name);
+		Assert.Contains("guitexture shot1 Choose_ball_screen/Normal_Ball_1 ", Run("screen"));
 		Assert.Equal(2, PlayerPrefs.GetInt("freeShots"));
 		Run("hit cameraCollider");
 	}

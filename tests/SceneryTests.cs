@@ -10,40 +10,21 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void APlatformMovesToAndFroBetweenItsPoints()
 	{
-		StartGame();
-		PlatformScript platform = null;
-		Engine.Build(() =>
-		{
-			platform = Scenes.Make("Platform").AddComponent<PlatformScript>();
-			platform.AbsoluteSpeed = 8;
-			Scenes.Make("Point", platform.transform, "Point").transform.position = new Vector3(4, 0, 0);
-			Scenes.Make("Point", platform.transform, "Point").transform.position = new Vector3(-4, 0, 0);
-		});
+		StartLevel("Level03");
+		Transform platform = Find("Platform").transform;
 		List<float> xs = new List<float>();
-		for (int i = 0; i < 120; i++) { Engine.Frame(); xs.Add(platform.transform.position.x); }
-		// It turns once within a unit of a point.
-		Assert.InRange(xs.Max(), 3, 4);
-		Assert.InRange(xs.Min(), -4, -3);
-		Assert.Equal(0, platform.transform.childCount);
+		for (int i = 0; i < 240; i++) { Engine.Frame(); xs.Add(platform.position.x); }
+		// It turns once within a unit of a point (x 18 and 10).
+		Assert.InRange(xs.Max(), 17, 18);
+		Assert.InRange(xs.Min(), 10, 11);
+		Assert.Equal(0, platform.childCount);
 	}
 
 	[Fact]
 	public void SpriteSheetsStepThroughTheirFrames()
 	{
-		StartGame();
-		Renderer tile1 = null, tile2 = null, monster = null;
-		Engine.Build(() =>
-		{
-			tile1 = Scenes.Make("Water").AddComponent<MeshRenderer>();
-			TileScript1 t1 = tile1.gameObject.AddComponent<TileScript1>();
-			t1.numberOfFrames = 8; t1.StartFrame = 4; t1.numberOfColumns = 4; t1.numberOfRows = 4;
-			tile2 = Scenes.Make("Fire").AddComponent<MeshRenderer>();
-			TileScript2 t2 = tile2.gameObject.AddComponent<TileScript2>();
-			t2.numberOfFrames = 8; t2.StartFrame = 4; t2.numberOfColumns = 4; t2.numberOfRows = 4;
-			monster = Scenes.Make("Monster").AddComponent<MeshRenderer>();
-			MonsterAnim m = monster.gameObject.AddComponent<MonsterAnim>();
-			m.numberOfColumns = 4; m.numberOfRows = 3;
-		});
+		StartLevel("Level03");
+		Renderer tile1 = Find("Water").renderer, tile2 = Find("Fire").renderer, monster = Find("MonsterSprite").renderer;
 		// The cell shown, as its column and its row from the bottom.
 		var seen = new[] { tile1, tile2, monster }.ToDictionary(r => r, r => new HashSet<string>());
 		for (int i = 0; i < 3600; i++)
@@ -68,66 +49,33 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void ATreeDropsOneLeafWhenFirstStruck()
 	{
-		StartGame();
-		GameObject tree = null, ball = null;
-		Engine.Build(() =>
-		{
-			GameObject leaf = Scenes.Make("Leaf");
-			leaf.transform.position = new Vector3(0, -50, 0);
-			tree = Scenes.Make("Tree");
-			tree.transform.position = new Vector3(5, 1, 0);
-			tree.AddComponent<BoxCollider>();
-			tree.AddComponent<TreeLeaf>().Leaf = leaf.transform;
-			ball = Scenes.Make("Ball", null, "fireball");
-			ball.AddComponent<Rigidbody>();
-		});
-		Engine.Collide(ball, tree);
-		Run("wait 0.1");
-		Engine.Collide(ball, tree);
-		Run("wait 0.1");
+		StartLevel("Level03");
+		Shoot("Tree");
+		Shoot("Tree");
 		GameObject[] leaves = Engine.Objects.Where(go => go.name == "Leaf(Clone)").ToArray();
 		Assert.Single(leaves);
-		Assert.Equal(new Vector3(5, 13, 0), leaves[0].transform.position);
+		Assert.Equal(Find("Tree").transform.position + new Vector3(0, 12, 0), leaves[0].transform.position);
 	}
 
 	[Fact]
 	public void ABrokenJointLetsItsPieceFall()
 	{
-		StartGame();
-		Rigidbody body = null;
-		Engine.Build(() =>
-		{
-			body = Scenes.Make("Hanging sign").AddComponent<Rigidbody>();
-			body.useGravity = false;
-			body.gameObject.AddComponent<BreakForce>();
-		});
-		Engine.Broadcast("OnJointBreak", 500f);
-		Assert.True(body.useGravity);
+		StartLevel("Level03");
+		Assert.False(Find("Sign").rigidbody.useGravity);
+		Shoot("Sign");
+		Assert.True(Find("Sign").rigidbody.useGravity);
 	}
 
 	[Fact]
 	public void APieceKeepsItsScaleAndColliderSize()
 	{
-		StartGame();
-		GameObject held = null, loose = null;
-		Engine.Build(() =>
-		{
-			GameObject stack = Scenes.Make("Stack");
-			held = Scenes.Make("Held", stack.transform);
-			loose = Scenes.Make("Loose");
-			foreach (GameObject piece in new[] { held, loose })
-			{
-				piece.transform.localScale = new Vector3(2, 2, 2);
-				piece.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
-				piece.AddComponent<setScaleScript>();
-			}
-		});
+		StartLevel("Level03");
+		Transform king = Find("King").transform;
+		king.localScale = new Vector3(2, 2, 2);
+		king.GetComponent<BoxCollider>().size = new Vector3(5, 5, 5);
 		Run("wait 0.1");
-		held.GetComponent<BoxCollider>().size = new Vector3(5, 5, 5);
-		Run("wait 0.5");
-		Assert.Equal(new Vector3(2, 2, 2), held.transform.localScale);
-		Assert.Equal(new Vector3(1, 2, 1), held.GetComponent<BoxCollider>().size);
-		Assert.Equal(Vector3.one, loose.transform.localScale);
+		Assert.Equal(Vector3.one, king.localScale);
+		Assert.Equal(Vector3.one, king.GetComponent<BoxCollider>().size);
 	}
 
 	[Fact]
@@ -231,20 +179,9 @@ public class SceneryTests : GameTest
 	{
 		SavePrefs(("totalCoins", 305));
 		StartGame();
-		GUITexture[] slots = new GUITexture[7];
-		Engine.Build(() =>
-		{
-			TotalCoin coins = Scenes.Make("TotalCoin").AddComponent<TotalCoin>();
-			coins.numbers = Enumerable.Range(0, 10).Select(i => (Texture2D)Resources.Load("numbers/" + i)).ToArray();
-			for (int i = 0; i < 7; i++)
-			{
-				slots[i] = Scenes.Make("digit" + i, coins.transform).AddComponent<GUITexture>();
-				coins.coinArr1[i] = slots[i].gameObject;
-			}
-		});
-		Run("wait 0.1");
-		Assert.Equal(new[] { "numbers/5", "numbers/0", "numbers/3" }, slots.Where(s => s.enabled).Select(s => s.texture.name));
-		Assert.Equal(new[] { 0, 1, 2 }, Enumerable.Range(0, 7).Where(i => slots[i].enabled));
+		// The ones digit on the right; the unused slots show nothing.
+		Assert.Equal(new[] { "  guitexture digit0 Numbers/5 (395, 15, 30, 40)", "  guitexture digit1 Numbers/0 (365, 15, 30, 40)", "  guitexture digit2 Numbers/3 (335, 15, 30, 40)" },
+			Run("screen").Split('\n').Where(line => line.Contains("guitexture digit")));
 	}
 
 	[Fact]

@@ -363,17 +363,25 @@ namespace UnityEngine
 	public class GUIElement : Behaviour
 	{
 		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		/// <summary>Screen pixels from the bottom left: the transform's position in viewport units (a GUIText's point).</summary>
+		public virtual Rect GetScreenRect()
+		{
+			return new Rect(transform.position.x * Screen.width, transform.position.y * Screen.height, 0, 0);
+		}
 	}
 	/// <summary>A screen texture: its rect is pixelInset moved by the transform's position in viewport units.</summary>
 	public class GUITexture : GUIElement
 	{
 		public Texture texture;
 		public Rect pixelInset;
+		public override Rect GetScreenRect()
+		{
+			Rect at = base.GetScreenRect();
+			return new Rect(at.x + pixelInset.x, at.y + pixelInset.y, pixelInset.width, pixelInset.height);
+		}
 		public bool HitTest(Vector3 screenPosition)
 		{
-			Vector3 p = transform.position;
-			Rect r = new Rect(pixelInset.x + p.x * Screen.width, pixelInset.y + p.y * Screen.height, pixelInset.width, pixelInset.height);
-			return enabled && gameObject.activeInHierarchy && r.Contains(screenPosition);
+			return enabled && gameObject.activeInHierarchy && GetScreenRect().Contains(screenPosition);
 		}
 	}
 	public class GUIText : GUIElement
@@ -386,6 +394,12 @@ namespace UnityEngine
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
+	}
+
+	/// <summary>Holds its body in place; with no forces to weigh, a strike on the body breaks it unless its breakForce is infinite.</summary>
+	public class FixedJoint : Component
+	{
+		public float breakForce = Mathf.Infinity;
 	}
 
 	/// <summary>Emits nothing: a system plays from its creation, and is alive while it plays, for its duration.</summary>

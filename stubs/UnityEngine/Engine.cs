@@ -397,7 +397,7 @@ namespace UnityEngine
 		/// <summary>What the last GUI pass drew: kind, texture name or text, and screen rect.</summary>
 		public static IReadOnlyList<GUI.Drawn> DrawList { get { return GUI.drawn; } }
 
-		/// <summary>The moving object strikes another: both get OnCollisionEnter, or OnTriggerEnter where a trigger is involved.</summary>
+		/// <summary>The moving object strikes another: both get OnCollisionEnter, or OnTriggerEnter where a trigger is involved; a struck body's breakable joint breaks.</summary>
 		public static void Collide(GameObject a, GameObject b)
 		{
 			bool trigger = (a.collider != null && a.collider.isTrigger) || (b.collider != null && b.collider.isTrigger);
@@ -405,6 +405,18 @@ namespace UnityEngine
 			Notify(b, a, trigger, "OnCollisionEnter");
 			contacts.RemoveAll(c => c.a == (object)a);
 			if (!trigger) contacts.Add((a, b));
+			foreach (FixedJoint joint in new[] { a, b }.Select(go => go.GetComponent<FixedJoint>()).Where(j => j != null && j.breakForce < Mathf.Infinity))
+			{
+				DestroyNow(joint);
+				foreach (MonoBehaviour mb in joint.gameObject.components.OfType<MonoBehaviour>().ToList())
+					if (mb.awoken && !mb.destroyed) mb.Send("OnJointBreak", joint.breakForce);
+			}
+		}
+
+		/// <summary>Whether the object's running scripts have had their Start: a new object's get it at the top of the next frame.</summary>
+		public static bool Started(GameObject go)
+		{
+			return go.components.OfType<MonoBehaviour>().All(mb => mb.started || !mb.isActiveAndEnabled);
 		}
 
 		/// <summary>Objects that touch after a collision get OnCollisionStay each physics step, as long as both remain.</summary>
