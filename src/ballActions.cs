@@ -214,7 +214,6 @@ public class ballActions : MonoBehaviour
 			GameObject.Find (ballNames [popupBall] + "Count").GetComponent<TextMesh> ().text = shots.ToString ();
 			GameObject.Find (ballNames [popupBall] + "child").renderer.enabled = false;
 		}
-		GameObject.FindGameObjectWithTag ("CoinCamera").GetComponent<InGameCoin> ().UpdateTotalCoinsTexture ();
 		closePopup ();
 	}
 
