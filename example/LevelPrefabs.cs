@@ -18,7 +18,7 @@ public static partial class Prefabs
 		{
 			GameObject ball = Scenes.Make("TrajectoryBall");
 			ball.AddComponent<Rigidbody>();
-			ball.AddComponent<trajectory>().trajectoryDensity = 1.1f;
+			ball.AddComponent<trajectory>().trajectoryDensity = 0.1f;
 			return ball;
 		});
 		// Hidden until play is ready.
@@ -62,18 +62,22 @@ public static partial class Prefabs
 			return hint;
 		});
 
-		foreach (string effect in new[] { "Impact", "Explosion_TNT_cube", "Nuclear_Empty" })
+		foreach (string effect in new[] { "Impact", "Nuclear_Empty" })
 		{
 			string name = effect;
 			Engine.RegisterPrefab("Particles/" + name, () => Effect(name).gameObject);
 		}
-		// BallFireScript makes the explosion once a level and replays it at each blast, so its end only hides it.
-		Engine.RegisterPrefab("Particles/Explosion", () =>
+		// BallFireScript makes the explosion and the TNT's once a level and replays them at each blast, so their end only hides them.
+		foreach (string effect in new[] { "Explosion", "Explosion_TNT_cube" })
 		{
-			CFX_AutoDestructShuriken explosion = Effect("Explosion");
-			explosion.OnlyDeactivate = true;
-			return explosion.gameObject;
-		});
+			string name = effect;
+			Engine.RegisterPrefab("Particles/" + name, () =>
+			{
+				CFX_AutoDestructShuriken explosion = Effect(name);
+				explosion.OnlyDeactivate = true;
+				return explosion.gameObject;
+			});
+		}
 		// The nuke's fire turns as it burns.
 		Engine.RegisterPrefab("Particles/Nuke fire", () => Effect("Nuke fire").gameObject.AddComponent<CFX2_AutoRotate>().gameObject);
 		// The explosive ball's trail: the sparks under an empty parent that goes when they do.

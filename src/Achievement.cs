@@ -122,7 +122,7 @@ public class Achievement : MonoBehaviour
 
 		yield return new WaitForSeconds(0.5f);
 
-		if(achievementList.Count > 0)
+		if(achievementList.Count > 0 && !showAchievement)
 		{
 			StartCoroutine(moveAchievementPlate());
 		}

@@ -109,7 +109,7 @@ public class BallFireScript : MonoBehaviour
 
 		if(TNT_ExplosionEffect!=null)
 		{
-			TNT_Explosioneffect=Instantiate(ExplosionImpactEffect,transform.position,transform.rotation) as Transform;
+			TNT_Explosioneffect=Instantiate(TNT_ExplosionEffect,transform.position,transform.rotation) as Transform;
 			TNT_Explosioneffect.gameObject.SetActive(false);
 		}
 
@@ -138,10 +138,7 @@ public class BallFireScript : MonoBehaviour
 						// FixedUpdate does not start a second copy of it on every physics step.
 						if(!finalCheck)
 							{
-								// FindObjectOfType returns a component here, so the cast to
-								// GameObject gives null; the win/lose timers therefore start as
-								// soon as the limit or the destroy count is reached.
-								GameObject liveBall = FindObjectOfType(typeof(fireBallScript)) as GameObject;//set game win or lose after the last ball has destroyed the object
+								fireBallScript liveBall = FindObjectOfType(typeof(fireBallScript)) as fireBallScript;//set game win or lose after the last ball has destroyed the object
 								if(liveBall == null)
 								{
 									if(GameController.totalObjectsDestroyed>=GameController.totalObjectsTODestroy)					

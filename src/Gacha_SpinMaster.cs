@@ -150,9 +150,9 @@ public class Gacha_SpinMaster : MonoBehaviour
             }
         }
 
-        // Also taken by the back key. The key is cleared here only when the spin button is active
-        // and no load runs; otherwise the low-funds, result or intro panel below consumes it in
-        // the same frame.
+        // Also taken by the back key. The key is cleared here when the spin button is active and no
+        // load runs, and dropped while a spin runs; otherwise the low-funds, result or intro panel
+        // below consumes it in the same frame.
         if (GUI.Button(new Rect(sw1p * 37.21f, sh1p * 80.22f, sw1p * 25.78f, sh1p * 8.6f), string.Empty, NextLevel) || GameManager.isBackKeyPressed)
         {
             if (activeSpinBtn && !Loading_Script.loading)
@@ -189,6 +189,8 @@ public class Gacha_SpinMaster : MonoBehaviour
                     Destroy(transform.parent.gameObject);
                 }
             }
+            else if (spinning)
+                GameManager.isBackKeyPressed = false;
         }
 
         if (insufficent)

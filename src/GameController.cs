@@ -181,8 +181,9 @@ public class GameController : MonoBehaviour {
 		shot7.guiTexture.pixelInset = shotballPos [7];
 		
 		// normalBallTextures is filled from index 1 to 4 only, and slot 0 is never loaded, so
-		// CurrentCubeID is expected to be between 1 and 4 here.
-		Texture2D tex = normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID")];
+		// CurrentCubeID is expected to be between 1 and 4 here; before the defaults below store
+		// it, the starting cube 1 is read.
+		Texture2D tex = normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID", 1)];
 		shot1.guiTexture.texture = tex as Texture;
 		shot2.guiTexture.texture = tex as Texture;
 		shot3.guiTexture.texture = tex as Texture;

@@ -1025,34 +1025,36 @@ public class GameManager : MonoBehaviour
 					break;
 				}
 				// The hour events fire only on the pass where min crosses a whole hour. hrs keeps
-				// its value between hours, but this switch is only reached when min has just been
-				// incremented.
-				switch (this.hrs)
+				// its value between hours, so the switch waits for min to reach a multiple of 60.
+				if (this.min % 60 == 0)
 				{
-				case 1:
-					FlurryAndroid.logEvent(FlurryEvents.events[40], false);
-					break;
-				case 2:
-					FlurryAndroid.logEvent(FlurryEvents.events[41], false);
-					break;
-				case 4:
-					FlurryAndroid.logEvent(FlurryEvents.events[42], false);
-					break;
-				case 8:
-					FlurryAndroid.logEvent(FlurryEvents.events[43], false);
-					break;
-				case 16:
-					FlurryAndroid.logEvent(FlurryEvents.events[44], false);
-					break;
-				case 32:
-					FlurryAndroid.logEvent(FlurryEvents.events[45], false);
-					break;
-				case 64:
-					FlurryAndroid.logEvent(FlurryEvents.events[46], false);
-					break;
-				case 128:
-					FlurryAndroid.logEvent(FlurryEvents.events[47], false);
-					break;
+					switch (this.hrs)
+					{
+					case 1:
+						FlurryAndroid.logEvent(FlurryEvents.events[40], false);
+						break;
+					case 2:
+						FlurryAndroid.logEvent(FlurryEvents.events[41], false);
+						break;
+					case 4:
+						FlurryAndroid.logEvent(FlurryEvents.events[42], false);
+						break;
+					case 8:
+						FlurryAndroid.logEvent(FlurryEvents.events[43], false);
+						break;
+					case 16:
+						FlurryAndroid.logEvent(FlurryEvents.events[44], false);
+						break;
+					case 32:
+						FlurryAndroid.logEvent(FlurryEvents.events[45], false);
+						break;
+					case 64:
+						FlurryAndroid.logEvent(FlurryEvents.events[46], false);
+						break;
+					case 128:
+						FlurryAndroid.logEvent(FlurryEvents.events[47], false);
+						break;
+					}
 				}
 			}
 		}

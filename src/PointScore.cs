@@ -32,7 +32,7 @@ public class PointScore : MonoBehaviour {
 		GUI.skin = PointSkinShadow;
 		GUI.Label(new Rect(position.x - 10,targY-2,fontWidth+40,fontHeight+40) , Point);
 		GUI.skin = PointSkin;
-		GUI.Label(new Rect(position.x + 4 - 10,targY,fontHeight,fontHeight) , Point);
+		GUI.Label(new Rect(position.x + 4 - 10,targY,fontWidth+40,fontHeight+40) , Point);
 		
 		// Cleanup happens inside OnGUI, so it waits until the fade has fully finished.
 		if(GUI.color.a <= 0)

@@ -26,7 +26,7 @@ public class TotalCoin : MonoBehaviour {
 		
 		string _str = PlayerPrefs.GetInt("totalCoins").ToString();
 		int _length = _str.Length;
-		if(_length != 1)
+		if(_length > 0)
 		{
 			for(int i = 0 ; i < _length && i < totalDigits; i++)
 			{

@@ -130,7 +130,7 @@ public class TouchMovement : MonoBehaviour
 			{
 				if(lastFingerId == -1 || lastFingerId != touch.fingerId)
 				{
-					lastFingerId = touch.fingerId;				
+					lastFingerId = curFinger;				
 				}
 			}
 			

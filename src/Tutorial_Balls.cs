@@ -48,18 +48,18 @@ public class Tutorial_Balls : MonoBehaviour
             }
 
             ballsPrevStep = ballUsedCount;
-            // A saved step of 0 is left as it is and only sets ballsPrevStep to 1. Any other saved
-            // value, including -1, is replaced by ballUsedCount.
+            // A saved step of 0 is left as it is and only sets ballsPrevStep to 1, and -1 (finished)
+            // is kept. Any other saved value is replaced by ballUsedCount.
             if (PlayerPrefs.GetInt("BalltutorialStep") == 0)
             {
                 ballsPrevStep = PlayerPrefs.GetInt("BalltutorialStep") + 1;
             }
-            else
+            else if (PlayerPrefs.GetInt("BalltutorialStep") != -1)
             {
                 PlayerPrefs.SetInt("BalltutorialStep", ballsPrevStep);
             }
             // This reads the value saved just above, so it tests ballUsedCount unless the saved
-            // step was 0.
+            // step was 0 or -1.
             if( PlayerPrefs.GetInt("BalltutorialStep") < 0 || PlayerPrefs.GetInt("BalltutorialStep") >= 8) 
             {
                 tutorialStep = -1;

@@ -34,7 +34,7 @@ public class timeCheck : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Example: waitHrs 24 and 5:10:20 elapsed gives "18", "49", "40".
+	/// Example: waitHrs 24 and 5:10:20.5 elapsed gives "18", "49", "39".
 	/// </summary>
 	public static string[] getRemainingTimeForBonus(string BonusId, int waitHrs){
 		DateTime result= DateTime.Now;

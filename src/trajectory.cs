@@ -34,9 +34,8 @@ public class trajectory : MonoBehaviour {
 	}
 	
 	void FixedUpdate () {
-		// The cast drops the fraction, so a dot fires once less than one second remains. With
-		// trajectoryDensity 1.5, dots come about every 0.5 s.
-		int IndexTiming = (int)(TrajectoryTime - Time.time);
+		// A dot fires once trajectoryDensity seconds have passed since the last one.
+		float IndexTiming = TrajectoryTime - Time.time;
 		
 		//start trajectories
 		if(IndexTiming <= 0 ) {

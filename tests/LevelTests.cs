@@ -26,7 +26,8 @@ public class LevelTests : GameTest
 		Assert.True(Camera.main.animation.IsPlaying("intro"));
 
 		Run("wait 1.5");
-		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("Trajectorydot"));
+		// The preview ball flies for a second and drops a dot every tenth of a second.
+		Assert.InRange(GameObject.FindGameObjectsWithTag("Trajectorydot").Length, 9, 11);
 		Assert.False(GameController.isReadyToPlay);
 
 		Run("wait 2.5");

@@ -182,6 +182,10 @@ public class SceneryTests : GameTest
 		// The ones digit on the right; the unused slots show nothing.
 		Assert.Equal(new[] { "  guitexture digit0 Numbers/5 (395, 15, 30, 40)", "  guitexture digit1 Numbers/0 (365, 15, 30, 40)", "  guitexture digit2 Numbers/3 (335, 15, 30, 40)" },
 			Run("screen").Split('\n').Where(line => line.Contains("guitexture digit")));
+		// A single digit shows too.
+		PlayerPrefs.SetInt("totalCoins", 7);
+		Assert.Equal(new[] { "  guitexture digit0 Numbers/7 (395, 15, 30, 40)" },
+			Run("wait 0.1", "screen").Split('\n').Where(line => line.Contains("guitexture digit")));
 	}
 
 	[Fact]

@@ -89,7 +89,8 @@ public class ShopTests : GameTest
 		StartGame();
 		Run(Vault, SpinMaster, "wait 4", "tap 320 700");
 		Assert.Equal(950, Pref("totalCoins"));
-		Run("wait 5");
+		// The back key while the machine spins is dropped, so the result stays up.
+		Run("back", "wait 5");
 		Gacha_SpinMaster machine = (Gacha_SpinMaster)UnityEngine.Object.FindObjectOfType(typeof(Gacha_SpinMaster));
 		string output = machine.gacha_output;
 		int coins = output.EndsWith("coins") ? int.Parse(output.Replace("coins", "")) : 0;

@@ -44,4 +44,13 @@ public class StartTests : GameTest
 			Assert.Equal(GameManager.GAME_SCREEN.MAIN_MENU, GameManager.currentScreen);
 		}
 	}
+
+	[Fact]
+	public void PlayTimeIsLoggedOnceAtEachMark()
+	{
+		StartGame();
+		Time.timeScale = 30;
+		Run("wait 124");
+		Assert.Single(Log.Split('\n'), line => line.Trim() == "Flurry: PLAYED_1_HOUR");
+	}
 }

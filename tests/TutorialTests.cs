@@ -82,6 +82,7 @@ public class TutorialTests : GameTest
 		Run("tap 60 900", "wait 8");
 		Assert.Equal(GameManager.GAME_SCREEN.IN_GAME, GameManager.currentScreen);
 		Assert.False(Tutorial_Balls.showBallTutorial);
+		Assert.Equal(-1, PlayerPrefs.GetInt("BalltutorialStep"));
 		Assert.False(Drawn("Tutorial/hand") || Drawn("Tutorial/hand_tap"));
 	}
 
