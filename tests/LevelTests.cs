@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 7: playing a level. The cannon sits at (309, 872) on screen; a shot is a touch on it, a
+/// Playing a level. The cannon sits at (309, 872) on screen; a shot is a touch on it, a
 /// move, a release, and the `hit` that ends the ball's flight.
 /// </summary>
 public class LevelTests : GameTest

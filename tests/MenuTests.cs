@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using static GameManager;
 
-/// <summary>Issue 5, items 1-6: the menu screens, played by taps, swipes and the back key.</summary>
+/// <summary>The menu screens, played by taps, swipes and the back key.</summary>
 public class MenuTests : GameTest
 {
 	/// <summary>Taps the middle of the button the last frame drew with this art.</summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 9: the monster, the chapter's prop and its collection, achievements, and the level's
+/// The monster, the chapter's prop and its collection, achievements, and the level's
 /// popups, played through the host as in LevelTests.
 /// </summary>
 public class MonsterTests : GameTest

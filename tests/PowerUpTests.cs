@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8: the power-up balls. GameController's ball button at (530, 910) opens the ring; its
+/// The power-up balls. GameController's ball button at (530, 910) opens the ring; its
 /// balls sit on screen at: free shot (198, 943), explosive (118, 913), heat seek (81, 840), rapid
 /// fire x2 (111, 765), star power (192, 733), rapid fire x3 (275, 765), double heat seek
 /// (309, 840), nuke (276, 913). Each shot ends with a `hit`; a piece a blast throws is knocked

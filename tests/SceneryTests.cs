@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 10 items 4 to 6: scenery and effect scripts on host objects as their scenes hold them, and the app's lifecycle.</summary>
+/// <summary>Scenery and effect scripts on host objects as their scenes hold them, and the app's lifecycle.</summary>
 public class SceneryTests : GameTest
 {
 	[Fact]

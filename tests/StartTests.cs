@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: the first start through the host, and a later start that keeps the saves.</summary>
+/// <summary>The first start through the host, and a later start that keeps the saves.</summary>
 public class StartTests : GameTest
 {
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 10, items 1-3: the level 1 tutorial, the power-up ball tutorial of level 2, and the
+/// The level 1 tutorial, the power-up ball tutorial of level 2, and the
 /// level's camera with the prince's face.
 /// </summary>
 public class TutorialTests : GameTest
