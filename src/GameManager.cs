@@ -66,10 +66,6 @@ public class GameManager : MonoBehaviour
 
 		public float scaleValue = 1f;
 
-		public StarButtonAnimation()
-		{
-		}
-
 		public void UpdateStarButtonAnimation(float xpos, float ypos)
 		{
 			scaleValue = 1f;
@@ -103,10 +99,6 @@ public class GameManager : MonoBehaviour
 		public int starsWIndex;
 
 		public float scaleValue = 1f;
-
-		public StarAnimation()
-		{
-		}
 
 		public void UpdateStarsAnimation(float xpos, float ypos)
 		{
@@ -154,10 +146,6 @@ public class GameManager : MonoBehaviour
 		public Texture2D star;
 
 		public float scaleValue = 1f;
-
-		public StarsWinAnimation()
-		{
-		}
 
 		public void UpdateStarsAnimation(float xpos, float ypos)
 		{
@@ -225,10 +213,6 @@ public class GameManager : MonoBehaviour
 		private bool isStartSpin;
 
 		public float scaleValue = 1f;
-
-		public SpinLoadingAnimation()
-		{
-		}
 
 		/// <summary>
 		/// Starting the spinner also sets GameController.isChestPopupEnable. OnGUI uses that flag
@@ -517,8 +501,6 @@ public class GameManager : MonoBehaviour
 	public static bool PurchaseSuccessFull = false;
 
 	public static bool PurchaseFailed = false;
-
-	private static Dictionary<string, int> ce;
 
 	public static bool InAppPurchaseSuccess = false;
 
