@@ -72,10 +72,10 @@ public class GameManager : MonoBehaviour
 			// The index only advances while below 11, so the animation plays frames 0..11 once and
 			// then holds on the last frame. Time is divided by TimeScale so the frame step is in
 			// unscaled seconds while TimeScale matches Time.timeScale.
-			if (starBtnIndex < 11 && Time.time / (float)GameManager.TimeScale - starBtnWaittime >= 0.01f)
+			if (starBtnIndex < 11 && Time.time / GameManager.TimeScale - starBtnWaittime >= 0.01f)
 			{
 				starBtnIndex++;
-				starBtnWaittime = Time.time / (float)GameManager.TimeScale;
+				starBtnWaittime = Time.time / GameManager.TimeScale;
 			}
 			if (Tex_Stars_BTN == null)
 			{
@@ -85,7 +85,7 @@ public class GameManager : MonoBehaviour
 			// The sheet is a 4×3 grid of 512×215.7 frames inside a 2048×647 texture. Shifting the
 			// texture by minus the column and row size leaves one frame showing in the group's
 			// clip rect. For index 5 that is column 1, row 1, so the offset is (-512, -215.7).
-			GUI.DrawTexture(new Rect((float)(starBtnIndex % 4) * -(512f * scaleValue), (float)(starBtnIndex / 4) * -215.7f, 2048f * scaleValue, 647f * scaleValue), Tex_Stars_BTN);
+			GUI.DrawTexture(new Rect((starBtnIndex % 4) * -(512f * scaleValue), (starBtnIndex / 4) * -215.7f, 2048f * scaleValue, 647f * scaleValue), Tex_Stars_BTN);
 			GUI.EndGroup();
 		}
 	}
@@ -105,10 +105,10 @@ public class GameManager : MonoBehaviour
 			scaleValue = 1f;
 			// Same one-shot rule as the button animation: 25 frames (0..24), then it stays on the
 			// last one.
-			if (starsWIndex < 24 && Time.time / (float)GameManager.TimeScale - starsWhiteTime >= 0.01f)
+			if (starsWIndex < 24 && Time.time / GameManager.TimeScale - starsWhiteTime >= 0.01f)
 			{
 				starsWIndex++;
-				starsWhiteTime = Time.time / (float)GameManager.TimeScale;
+				starsWhiteTime = Time.time / GameManager.TimeScale;
 			}
 			if (Tex_Stars_White == null)
 			{
@@ -117,7 +117,7 @@ public class GameManager : MonoBehaviour
 			GUI.BeginGroup(new Rect(xpos, ypos, 409.6f * scaleValue, 328f * scaleValue));
 			// This sheet is a 5×5 grid of 409.6×328 frames in a 2048×1640 texture. For index 7
 			// that is column 2, row 1, so the offset is (-819.2, -328).
-			GUI.DrawTexture(new Rect((float)(starsWIndex % 5) * -(409.6f * scaleValue), (float)(starsWIndex / 5) * -(328f * scaleValue), 2048f * scaleValue, 1640f * scaleValue), Tex_Stars_White);
+			GUI.DrawTexture(new Rect((starsWIndex % 5) * -(409.6f * scaleValue), (starsWIndex / 5) * -(328f * scaleValue), 2048f * scaleValue, 1640f * scaleValue), Tex_Stars_White);
 			GUI.EndGroup();
 		}
 	}
@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour
 				Tex_Stars_White = Resources.Load("ChestPopup/Common/star animation_Spritesheet5x5") as Texture2D;
 			}
 			GUI.BeginGroup(new Rect(xpos, ypos, 409.6f * scaleValue, 328f * scaleValue));
-			GUI.DrawTexture(new Rect((float)(starsWIndex % 5) * -(409.6f * scaleValue), (float)(starsWIndex / 5) * -(328f * scaleValue), 2048f * scaleValue, 1640f * scaleValue), Tex_Stars_White);
+			GUI.DrawTexture(new Rect((starsWIndex % 5) * -(409.6f * scaleValue), (starsWIndex / 5) * -(328f * scaleValue), 2048f * scaleValue, 1640f * scaleValue), Tex_Stars_White);
 			GUI.EndGroup();
 		}
 
@@ -190,7 +190,7 @@ public class GameManager : MonoBehaviour
 			}
 			// The star is scaled around (xpos, ypos): its rect is centred there, so growing from 0
 			// to 1 expands outward from that point.
-			GUI.DrawTexture(new Rect(xpos - (float)star.width * StarsScaleValue / 2f, ypos - (float)star.height * StarsScaleValue / 2f, (float)star.width * StarsScaleValue, (float)star.height * StarsScaleValue), star);
+			GUI.DrawTexture(new Rect(xpos - star.width * StarsScaleValue / 2f, ypos - star.height * StarsScaleValue / 2f, star.width * StarsScaleValue, star.height * StarsScaleValue), star);
 			if (StarsScaleValue >= 1f)
 			{
 				// The sparkle burst only starts once this star is fully grown, and it is placed
@@ -240,14 +240,14 @@ public class GameManager : MonoBehaviour
 			this.scaleValue = 1f;
 			// The spinner loops rather than stopping: the index wraps back to 0 on reaching 11, so
 			// it cycles through frames 0..10 of the 12-column strip.
-			if (Time.time / (float)GameManager.TimeScale - this.spinTime >= 0.01f)
+			if (Time.time / GameManager.TimeScale - this.spinTime >= 0.01f)
 			{
 				this.spinIndex++;
 				if (this.spinIndex >= 11)
 				{
 					this.spinIndex = 0;
 				}
-				this.spinTime = Time.time / (float)GameManager.TimeScale;
+				this.spinTime = Time.time / GameManager.TimeScale;
 			}
 			if (this.Tex_spin == null)
 			{
@@ -263,8 +263,8 @@ public class GameManager : MonoBehaviour
 			GUI.DrawTexture(new Rect(0f, 0f, 640f, 960f), this.blackTexture);
 			// The spin texture is one row of 12 equal frames. Frame width is width/12, and the
 			// group is centred on (xpos, ypos) using half a frame width and half the height.
-			GUI.BeginGroup(new Rect(xpos - (float)(this.Tex_spin.width / 12 / 2), ypos - (float)(this.Tex_spin.height / 2), (float)(this.Tex_spin.width / 12) * this.scaleValue, (float)this.Tex_spin.height * this.scaleValue));
-			GUI.DrawTexture(new Rect((float)(this.spinIndex % 12) * -((float)(this.Tex_spin.width / 12) * this.scaleValue), (float)(this.spinIndex / 12) * -((float)this.Tex_spin.height * this.scaleValue), (float)this.Tex_spin.width * this.scaleValue, (float)this.Tex_spin.height * this.scaleValue), this.Tex_spin);
+			GUI.BeginGroup(new Rect(xpos - this.Tex_spin.width / 12 / 2, ypos - this.Tex_spin.height / 2, (this.Tex_spin.width / 12) * this.scaleValue, this.Tex_spin.height * this.scaleValue));
+			GUI.DrawTexture(new Rect((this.spinIndex % 12) * -((this.Tex_spin.width / 12) * this.scaleValue), (this.spinIndex / 12) * -(this.Tex_spin.height * this.scaleValue), this.Tex_spin.width * this.scaleValue, this.Tex_spin.height * this.scaleValue), this.Tex_spin);
 			GUI.EndGroup();
 		}
 	}
@@ -884,8 +884,8 @@ public class GameManager : MonoBehaviour
 		}
 		this.ScreenWidth = Screen.width;
 		this.ScreenHeight = Screen.height;
-		this.sw1p = (float)this.ScreenWidth * 0.01f;
-		this.sh1p = (float)this.ScreenHeight * 0.01f;
+		this.sw1p = this.ScreenWidth * 0.01f;
+		this.sh1p = this.ScreenHeight * 0.01f;
 		Application.targetFrameRate = 60;
 		// Ads and analytics start only on the first Start of the process; ShowSplashScreen is then
 		// cleared. Both branches go straight to the main menu.
@@ -1049,7 +1049,7 @@ public class GameManager : MonoBehaviour
 	public static void setTimeScale(int val)
 	{
 		GameManager.TimeScale = val;
-		Time.timeScale = (float)val;
+		Time.timeScale = val;
 	}
 
 	private void OnGUI()
@@ -1068,7 +1068,7 @@ public class GameManager : MonoBehaviour
 			}
 			if (Time.time - this.splashStartTime < 4f)
 			{
-				GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, (float)Screen.width, (float)Screen.height), this.tex_Logo);
+				GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, Screen.width, Screen.height), this.tex_Logo);
 			}
 			else
 			{
@@ -1156,7 +1156,7 @@ public class GameManager : MonoBehaviour
 			GameController.game_lose = false;
 			if (this.tex_Menu_Black_Bg != null)
 			{
-				GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, (float)this.ScreenWidth, (float)this.ScreenHeight), this.tex_Menu_Black_Bg);
+				GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, this.ScreenWidth, this.ScreenHeight), this.tex_Menu_Black_Bg);
 			}
 			// GUI.Button is evaluated first so the button is always drawn, and the quit-popup
 			// check only blocks the click. The Galaxy S4 (1080×1920) layout uses a wider rect
@@ -1185,8 +1185,8 @@ public class GameManager : MonoBehaviour
 			{
 				GUI.DrawTexture(new Rect(68f, 59f, 504f, 515f), this.tex_Logo);
 			}
-			GUI.DrawTexture(new Rect(0f, (float)(960 - this.tex_menu_cubes_left_bg.height), (float)this.tex_menu_cubes_left_bg.width, (float)this.tex_menu_cubes_left_bg.height), this.tex_menu_cubes_left_bg);
-			GUI.DrawTexture(new Rect((float)(640 - this.tex_mainmenu_cube_right_bg.width), (float)(960 - this.tex_mainmenu_cube_right_bg.height), (float)this.tex_mainmenu_cube_right_bg.width, (float)this.tex_mainmenu_cube_right_bg.height), this.tex_mainmenu_cube_right_bg);
+			GUI.DrawTexture(new Rect(0f, 960 - this.tex_menu_cubes_left_bg.height, this.tex_menu_cubes_left_bg.width, this.tex_menu_cubes_left_bg.height), this.tex_menu_cubes_left_bg);
+			GUI.DrawTexture(new Rect(640 - this.tex_mainmenu_cube_right_bg.width, 960 - this.tex_mainmenu_cube_right_bg.height, this.tex_mainmenu_cube_right_bg.width, this.tex_mainmenu_cube_right_bg.height), this.tex_mainmenu_cube_right_bg);
 			if (GUI.Button(new Rect(219f, 577f, 196f, 94f), string.Empty, this.style_playBtn) && !this.isDisplaQuitPopup)
 			{
 				MySound.playSound(MySound.SOUND_CLIP.backButtonClicked, base.transform.audio);
@@ -1231,7 +1231,7 @@ public class GameManager : MonoBehaviour
 			break;
 		case GameManager.GAME_SCREEN.SETTINGS:
 			this.LoadSettingsResources();
-			GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, (float)this.ScreenWidth, (float)this.ScreenHeight), this.tex_Menu_Black_Bg);
+			GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, this.ScreenWidth, this.ScreenHeight), this.tex_Menu_Black_Bg);
 			if (GameManager.isGalaxyS4 ? GUI.Button(new Rect(this.sw1p * -2.6f, this.sh1p * 1.08f, this.sw1p * 26.793001f, this.sh1p * 15.416f), string.Empty, this.style_musicBtn) : GUI.Button(new Rect(this.sw1p * -1f, this.sh1p * 1.08f, this.sw1p * 23.593f, this.sh1p * 15.416f), string.Empty, this.style_musicBtn))
 			{
 				MySound.playSound(MySound.SOUND_CLIP.backButtonClicked, base.transform.audio);
@@ -1341,7 +1341,7 @@ public class GameManager : MonoBehaviour
 			this.LoadHelpResources();
 			if (!Loading_Script.loading)
 			{
-				GUI.DrawTexture(new Rect((float)(Screen.width / 2) - this.sw1p * 23.75f / 2f, this.sh1p * 1.8f, this.sw1p * 23.75f, this.sh1p * 10.93f), this.tex_Logo);
+				GUI.DrawTexture(new Rect(Screen.width / 2 - this.sw1p * 23.75f / 2f, this.sh1p * 1.8f, this.sw1p * 23.75f, this.sh1p * 10.93f), this.tex_Logo);
 				if (GUI.Button(ScaleRect.scaledRect(this.sw1p * 31.6f, this.sh1p * 88.08f, this.sw1p * 37f, this.sh1p * 12.73f), string.Empty, this.style_backBtn) || GameManager.isBackKeyPressed)
 				{
 					MySound.playSound(MySound.SOUND_CLIP.backButtonClicked, base.transform.audio);
@@ -1378,7 +1378,7 @@ public class GameManager : MonoBehaviour
 			GUI.enabled = !this.AddnotAvailablePopup;
 			if (this.tex_Menu_Black_Bg != null)
 			{
-				GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, (float)this.ScreenWidth, (float)this.ScreenHeight), this.tex_Menu_Black_Bg);
+				GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, this.ScreenWidth, this.ScreenHeight), this.tex_Menu_Black_Bg);
 			}
 			if (GameManager.isGalaxyS4)
 			{
@@ -1404,7 +1404,7 @@ public class GameManager : MonoBehaviour
 			}
 			// On the S4 the four tiles are shifted right by groupOffsetX, and sizeOffset widens
 			// each tile while shortening it.
-			GUI.BeginGroup(new Rect(groupOffsetX, 0f, (float)Screen.width, (float)Screen.height));
+			GUI.BeginGroup(new Rect(groupOffsetX, 0f, Screen.width, Screen.height));
 			if (GameManager.isGalaxyS4)
 			{
 				GUI.DrawTexture(ScaleRect.scaledRect(this.sw1p * 9.3f, this.sh1p * 40.5f, this.sw1p * 33.9f, this.sh1p * 4.68f), this.MycubesTitle);
@@ -1528,7 +1528,7 @@ public class GameManager : MonoBehaviour
 					GameController.isGamePause = false;
 					Loading_Script.LoadLevel("Menu");
 				}
-				if (GUI.Button(ScaleRect.scaledRect((float)(Screen.width / 2) - this.sw1p * 37f / 2f, this.sh1p * 78.08f, this.sw1p * 37f, this.sh1p * 8.73f), string.Empty, this.style_levelsBtn))
+				if (GUI.Button(ScaleRect.scaledRect(Screen.width / 2 - this.sw1p * 37f / 2f, this.sh1p * 78.08f, this.sw1p * 37f, this.sh1p * 8.73f), string.Empty, this.style_levelsBtn))
 				{
 					// Going back to level select from pause re-enables swipe input and clears the
 					// pending cube-select and purchase state, so none of it carries into the next
@@ -1543,7 +1543,7 @@ public class GameManager : MonoBehaviour
 					Loading_Script.LoadLevel("LevelSelection");
 					ballActions.purchase = false;
 				}
-				if ((GUI.Button(ScaleRect.scaledRect((float)(Screen.width / 2) - this.sw1p * 37f / 2f, this.sh1p * 88.08f, this.sw1p * 37f, this.sh1p * 8.73f), string.Empty, this.style_resumeBtn) || GameManager.isBackKeyPressed) && !this.AddnotAvailablePopup)
+				if ((GUI.Button(ScaleRect.scaledRect(Screen.width / 2 - this.sw1p * 37f / 2f, this.sh1p * 88.08f, this.sw1p * 37f, this.sh1p * 8.73f), string.Empty, this.style_resumeBtn) || GameManager.isBackKeyPressed) && !this.AddnotAvailablePopup)
 				{
 					GameManager.isBackKeyPressed = false;
 					MySound.playSound(MySound.SOUND_CLIP.backButtonClicked, base.transform.audio);
@@ -1636,7 +1636,7 @@ public class GameManager : MonoBehaviour
 			break;
 		case GameManager.GAME_SCREEN.VAULT_GET_COINS:
 			this.loadGetCoinResources();
-			GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, (float)this.ScreenWidth, (float)this.ScreenHeight), this.tex_Menu_Black_Bg);
+			GUI.DrawTexture(ScaleRect.scaledRect(0f, 0f, this.ScreenWidth, this.ScreenHeight), this.tex_Menu_Black_Bg);
 			this.showTotalCoins();
 			// All shop controls, including back, are disabled unless subscriptions are supported.
 			// In that case the products-not-available popup below re-enables GUI and offers the
@@ -1655,13 +1655,13 @@ public class GameManager : MonoBehaviour
 				}
 			}
 			Menu_BG.setGUIScale();
-			GUI.DrawTexture(new Rect((float)(320 - this.getcoinstitle.width / 2), 33f, (float)this.getcoinstitle.width, (float)this.getcoinstitle.height), this.getcoinstitle);
-			GUI.DrawTexture(new Rect((float)(320 - this.coinsPackTex[0].width / 2), 120f, (float)this.coinsPackTex[0].width, (float)this.coinsPackTex[0].height), this.coinsPackTex[0]);
-			GUI.DrawTexture(new Rect((float)(320 - this.coinsPackTex[1].width / 2), (float)(120 + this.coinsPackTex[0].height + 11), (float)this.coinsPackTex[1].width, (float)this.coinsPackTex[1].height), this.coinsPackTex[1]);
-			GUI.DrawTexture(new Rect((float)(320 - this.coinsPackTex[2].width / 2), (float)(120 + this.coinsPackTex[0].height + this.coinsPackTex[1].height + 22), (float)this.coinsPackTex[2].width, (float)this.coinsPackTex[2].height), this.coinsPackTex[2]);
+			GUI.DrawTexture(new Rect(320 - this.getcoinstitle.width / 2, 33f, this.getcoinstitle.width, this.getcoinstitle.height), this.getcoinstitle);
+			GUI.DrawTexture(new Rect(320 - this.coinsPackTex[0].width / 2, 120f, this.coinsPackTex[0].width, this.coinsPackTex[0].height), this.coinsPackTex[0]);
+			GUI.DrawTexture(new Rect(320 - this.coinsPackTex[1].width / 2, 120 + this.coinsPackTex[0].height + 11, this.coinsPackTex[1].width, this.coinsPackTex[1].height), this.coinsPackTex[1]);
+			GUI.DrawTexture(new Rect(320 - this.coinsPackTex[2].width / 2, 120 + this.coinsPackTex[0].height + this.coinsPackTex[1].height + 22, this.coinsPackTex[2].width, this.coinsPackTex[2].height), this.coinsPackTex[2]);
 			// The fourth pack shows the offer artwork (index 3) when isOfferValid is set and the
 			// regular artwork (index 4) otherwise. Its x still comes from pack 2's width.
-			GUI.DrawTexture(new Rect((float)(320 - this.coinsPackTex[2].width / 2), (float)(120 + this.coinsPackTex[0].height + this.coinsPackTex[1].height + this.coinsPackTex[2].height + 33), (float)this.coinsPackTex[(!GameManager.isOfferValid) ? 4 : 3].width, (float)(this.coinsPackTex[(!GameManager.isOfferValid) ? 4 : 3]).height), this.coinsPackTex[(!GameManager.isOfferValid) ? 4 : 3]);
+			GUI.DrawTexture(new Rect(320 - this.coinsPackTex[2].width / 2, 120 + this.coinsPackTex[0].height + this.coinsPackTex[1].height + this.coinsPackTex[2].height + 33, this.coinsPackTex[(!GameManager.isOfferValid) ? 4 : 3].width, this.coinsPackTex[(!GameManager.isOfferValid) ? 4 : 3].height), this.coinsPackTex[(!GameManager.isOfferValid) ? 4 : 3]);
 			if (GameManager.isSubscriptionsSupported)
 			{
 				if (GUI.Button(new Rect(473f, 190f, 108f, 58f), string.Empty, this.buybuttonStyle) && !GameManager.messagePopUP)
@@ -1696,7 +1696,7 @@ public class GameManager : MonoBehaviour
 				// The fourth buy button moves between y 745 (offer art) and 706 (regular art) to
 				// stay on its artwork. It buys kc_product4 under the offer and kc_product5
 				// otherwise.
-				if (GUI.Button(new Rect(473f, (float)((!GameManager.isOfferValid) ? 706 : 745), 108f, 58f), string.Empty, this.buybuttonStyle) && !GameManager.messagePopUP)
+				if (GUI.Button(new Rect(473f, (!GameManager.isOfferValid) ? 706 : 745, 108f, 58f), string.Empty, this.buybuttonStyle) && !GameManager.messagePopUP)
 				{
 					MySound.playSound(MySound.SOUND_CLIP.backButtonClicked, base.transform.audio);
 					GameManager.product1 = false;
@@ -1724,8 +1724,8 @@ public class GameManager : MonoBehaviour
 				GameManager.messagePopUP = true;
 				this.isEnterBuycoinsAndNotPurchased = false;
 				GUI.DrawTexture(new Rect(new Rect(0f, 0f, 640f, 960f)), this.purchaseTexture1);
-				GUI.DrawTexture(new Rect(new Rect(320f - (float)this.purchaseTexture.width * 0.8f / 2f, 480f - (float)this.purchaseTexture.height * 0.8f / 2f, (float)this.purchaseTexture.width * 0.8f, (float)this.purchaseTexture.height * 0.8f)), this.purchaseTexture);
-				if (GUI.Button(new Rect(320f - (float)this.purchaseTexture.width * 0.8f / 2f + 145f, 480f - (float)this.purchaseTexture.height * 0.8f / 2f + 283.58f, 125.6f, 87.200005f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed)
+				GUI.DrawTexture(new Rect(new Rect(320f - this.purchaseTexture.width * 0.8f / 2f, 480f - this.purchaseTexture.height * 0.8f / 2f, this.purchaseTexture.width * 0.8f, this.purchaseTexture.height * 0.8f)), this.purchaseTexture);
+				if (GUI.Button(new Rect(320f - this.purchaseTexture.width * 0.8f / 2f + 145f, 480f - this.purchaseTexture.height * 0.8f / 2f + 283.58f, 125.6f, 87.200005f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed)
 				{
 					// Clearing messagePopUP here unblocks the buy buttons and back on the next
 					// pass.
@@ -1740,7 +1740,7 @@ public class GameManager : MonoBehaviour
 			{
 				GameManager.messagePopUP = true;
 				GUI.DrawTexture(new Rect(new Rect(0f, 0f, 640f, 960f)), this.purchaseTexture1);
-				GUI.DrawTexture(new Rect(new Rect((float)(320 - this.purchaseFailedTexture.width / 2), (float)(480 - this.purchaseFailedTexture.height / 2), (float)this.purchaseFailedTexture.width, (float)this.purchaseFailedTexture.height)), this.purchaseFailedTexture);
+				GUI.DrawTexture(new Rect(new Rect(320 - this.purchaseFailedTexture.width / 2, 480 - this.purchaseFailedTexture.height / 2, this.purchaseFailedTexture.width, this.purchaseFailedTexture.height)), this.purchaseFailedTexture);
 				if (GUI.Button(new Rect(320 - this.purchaseFailedTexture.width / 2 + 168.4f, 480 - this.purchaseFailedTexture.height / 2 + 277.1f, 125.6f, 87.200005f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed)
 				{
 					GameManager.isBackKeyPressed = false;
@@ -1840,9 +1840,9 @@ public class GameManager : MonoBehaviour
 			break;
 		case GameManager.GAME_SCREEN.CREDITS:
 			this.loadCreditsResources();
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.tex_Menu_Black_Bg);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.tex_Menu_Black_Bg);
 			GUI.DrawTexture(new Rect(this.sw1p * 20f, this.sh1p * 2f, this.sw1p * 58.9f, this.sh1p * 32.32f), this.creditTitle);
-			GUI.DrawTexture(new Rect((float)(Screen.width / 2) - this.sw1p * 73.75f / 2f, this.sh1p * 14f, this.sw1p * 73.75f, this.sh1p * 63.22f), this.creditsTexture);
+			GUI.DrawTexture(new Rect(Screen.width / 2 - this.sw1p * 73.75f / 2f, this.sh1p * 14f, this.sw1p * 73.75f, this.sh1p * 63.22f), this.creditsTexture);
 			// Color uses 0..1 channels, so values of 255 are clamped to white.
 			this.creditLabel.normal.textColor = new Color(255f, 255f, 255f);
 			this.CreditsScolling();
@@ -1874,7 +1874,7 @@ public class GameManager : MonoBehaviour
 			this.LoadStageEndResources();
 			GUI.depth = -1;
 			GUI.DrawTexture(new Rect(0f, 0f, 640f, 960f), this.stageEndGlow);
-			GUI.DrawTexture(new Rect((float)(320 - this.StageEndText.width / 2), 480f - (float)this.StageEndText.height / 1.5f, (float)this.StageEndText.width, (float)this.StageEndText.height), this.StageEndText);
+			GUI.DrawTexture(new Rect(320 - this.StageEndText.width / 2, 480f - this.StageEndText.height / 1.5f, this.StageEndText.width, this.StageEndText.height), this.StageEndText);
 			GUI.DrawTexture(new Rect(244.7f, 335f, 190f, 233f), this.stageEndCubes);
 			if (this.starsWin != null)
 			{
@@ -1971,48 +1971,48 @@ public class GameManager : MonoBehaviour
 	{
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_BEAR_SKIN))
 		{
-			GUI.DrawTexture(new Rect(15.4f, 741.7f, (float)this.snapitTex[6].width, (float)this.snapitTex[6].height), this.snapitTex[6]);
+			GUI.DrawTexture(new Rect(15.4f, 741.7f, this.snapitTex[6].width, this.snapitTex[6].height), this.snapitTex[6]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_OCTOPUS_SKIN))
 		{
-			GUI.DrawTexture(new Rect(-13.3f, 451.2f, (float)this.snapitTex[8].width, (float)this.snapitTex[8].height), this.snapitTex[8]);
+			GUI.DrawTexture(new Rect(-13.3f, 451.2f, this.snapitTex[8].width, this.snapitTex[8].height), this.snapitTex[8]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_GONG))
 		{
-			GUI.DrawTexture(new Rect(514.1f, 580.9f, (float)this.snapitTex[4].width, (float)this.snapitTex[4].height), this.snapitTex[4]);
+			GUI.DrawTexture(new Rect(514.1f, 580.9f, this.snapitTex[4].width, this.snapitTex[4].height), this.snapitTex[4]);
 		}
 		// The chair is always drawn, between the background-layer items above and the items placed
 		// over it below. Draw order sets what overlaps what.
 		GUI.DrawTexture(new Rect(90.55f, 425.45f, 464f, 322f), this.snapitTex[20]);
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_MONKEY_SKIN))
 		{
-			GUI.DrawTexture(new Rect(115.9f, 413.1f, (float)this.snapitTex[5].width, (float)this.snapitTex[5].height), this.snapitTex[5]);
+			GUI.DrawTexture(new Rect(115.9f, 413.1f, this.snapitTex[5].width, this.snapitTex[5].height), this.snapitTex[5]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_AXE))
 		{
-			GUI.DrawTexture(new Rect(217.1f, 226.8f, (float)this.snapitTex[0].width, (float)this.snapitTex[0].height), this.snapitTex[0]);
+			GUI.DrawTexture(new Rect(217.1f, 226.8f, this.snapitTex[0].width, this.snapitTex[0].height), this.snapitTex[0]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_CRYSTAL))
 		{
-			GUI.DrawTexture(new Rect(413.08f, 277.8f, (float)this.snapitTex[1].width, (float)this.snapitTex[1].height), this.snapitTex[1]);
+			GUI.DrawTexture(new Rect(413.08f, 277.8f, this.snapitTex[1].width, this.snapitTex[1].height), this.snapitTex[1]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_SKULL))
 		{
-			GUI.DrawTexture(new Rect(140f, 315.7f, (float)this.snapitTex[2].width, (float)this.snapitTex[2].height), this.snapitTex[2]);
+			GUI.DrawTexture(new Rect(140f, 315.7f, this.snapitTex[2].width, this.snapitTex[2].height), this.snapitTex[2]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_PEARL))
 		{
-			GUI.DrawTexture(new Rect(521.6f, 445.5f, (float)this.snapitTex[3].width, (float)this.snapitTex[3].height), this.snapitTex[3]);
+			GUI.DrawTexture(new Rect(521.6f, 445.5f, this.snapitTex[3].width, this.snapitTex[3].height), this.snapitTex[3]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_SCORPION_SKIN))
 		{
-			GUI.DrawTexture(new Rect(370.6f, 657.1f, (float)this.snapitTex[7].width, (float)this.snapitTex[7].height), this.snapitTex[7]);
+			GUI.DrawTexture(new Rect(370.6f, 657.1f, this.snapitTex[7].width, this.snapitTex[7].height), this.snapitTex[7]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_DRAGON_SKIN))
 		{
-			GUI.DrawTexture(new Rect(37f, 565.1f, (float)this.snapitTex[9].width, (float)this.snapitTex[9].height), this.snapitTex[9]);
+			GUI.DrawTexture(new Rect(37f, 565.1f, this.snapitTex[9].width, this.snapitTex[9].height), this.snapitTex[9]);
 		}
-		GUI.DrawTexture(new Rect(212.6f, 450.2f, (float)this.snapitTex[21].width, (float)this.snapitTex[21].height), this.snapitTex[21]);
+		GUI.DrawTexture(new Rect(212.6f, 450.2f, this.snapitTex[21].width, this.snapitTex[21].height), this.snapitTex[21]);
 		// Each of the 60 levels has a "Gems_LevelNN" key (01..60). GemsPos holds four floats per
 		// level (x, y, width, height), so level i+1's rect starts at GemsPos[i*4]. For i=13 that
 		// is indices 52..55.
@@ -2065,23 +2065,23 @@ public class GameManager : MonoBehaviour
 		// One crown per 12-level block, at levels 12, 24, 36, 48 and 60.
 		if (PlayerPrefs.GetInt("Crown_Level12") == 1)
 		{
-			GUI.DrawTexture(new Rect(122.3f, 137.85f, (float)this.snapitTex[10].width, (float)this.snapitTex[10].height), this.snapitTex[10]);
+			GUI.DrawTexture(new Rect(122.3f, 137.85f, this.snapitTex[10].width, this.snapitTex[10].height), this.snapitTex[10]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level24") == 1)
 		{
-			GUI.DrawTexture(new Rect(188.29f, 103.03f, (float)this.snapitTex[11].width, (float)this.snapitTex[11].height), this.snapitTex[11]);
+			GUI.DrawTexture(new Rect(188.29f, 103.03f, this.snapitTex[11].width, this.snapitTex[11].height), this.snapitTex[11]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level36") == 1)
 		{
-			GUI.DrawTexture(new Rect(445.2f, 137.85f, (float)this.snapitTex[12].width, (float)this.snapitTex[12].height), this.snapitTex[12]);
+			GUI.DrawTexture(new Rect(445.2f, 137.85f, this.snapitTex[12].width, this.snapitTex[12].height), this.snapitTex[12]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level48") == 1)
 		{
-			GUI.DrawTexture(new Rect(372.6f, 103.03f, (float)this.snapitTex[13].width, (float)this.snapitTex[13].height), this.snapitTex[13]);
+			GUI.DrawTexture(new Rect(372.6f, 103.03f, this.snapitTex[13].width, this.snapitTex[13].height), this.snapitTex[13]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level60") == 1)
 		{
-			GUI.DrawTexture(new Rect(232.53f, 13.27f, (float)this.snapitTex[14].width, (float)this.snapitTex[14].height), this.snapitTex[14]);
+			GUI.DrawTexture(new Rect(232.53f, 13.27f, this.snapitTex[14].width, this.snapitTex[14].height), this.snapitTex[14]);
 		}
 	}
 
@@ -2336,7 +2336,7 @@ public class GameManager : MonoBehaviour
 			GUI.DrawTexture(new Rect(0f, 0f, 640f, 960f), this.purchaseTexture1);
 		}
 		// The popup is drawn at fixed y 264, horizontally centred in the 640-wide layout.
-		GUI.DrawTexture(new Rect((float)(320 - this.stageEndBg.width / 2), 264f, (float)this.stageEndBg.width, (float)this.stageEndBg.height), this.stageEndBg);
+		GUI.DrawTexture(new Rect(320 - this.stageEndBg.width / 2, 264f, this.stageEndBg.width, this.stageEndBg.height), this.stageEndBg);
 		if (GUI.Button(new Rect(245.8f, 534.6f, 147f, 98f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed)
 		{
 			GameManager.isBackKeyPressed = false;
@@ -2375,7 +2375,7 @@ public class GameManager : MonoBehaviour
 		}
 		if (this.stageEndBg != null)
 		{
-			GUI.DrawTexture(new Rect((float)(320 - this.stageEndBg.width / 2), 264f, (float)this.stageEndBg.width, (float)this.stageEndBg.height), this.stageEndBg);
+			GUI.DrawTexture(new Rect(320 - this.stageEndBg.width / 2, 264f, this.stageEndBg.width, this.stageEndBg.height), this.stageEndBg);
 		}
 		if (GUI.Button(new Rect(245.8f, 544.2f, 147f, 98f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed)
 		{
@@ -2871,8 +2871,8 @@ public class GameManager : MonoBehaviour
 		{
 			text = "000000";
 		}
-		GUI.DrawTexture(new Rect((float)Screen.width - this.sw1p * 6.25f, (float)Screen.height - this.sh1p * 7.6800003f, this.sw1p * 5.46875f, this.sh1p * 3.64533f), GameManager.tex_coin);
-		GUI.DrawTexture(new Rect((float)Screen.width - this.sw1p * 15.625f, (float)Screen.height - this.sh1p * 11.6925f, this.sw1p * 12.65f, this.sh1p * 2.6041f), GameManager.tex_total);
+		GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 6.25f, Screen.height - this.sh1p * 7.6800003f, this.sw1p * 5.46875f, this.sh1p * 3.64533f), GameManager.tex_coin);
+		GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 15.625f, Screen.height - this.sh1p * 11.6925f, this.sw1p * 12.65f, this.sh1p * 2.6041f), GameManager.tex_total);
 		int length = text.Length;
 		int j = 0;
 		while (j < length && j < totalDigits)
@@ -2881,13 +2881,13 @@ public class GameManager : MonoBehaviour
 			// moves one digit width (3.90625% of screen width) further left. For "1234", j=0 draws
 			// '4' in the rightmost slot and j=3 draws '1' three slots to its left. At most
 			// totalDigits (7) digits are drawn, so any longer count loses its leading digits.
-			GUI.DrawTexture(new Rect((float)Screen.width - this.sw1p * 10.935f - (float)j * this.sw1p * 3.90625f, (float)Screen.height - this.sh1p * 7.525f, this.sw1p * 3.9025f, this.sh1p * 2.6041f), GameManager.coins[int.Parse(text.Substring(length - j - 1, 1))]);
+			GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 10.935f - j * this.sw1p * 3.90625f, Screen.height - this.sh1p * 7.525f, this.sw1p * 3.9025f, this.sh1p * 2.6041f), GameManager.coins[int.Parse(text.Substring(length - j - 1, 1))]);
 			j++;
 		}
 		// The gem count is right-aligned by moving its x left one digit width per digit. For 150
 		// gems the three digits start 7.44% + 3 × 3.9025% of the width in from the right edge.
-		Fonts.drawNumber((float)Screen.width - this.sw1p * 7.44f - (float)PlayerPrefs.GetInt("totalGems").ToString().Length * this.sw1p * 3.9025f, (float)Screen.height - this.sh1p * 3.4341f, this.sw1p * 3.9025f, this.sh1p * 2.6041f, PlayerPrefs.GetInt("totalGems"), true, false, false, false);
-		GUI.DrawTexture(new Rect((float)Screen.width - this.sw1p * 6.25f, (float)Screen.height - this.sh1p * 3.8f, this.sw1p * 5.46875f, this.sh1p * 3.64533f), this.tex_Jems);
+		Fonts.drawNumber(Screen.width - this.sw1p * 7.44f - PlayerPrefs.GetInt("totalGems").ToString().Length * this.sw1p * 3.9025f, Screen.height - this.sh1p * 3.4341f, this.sw1p * 3.9025f, this.sh1p * 2.6041f, PlayerPrefs.GetInt("totalGems"), true, false, false, false);
+		GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 6.25f, Screen.height - this.sh1p * 3.8f, this.sw1p * 5.46875f, this.sh1p * 3.64533f), this.tex_Jems);
 	}
 
 	private void CreditsScolling()
@@ -2938,7 +2938,7 @@ public class GameManager : MonoBehaviour
 		}
 		if (this.purchaseTexture != null)
 		{
-			GUI.DrawTexture(new Rect(59.95f, 321.26f, 521f, (float)this.purchaseTexture.height), this.purchaseTexture);
+			GUI.DrawTexture(new Rect(59.95f, 321.26f, 521f, this.purchaseTexture.height), this.purchaseTexture);
 		}
 		// The label relies on the MsgStyle skin assigned in the inspector.
 		GUI.Label(new Rect(81f, 349.8f, 470.8f, 149.1f), "Do you want to exit from the game?", this.MsgStyle.label);
