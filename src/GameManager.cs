@@ -486,7 +486,7 @@ public class GameManager : MonoBehaviour
 
 	private int totalDigits = 7;
 
-	private float i;
+	private float creditsScrollY;
 
 	public bool isDisplaQuitPopup;
 
@@ -1847,7 +1847,7 @@ public class GameManager : MonoBehaviour
 			this.creditLabel.normal.textColor = new Color(255f, 255f, 255f);
 			this.CreditsScolling();
 			GUI.BeginGroup(new Rect(this.sw1p * 5.8f, this.sh1p * 15.15f, this.sw1p * 88.125f, this.sh1p * 60.6f));
-			GUI.DrawTexture(new Rect(this.sw1p * 23.5f, this.i, this.sw1p * 39.6875f, this.sh1p * 86.79f), this.developLogo);
+			GUI.DrawTexture(new Rect(this.sw1p * 23.5f, this.creditsScrollY, this.sw1p * 39.6875f, this.sh1p * 86.79f), this.developLogo);
 			GUI.EndGroup();
 			if (GUI.Button(ScaleRect.scaledRect(this.sw1p * 31.6f, this.sh1p * 88.08f, this.sw1p * 37f, this.sh1p * 12.73f), string.Empty, this.style_backBtn) || GameManager.isBackKeyPressed)
 			{
@@ -1855,7 +1855,7 @@ public class GameManager : MonoBehaviour
 				GameManager.isBackKeyPressed = false;
 				// Resets the scroll start to 66.3% of screen height for the next visit. This is
 				// not the 55.3% that loadCreditsResources uses on first load.
-				this.i = this.sh1p * 66.3f;
+				this.creditsScrollY = this.sh1p * 66.3f;
 				if (this.isCreditFromMainMenu)
 				{
 					GameManager.currentScreen = GameManager.GAME_SCREEN.MAIN_MENU;
@@ -2614,7 +2614,7 @@ public class GameManager : MonoBehaviour
 		{
 			this.creditTitle = (Resources.Load("credits/Credits_text") as Texture2D);
 			this.creditsTexture = (Resources.Load("credits/credits") as Texture2D);
-			this.i = this.sh1p * 55.3f;
+			this.creditsScrollY = this.sh1p * 55.3f;
 			this.develop = (Resources.Load("credits/develop_text") as Texture2D);
 			this.developLogo = (Resources.Load("credits/Credit_Scroll") as Texture2D);
 		}
@@ -2863,17 +2863,17 @@ public class GameManager : MonoBehaviour
 		{
 			this.tex_Jems = (Resources.Load("SnapIT/gems") as Texture2D);
 		}
-		string text = string.Empty + PlayerPrefs.GetInt("totalCoins");
+		string coinText = string.Empty + PlayerPrefs.GetInt("totalCoins");
 		// A zero or negative balance is shown as "000000". The digit loop then only ever meets the
 		// characters 0-9, which int.Parse and the coins[] index need; a minus sign would not
 		// parse.
 		if (PlayerPrefs.GetInt("totalCoins") <= 0)
 		{
-			text = "000000";
+			coinText = "000000";
 		}
 		GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 6.25f, Screen.height - this.sh1p * 7.6800003f, this.sw1p * 5.46875f, this.sh1p * 3.64533f), GameManager.tex_coin);
 		GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 15.625f, Screen.height - this.sh1p * 11.6925f, this.sw1p * 12.65f, this.sh1p * 2.6041f), GameManager.tex_total);
-		int length = text.Length;
+		int length = coinText.Length;
 		int j = 0;
 		while (j < length && j < totalDigits)
 		{
@@ -2881,7 +2881,7 @@ public class GameManager : MonoBehaviour
 			// moves one digit width (3.90625% of screen width) further left. For "1234", j=0 draws
 			// '4' in the rightmost slot and j=3 draws '1' three slots to its left. At most
 			// totalDigits (7) digits are drawn, so any longer count loses its leading digits.
-			GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 10.935f - j * this.sw1p * 3.90625f, Screen.height - this.sh1p * 7.525f, this.sw1p * 3.9025f, this.sh1p * 2.6041f), GameManager.coins[int.Parse(text.Substring(length - j - 1, 1))]);
+			GUI.DrawTexture(new Rect(Screen.width - this.sw1p * 10.935f - j * this.sw1p * 3.90625f, Screen.height - this.sh1p * 7.525f, this.sw1p * 3.9025f, this.sh1p * 2.6041f), GameManager.coins[int.Parse(coinText.Substring(length - j - 1, 1))]);
 			j++;
 		}
 		// The gem count is right-aligned by moving its x left one digit width per digit. For 150
@@ -2894,10 +2894,10 @@ public class GameManager : MonoBehaviour
 	{
 		// The credits scroll up one pixel per GUI pass. Below -84.3% of screen height they wrap
 		// back to 66.3%.
-		this.i -= 1f;
-		if (this.i < this.sh1p * -84.3f)
+		this.creditsScrollY -= 1f;
+		if (this.creditsScrollY < this.sh1p * -84.3f)
 		{
-			this.i = this.sh1p * 66.3f;
+			this.creditsScrollY = this.sh1p * 66.3f;
 		}
 	}
 
