@@ -1940,30 +1940,30 @@ public class GameManager : MonoBehaviour
 		if (this.snapitTex == null)
 		{
 			this.snapitTex = new Texture2D[22];
-			this.snapitTex[0] = (Resources.Load("SnapIT/golden axe") as Texture2D);
-			this.snapitTex[1] = (Resources.Load("SnapIT/mystic_crystal") as Texture2D);
-			this.snapitTex[2] = (Resources.Load("SnapIT/golden skull") as Texture2D);
-			this.snapitTex[3] = (Resources.Load("SnapIT/pearl necklace") as Texture2D);
-			this.snapitTex[4] = (Resources.Load("SnapIT/gong") as Texture2D);
-			this.snapitTex[5] = (Resources.Load("SnapIT/monkey") as Texture2D);
-			this.snapitTex[6] = (Resources.Load("SnapIT/bear") as Texture2D);
-			this.snapitTex[7] = (Resources.Load("SnapIT/scorpio") as Texture2D);
-			this.snapitTex[8] = (Resources.Load("SnapIT/sea hunter") as Texture2D);
-			this.snapitTex[9] = (Resources.Load("SnapIT/dragon") as Texture2D);
-			this.snapitTex[10] = (Resources.Load("SnapIT/crown1") as Texture2D);
-			this.snapitTex[11] = (Resources.Load("SnapIT/crown2") as Texture2D);
-			this.snapitTex[12] = (Resources.Load("SnapIT/crown3") as Texture2D);
-			this.snapitTex[13] = (Resources.Load("SnapIT/crown4") as Texture2D);
-			this.snapitTex[14] = (Resources.Load("SnapIT/crown5") as Texture2D);
-			this.snapitTex[15] = (Resources.Load("SnapIT/gems") as Texture2D);
-			this.snapitTex[16] = (Resources.Load("SnapIT/jematilt3") as Texture2D);
-			this.snapitTex[17] = (Resources.Load("SnapIT/jematilt4") as Texture2D);
-			this.snapitTex[18] = (Resources.Load("SnapIT/jematilt2") as Texture2D);
-			this.snapitTex[19] = (Resources.Load("SnapIT/jematilt1") as Texture2D);
-			this.snapitTex[20] = (Resources.Load("SnapIT/chair") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_AXE] = (Resources.Load("SnapIT/golden axe") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.MYSTIC_CRYSTAL] = (Resources.Load("SnapIT/mystic_crystal") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_SKULL] = (Resources.Load("SnapIT/golden skull") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.PEARL_NECKLACE] = (Resources.Load("SnapIT/pearl necklace") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GONG] = (Resources.Load("SnapIT/gong") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.MONKEY] = (Resources.Load("SnapIT/monkey") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.SNOWHUNTER] = (Resources.Load("SnapIT/bear") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.SCORPION] = (Resources.Load("SnapIT/scorpio") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.OCTOPUS] = (Resources.Load("SnapIT/sea hunter") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.DRAGON] = (Resources.Load("SnapIT/dragon") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.CROWN_1] = (Resources.Load("SnapIT/crown1") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.CROWN_2] = (Resources.Load("SnapIT/crown2") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.CROWN_3] = (Resources.Load("SnapIT/crown3") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.CROWN_4] = (Resources.Load("SnapIT/crown4") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.CROWN_5] = (Resources.Load("SnapIT/crown5") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GEMS] = (Resources.Load("SnapIT/gems") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GEMS_R1] = (Resources.Load("SnapIT/jematilt3") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GEMS_R2] = (Resources.Load("SnapIT/jematilt4") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GEMS_L1] = (Resources.Load("SnapIT/jematilt2") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.GEMS_L2] = (Resources.Load("SnapIT/jematilt1") as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.CHAIR] = (Resources.Load("SnapIT/chair") as Texture2D);
 			// The cannon picture follows the current cube id. It is only loaded while snapitTex is
 			// null, so it updates after the Snap It assets are released and reloaded.
-			this.snapitTex[21] = (Resources.Load("SnapIT/Cannon_" + PlayerPrefs.GetInt("CurrentCubeID")) as Texture2D);
+			this.snapitTex[(int)GameManager.SNAP_IT.CANNON] = (Resources.Load("SnapIT/Cannon_" + PlayerPrefs.GetInt("CurrentCubeID")) as Texture2D);
 		}
 	}
 
@@ -1971,48 +1971,48 @@ public class GameManager : MonoBehaviour
 	{
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_BEAR_SKIN))
 		{
-			GUI.DrawTexture(new Rect(15.4f, 741.7f, this.snapitTex[6].width, this.snapitTex[6].height), this.snapitTex[6]);
+			GUI.DrawTexture(new Rect(15.4f, 741.7f, this.snapitTex[(int)GameManager.SNAP_IT.SNOWHUNTER].width, this.snapitTex[(int)GameManager.SNAP_IT.SNOWHUNTER].height), this.snapitTex[(int)GameManager.SNAP_IT.SNOWHUNTER]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_OCTOPUS_SKIN))
 		{
-			GUI.DrawTexture(new Rect(-13.3f, 451.2f, this.snapitTex[8].width, this.snapitTex[8].height), this.snapitTex[8]);
+			GUI.DrawTexture(new Rect(-13.3f, 451.2f, this.snapitTex[(int)GameManager.SNAP_IT.OCTOPUS].width, this.snapitTex[(int)GameManager.SNAP_IT.OCTOPUS].height), this.snapitTex[(int)GameManager.SNAP_IT.OCTOPUS]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_GONG))
 		{
-			GUI.DrawTexture(new Rect(514.1f, 580.9f, this.snapitTex[4].width, this.snapitTex[4].height), this.snapitTex[4]);
+			GUI.DrawTexture(new Rect(514.1f, 580.9f, this.snapitTex[(int)GameManager.SNAP_IT.GONG].width, this.snapitTex[(int)GameManager.SNAP_IT.GONG].height), this.snapitTex[(int)GameManager.SNAP_IT.GONG]);
 		}
 		// The chair is always drawn, between the background-layer items above and the items placed
 		// over it below. Draw order sets what overlaps what.
-		GUI.DrawTexture(new Rect(90.55f, 425.45f, 464f, 322f), this.snapitTex[20]);
+		GUI.DrawTexture(new Rect(90.55f, 425.45f, 464f, 322f), this.snapitTex[(int)GameManager.SNAP_IT.CHAIR]);
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_MONKEY_SKIN))
 		{
-			GUI.DrawTexture(new Rect(115.9f, 413.1f, this.snapitTex[5].width, this.snapitTex[5].height), this.snapitTex[5]);
+			GUI.DrawTexture(new Rect(115.9f, 413.1f, this.snapitTex[(int)GameManager.SNAP_IT.MONKEY].width, this.snapitTex[(int)GameManager.SNAP_IT.MONKEY].height), this.snapitTex[(int)GameManager.SNAP_IT.MONKEY]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_AXE))
 		{
-			GUI.DrawTexture(new Rect(217.1f, 226.8f, this.snapitTex[0].width, this.snapitTex[0].height), this.snapitTex[0]);
+			GUI.DrawTexture(new Rect(217.1f, 226.8f, this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_AXE].width, this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_AXE].height), this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_AXE]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_CRYSTAL))
 		{
-			GUI.DrawTexture(new Rect(413.08f, 277.8f, this.snapitTex[1].width, this.snapitTex[1].height), this.snapitTex[1]);
+			GUI.DrawTexture(new Rect(413.08f, 277.8f, this.snapitTex[(int)GameManager.SNAP_IT.MYSTIC_CRYSTAL].width, this.snapitTex[(int)GameManager.SNAP_IT.MYSTIC_CRYSTAL].height), this.snapitTex[(int)GameManager.SNAP_IT.MYSTIC_CRYSTAL]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_SKULL))
 		{
-			GUI.DrawTexture(new Rect(140f, 315.7f, this.snapitTex[2].width, this.snapitTex[2].height), this.snapitTex[2]);
+			GUI.DrawTexture(new Rect(140f, 315.7f, this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_SKULL].width, this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_SKULL].height), this.snapitTex[(int)GameManager.SNAP_IT.GOLDEN_SKULL]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.COLLECTION_PEARL))
 		{
-			GUI.DrawTexture(new Rect(521.6f, 445.5f, this.snapitTex[3].width, this.snapitTex[3].height), this.snapitTex[3]);
+			GUI.DrawTexture(new Rect(521.6f, 445.5f, this.snapitTex[(int)GameManager.SNAP_IT.PEARL_NECKLACE].width, this.snapitTex[(int)GameManager.SNAP_IT.PEARL_NECKLACE].height), this.snapitTex[(int)GameManager.SNAP_IT.PEARL_NECKLACE]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_SCORPION_SKIN))
 		{
-			GUI.DrawTexture(new Rect(370.6f, 657.1f, this.snapitTex[7].width, this.snapitTex[7].height), this.snapitTex[7]);
+			GUI.DrawTexture(new Rect(370.6f, 657.1f, this.snapitTex[(int)GameManager.SNAP_IT.SCORPION].width, this.snapitTex[(int)GameManager.SNAP_IT.SCORPION].height), this.snapitTex[(int)GameManager.SNAP_IT.SCORPION]);
 		}
 		if (Achievement.SharedInstance.isUnLock(ACHIEVEMENTS.MONSTER_DRAGON_SKIN))
 		{
-			GUI.DrawTexture(new Rect(37f, 565.1f, this.snapitTex[9].width, this.snapitTex[9].height), this.snapitTex[9]);
+			GUI.DrawTexture(new Rect(37f, 565.1f, this.snapitTex[(int)GameManager.SNAP_IT.DRAGON].width, this.snapitTex[(int)GameManager.SNAP_IT.DRAGON].height), this.snapitTex[(int)GameManager.SNAP_IT.DRAGON]);
 		}
-		GUI.DrawTexture(new Rect(212.6f, 450.2f, this.snapitTex[21].width, this.snapitTex[21].height), this.snapitTex[21]);
+		GUI.DrawTexture(new Rect(212.6f, 450.2f, this.snapitTex[(int)GameManager.SNAP_IT.CANNON].width, this.snapitTex[(int)GameManager.SNAP_IT.CANNON].height), this.snapitTex[(int)GameManager.SNAP_IT.CANNON]);
 		// Each of the 60 levels has a "Gems_LevelNN" key (01..60). GemsPos holds four floats per
 		// level (x, y, width, height), so level i+1's rect starts at GemsPos[i*4]. For i=13 that
 		// is indices 52..55.
@@ -2027,31 +2027,31 @@ public class GameManager : MonoBehaviour
 				// gem in slot 15.
 				case 13:
 				case 56:
-					GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[16]);
+					GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[(int)GameManager.SNAP_IT.GEMS_R1]);
 					break;
 				default:
 					switch (i)
 					{
 					case 14:
 					case 57:
-						GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[17]);
+						GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[(int)GameManager.SNAP_IT.GEMS_R2]);
 						break;
 					default:
 						switch (i)
 						{
 						case 22:
 						case 54:
-							GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[18]);
+							GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[(int)GameManager.SNAP_IT.GEMS_L1]);
 							break;
 						default:
 							switch (i)
 							{
 							case 23:
 							case 53:
-								GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[19]);
+								GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[(int)GameManager.SNAP_IT.GEMS_L2]);
 								break;
 							default:
-								GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[15]);
+								GUI.DrawTexture(new Rect(this.GemsPos[i * 4], this.GemsPos[i * 4 + 1], this.GemsPos[i * 4 + 2], this.GemsPos[i * 4 + 3]), this.snapitTex[(int)GameManager.SNAP_IT.GEMS]);
 								break;
 							}
 							break;
@@ -2065,23 +2065,23 @@ public class GameManager : MonoBehaviour
 		// One crown per 12-level block, at levels 12, 24, 36, 48 and 60.
 		if (PlayerPrefs.GetInt("Crown_Level12") == 1)
 		{
-			GUI.DrawTexture(new Rect(122.3f, 137.85f, this.snapitTex[10].width, this.snapitTex[10].height), this.snapitTex[10]);
+			GUI.DrawTexture(new Rect(122.3f, 137.85f, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_1].width, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_1].height), this.snapitTex[(int)GameManager.SNAP_IT.CROWN_1]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level24") == 1)
 		{
-			GUI.DrawTexture(new Rect(188.29f, 103.03f, this.snapitTex[11].width, this.snapitTex[11].height), this.snapitTex[11]);
+			GUI.DrawTexture(new Rect(188.29f, 103.03f, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_2].width, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_2].height), this.snapitTex[(int)GameManager.SNAP_IT.CROWN_2]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level36") == 1)
 		{
-			GUI.DrawTexture(new Rect(445.2f, 137.85f, this.snapitTex[12].width, this.snapitTex[12].height), this.snapitTex[12]);
+			GUI.DrawTexture(new Rect(445.2f, 137.85f, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_3].width, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_3].height), this.snapitTex[(int)GameManager.SNAP_IT.CROWN_3]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level48") == 1)
 		{
-			GUI.DrawTexture(new Rect(372.6f, 103.03f, this.snapitTex[13].width, this.snapitTex[13].height), this.snapitTex[13]);
+			GUI.DrawTexture(new Rect(372.6f, 103.03f, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_4].width, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_4].height), this.snapitTex[(int)GameManager.SNAP_IT.CROWN_4]);
 		}
 		if (PlayerPrefs.GetInt("Crown_Level60") == 1)
 		{
-			GUI.DrawTexture(new Rect(232.53f, 13.27f, this.snapitTex[14].width, this.snapitTex[14].height), this.snapitTex[14]);
+			GUI.DrawTexture(new Rect(232.53f, 13.27f, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_5].width, this.snapitTex[(int)GameManager.SNAP_IT.CROWN_5].height), this.snapitTex[(int)GameManager.SNAP_IT.CROWN_5]);
 		}
 	}
 
