@@ -540,7 +540,7 @@ public class BallFireScript : MonoBehaviour
 							Camera.main.transform.GetComponent<SmoothFollow>().target=startPowerBallStraight.transform;
 						else
 							Camera.main.transform.GetComponent<SmoothFollow>().target=Fireball;
-						Camera.main.cullingMask=(int)Camera.main.transform.GetComponent<SmoothFollow>().mask;
+						Camera.main.cullingMask=Camera.main.transform.GetComponent<SmoothFollow>().mask;
 					}
 				}
 			}

@@ -143,7 +143,7 @@ public class ballActions : MonoBehaviour
 		int used = GameController.totalBalls - GameController.ballLimit;
 		for (int i = 1; i <= GameController.ballLimit && used + i <= 7; i++) {
 			GameObject shot = GameObject.Find ("shot" + (used + i));
-			shot.guiTexture.texture = i <= stock ? ballTex : GameController.normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID")] as Texture;
+			shot.guiTexture.texture = i <= stock ? ballTex : GameController.normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID")];
 		}
 
 		// Star power aims two balls, so the trajectory is drawn twice; leaving it draws one again.

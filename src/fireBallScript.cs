@@ -140,7 +140,7 @@ public class fireBallScript : MonoBehaviour
 			Collider collider = null;
 			for (int j=0; j<hitColliders.Length; j++) {
 				collider = hitColliders [j];
-				if (((bool)collider.rigidbody) && (!collider.rigidbody.isKinematic) && !collider.gameObject.isStatic) {
+				if (collider.rigidbody && (!collider.rigidbody.isKinematic) && !collider.gameObject.isStatic) {
 					collider.rigidbody.AddExplosionForce (20000f, position, 7f, 2f);
 				}
 			}
@@ -185,7 +185,7 @@ public class fireBallScript : MonoBehaviour
 						Collider collider = null;
 						for (int j=0; j<hitColliders.Length; j++) {
 							collider = hitColliders [j];
-							if (((bool)collider.rigidbody) && !collider.rigidbody.isKinematic && !collider.gameObject.isStatic) {
+							if (collider.rigidbody && !collider.rigidbody.isKinematic && !collider.gameObject.isStatic) {
 								if (bALL_TYPE == BALL_TYPE.EXPLOSIVE || bALL_TYPE == BALL_TYPE.NUCLEAR) {
 									collider.rigidbody.AddExplosionForce (250f, forceVector, 100f, 2f);
 								} else {
@@ -409,7 +409,7 @@ public class fireBallScript : MonoBehaviour
 			Collider collider = null;
 			for (int j=0; j<hitColliders.Length; j++) {
 				collider = hitColliders [j];
-				if ((bool)collider.rigidbody) {
+				if (collider.rigidbody) {
 					switch (collider.tag) {
 						case "GoalCube" :
 						case "BlackCube" :
