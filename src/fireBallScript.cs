@@ -118,16 +118,16 @@ public class fireBallScript : MonoBehaviour
 			// then clears the field again so it still holds no effect.
 			if (ExplosionEffect == null) {
 				ExplosionEffect=_ballfireScript.TNT_Explosioneffect;
-				Transform t=ExplosionEffect;
+				Transform effect=ExplosionEffect;
 				
-				t.position=myTranform.position;
+				effect.position=myTranform.position;
 				
-				t.gameObject.SetActive(true);
-				t.particleSystem.Play();
+				effect.gameObject.SetActive(true);
+				effect.particleSystem.Play();
 				if (MySound.soundON) {
-					t.audio.Play();
+					effect.audio.Play();
                 } else {
-					t.audio.Stop();
+					effect.audio.Stop();
 				}
 				ExplosionEffect=null;
 			}
@@ -178,18 +178,18 @@ public class fireBallScript : MonoBehaviour
 						GameController.ExplosiveFireBall = false;
 						breakGlassScript.BreakIt ();
 						//add explosive force into the all in 5 units radius bounded collider
-						Vector3 forceVector = myTranform.position;
+						Vector3 position = myTranform.position;
 						// Only the wall layer is pushed here, the reverse of the explosive blast
 						// below.
-						Collider[] hitColliders = Physics.OverlapSphere (forceVector, 5f, 1 << LayerMask.NameToLayer ("wall"));
+						Collider[] hitColliders = Physics.OverlapSphere (position, 5f, 1 << LayerMask.NameToLayer ("wall"));
 						Collider collider = null;
 						for (int j=0; j<hitColliders.Length; j++) {
 							collider = hitColliders [j];
 							if (collider.rigidbody && !collider.rigidbody.isKinematic && !collider.gameObject.isStatic) {
 								if (bALL_TYPE == BALL_TYPE.EXPLOSIVE || bALL_TYPE == BALL_TYPE.NUCLEAR) {
-									collider.rigidbody.AddExplosionForce (250f, forceVector, 100f, 2f);
+									collider.rigidbody.AddExplosionForce (250f, position, 100f, 2f);
 								} else {
-									collider.rigidbody.AddExplosionForce (100f, forceVector, 100f, 2f);
+									collider.rigidbody.AddExplosionForce (100f, position, 100f, 2f);
 								}
 							}
 						}
@@ -381,17 +381,17 @@ public class fireBallScript : MonoBehaviour
 		if (bALL_TYPE == BALL_TYPE.EXPLOSIVE || bALL_TYPE == BALL_TYPE.NUCLEAR) {
 			// Cleared after playing so a second impact cannot replay the effect.
 			if (ExplosionEffect != null) {
-				Transform t = ExplosionEffect;
+				Transform effect = ExplosionEffect;
 				
-				t.position = myTranform.position;
+				effect.position = myTranform.position;
 				
-				t.gameObject.SetActive (true);
-				t.particleSystem.Play ();
+				effect.gameObject.SetActive (true);
+				effect.particleSystem.Play ();
 				if (ExplosionEffect.audio != null) {
 					if (MySound.soundON) {
-						t.audio.Play ();
+						effect.audio.Play ();
 					} else {
-						t.audio.Stop ();
+						effect.audio.Stop ();
 					}
 				}
 				
@@ -533,12 +533,12 @@ public class fireBallScript : MonoBehaviour
 				HeatSeeker = true;
 				// A double shot clones this ball; the clone copies the current launch speed and
 				// starts with the camera flag cleared.
-				GameObject hitSeekerBall = Instantiate (transform.gameObject)as GameObject;
-				hitSeekerBall.GetComponent<fireBallScript> ().HeatSeeker = true;
-				hitSeekerBall.GetComponent<fireBallScript> ().checkForCameraCollider = false;
-				hitSeekerBall.GetComponent<fireBallScript> ().initialVelocity = rigidbody.velocity.magnitude;
-				hitSeekerBall.layer = LayerMask.NameToLayer ("HeatSeeker");
-				hitSeekerBall.GetComponent<DontGoThroughThings> ().enabled = false;
+				GameObject heatSeekerBall = Instantiate (transform.gameObject)as GameObject;
+				heatSeekerBall.GetComponent<fireBallScript> ().HeatSeeker = true;
+				heatSeekerBall.GetComponent<fireBallScript> ().checkForCameraCollider = false;
+				heatSeekerBall.GetComponent<fireBallScript> ().initialVelocity = rigidbody.velocity.magnitude;
+				heatSeekerBall.layer = LayerMask.NameToLayer ("HeatSeeker");
+				heatSeekerBall.GetComponent<DontGoThroughThings> ().enabled = false;
 			}
 
 			// Heat pointcode
@@ -576,28 +576,28 @@ public class fireBallScript : MonoBehaviour
 	void FindNearestHeatPoint ()
 	{
 		float closest = Mathf.Infinity;
-		int m = -1;
-		int m1 = -1;
-		Rigidbody[] m_array = Initalize_Level.rigid;
-		for (int i=0; i<m_array.Length; i++) {
+		int nearest = -1;
+		int claimed = -1;
+		Rigidbody[] bodies = Initalize_Level.rigid;
+		for (int i=0; i<bodies.Length; i++) {
 			// Every active non-cubeBase body in the list needs a Hit_Box_Script.
-			if (m_array [i] != null && m_array [i].gameObject.activeSelf && !m_array [i].CompareTag ("cubeBase") && !m_array [i].GetComponent<Hit_Box_Script> ().istargetByHeatSeeker) {
-				float distBuffer = Vector3.Distance (m_array [i].transform.position, transform.position);
-				if (distBuffer < closest) {
-					closest = distBuffer;
-					m = i;
+			if (bodies [i] != null && bodies [i].gameObject.activeSelf && !bodies [i].CompareTag ("cubeBase") && !bodies [i].GetComponent<Hit_Box_Script> ().istargetByHeatSeeker) {
+				float distance = Vector3.Distance (bodies [i].transform.position, transform.position);
+				if (distance < closest) {
+					closest = distance;
+					nearest = i;
 				}
-			} else if (m_array [i] != null && m_array [i].gameObject.activeSelf && !m_array [i].CompareTag ("cubeBase") && m_array [i].GetComponent<Hit_Box_Script> ().istargetByHeatSeeker) {
-				m1 = i;
+			} else if (bodies [i] != null && bodies [i].gameObject.activeSelf && !bodies [i].CompareTag ("cubeBase") && bodies [i].GetComponent<Hit_Box_Script> ().istargetByHeatSeeker) {
+				claimed = i;
 			}
 
 		}
 
-		if (m != -1) {
-			HeatPointTarget = m_array [m].gameObject;
+		if (nearest != -1) {
+			HeatPointTarget = bodies [nearest].gameObject;
 			HeatPointTarget.GetComponent<Hit_Box_Script> ().istargetByHeatSeeker = true;
-		} else if (m1 != -1) {
-			HeatPointTarget = m_array [m1].gameObject;
+		} else if (claimed != -1) {
+			HeatPointTarget = bodies [claimed].gameObject;
 		}
 
 		// After a target is found the search stops, so the ball never switches targets.
