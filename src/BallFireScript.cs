@@ -20,7 +20,7 @@ public class BallFireScript : MonoBehaviour
 	private int idle_Time=0;
 	public static bool RelaseBall;
 	private RaycastHit hit;
-	private RaycastHit hit1;
+	private RaycastHit laserHit;
 	private GameObject Laser;
 	public static bool isReadyTOFire=true;
 	public static PRINCE_EXPRESSION princeExpression=PRINCE_EXPRESSION.NONE;
@@ -424,8 +424,8 @@ public class BallFireScript : MonoBehaviour
 					GameController.ExplosiveFire=false;
 				}
 
-				Transform fire=Instantiate(SparksTrailEffect, FirePoint.transform.position + new Vector3(0f,-1.7f,1.5f), SparksTrailEffect.rotation) as Transform;
-				fire.parent=Fireball;
+				Transform sparksTrail=Instantiate(SparksTrailEffect, FirePoint.transform.position + new Vector3(0f,-1.7f,1.5f), SparksTrailEffect.rotation) as Transform;
+				sparksTrail.parent=Fireball;
 			}								  
 			else 
 			{
@@ -855,13 +855,13 @@ public class BallFireScript : MonoBehaviour
 		// point is set 500 up.
 		int layerMask=1<<9;
 		layerMask=~layerMask;
-		if(Physics.Raycast(FirePoint.position,Laser.transform.up, out hit1, 1000,layerMask))
+		if(Physics.Raycast(FirePoint.position,Laser.transform.up, out laserHit, 1000,layerMask))
 		{
-			LaserHitPoint=hit1.point;
+			LaserHitPoint=laserHit.point;
 			// The beam is scaled to half the hit distance less 2 and centred halfway, as the mesh
 			// spans twice its y scale.
-			Laser.transform.localScale=new Vector3(Laser.transform.localScale.x,hit1.distance/2-2,Laser.transform.localScale.z);
-			Laser.transform.localPosition=new Vector3(Laser.transform.localPosition.x,transform.position.y+hit1.distance/2,Laser.transform.localPosition.z);
+			Laser.transform.localScale=new Vector3(Laser.transform.localScale.x,laserHit.distance/2-2,Laser.transform.localScale.z);
+			Laser.transform.localPosition=new Vector3(Laser.transform.localPosition.x,transform.position.y+laserHit.distance/2,Laser.transform.localPosition.z);
 		}
 		else
 		{

@@ -221,12 +221,12 @@ public class CameraMovement : MonoBehaviour
 		
 		if(Application.loadedLevelName=="Level01")
 		{
-			GameObject temp = GameObject.Find("Tutorial");
+			GameObject tutorialObject = GameObject.Find("Tutorial");
 			
 			Tutorial tutorialScript=null;
-			if(temp!=null)
+			if(tutorialObject!=null)
 			{
-				tutorialScript = temp.GetComponent<Tutorial>();
+				tutorialScript = tutorialObject.GetComponent<Tutorial>();
 				
 			}
 
@@ -247,11 +247,11 @@ public class CameraMovement : MonoBehaviour
 		else
 		{
 			Tutorial.showTutorial = false;
-			GameObject temp = GameObject.Find("Tutorial_Balls");
+			GameObject ballTutorialObject = GameObject.Find("Tutorial_Balls");
 			// The ball tutorial shows only in Level02 on a fresh level with no balls used and its
 			// step not finished.
 			if(Tutorial_Balls.tutorialStep != -1 && 
-			   Tutorial_Balls.ballUsedCount <= 1 && PlayerPrefs.GetInt("BalltutorialStep") != -1 && temp!=null && Application.loadedLevelName=="Level02" && PlayerPrefs.GetInt("ballUsedCount_"+Application.loadedLevel)==0)
+			   Tutorial_Balls.ballUsedCount <= 1 && PlayerPrefs.GetInt("BalltutorialStep") != -1 && ballTutorialObject!=null && Application.loadedLevelName=="Level02" && PlayerPrefs.GetInt("ballUsedCount_"+Application.loadedLevel)==0)
 			{
 				Tutorial_Balls.showBallTutorial = true;			
 			}

@@ -18,25 +18,25 @@ public class GlassBreaker : MonoBehaviour
 		if (col.gameObject.GetComponent<BreakGlass>() != null)
 
 			{
-				BreakGlass g = col.gameObject.GetComponent<BreakGlass>();
+				BreakGlass glass = col.gameObject.GetComponent<BreakGlass>();
 				// Restores the cached velocity scaled by the glass's coefficient, so the object
 				// carries on through it slowed.
-				rigidbody.velocity = vel * g.SlowdownCoefficient;
+				rigidbody.velocity = vel * glass.SlowdownCoefficient;
 				// The velocity test runs first, and a match breaks the glass and skips the impulse
 				// test.
-				if (g.BreakByVelocity == true)
+				if (glass.BreakByVelocity == true)
 				{
-					if (col.relativeVelocity.magnitude >= g.BreakVelocity)
+					if (col.relativeVelocity.magnitude >= glass.BreakVelocity)
 					{
 						col.gameObject.GetComponent<BreakGlass>().BreakIt();
 						return;
 					}
 				}
-				if (g.BreakByImpulse == true)
+				if (glass.BreakByImpulse == true)
 				{
 					// Impulse is relative speed times this body's mass: 5 m/s against a 2 kg body
 					// gives 10.
-					if (col.relativeVelocity.magnitude * rigidbody.mass >= g.BreakImpulse)
+					if (col.relativeVelocity.magnitude * rigidbody.mass >= glass.BreakImpulse)
 					{
 						col.gameObject.GetComponent<BreakGlass>().BreakIt();
 						return;
