@@ -683,8 +683,7 @@ public class BallFireScript : MonoBehaviour
 		PlayerPrefs.SetString("texture",texture);
 
 		//animation-yield-change texture
-		Texture t=Resources.Load(texture) as Texture;
-		StartCoroutine(setMainCubeTexture(t));
+		StartCoroutine(setMainCubeTexture(Resources.Load(texture) as Texture));
 
 		DestroyTrajectory();
 		// The trajectory is rebuilt only after the change2 animation ends plus 0.2 s, because it
@@ -745,8 +744,7 @@ public class BallFireScript : MonoBehaviour
 	{
 		isTrajectoryCreated=false;
 		isTrajectoryEnable=false;
-		GameObject[] Trajectory_Dots=GameObject.FindGameObjectsWithTag("Trajectorydot");
-		foreach(GameObject d in Trajectory_Dots)
+		foreach(GameObject d in GameObject.FindGameObjectsWithTag("Trajectorydot"))
 		{
 			Destroy(d);
 		}
