@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
 /// Spin machine screen. A spin costs 50 stored coins and resolves about four seconds later into
@@ -346,7 +345,6 @@ public class Gacha_SpinMaster : MonoBehaviour
 
         }
     }
-	private static Dictionary<string, int> ci;
     private bool spinAgain;
     public Texture textureGachaTitle, textureGachaWalls;
     public Texture2D[] cubeTextures = new Texture2D[5];

@@ -9,10 +9,6 @@ public class TileScript1 : MonoBehaviour
 	public float numberOfRows;
 	public float framesPerSecond=10;
 	// Use this for initialization
-	public TileScript1 ()
-	{
-	}
-
 	void Start()
 	{
 	

@@ -13,10 +13,6 @@ public class TileScript2 : MonoBehaviour
 	public float numberOfRows;
 	public float framesPerSecond=10;
 	// Use this for initialization
-	public TileScript2 ()
-	{
-	}
-
 	void Start()
 	{
 		// Set once in Start so the cell is right even on a frame where no fixed step runs.
