@@ -102,30 +102,30 @@ public class Gacha_Script : MonoBehaviour
             Gat_Cube.transform.localEulerAngles = new Vector3(0, 0, 0);
             CancelInvoke("Rotate");
             CancelInvoke("TextureChange");
-            // Integer Random.Range excludes its upper bound. n is 1 to 99, so 1-45 give spheres
-            // (45/99). SphereNum is 1 to 7, and t is 1 to 3, so each coin amount is equally
+            // Integer Random.Range excludes its upper bound. roll is 1 to 99, so 1-45 give spheres
+            // (45/99). SphereNum is 1 to 7, and coinRoll is 1 to 3, so each coin amount is equally
             // likely.
-            var n = UnityEngine.Random.Range(1, 100);
-            if (n > 0 && n <= 45 )
+            var roll = UnityEngine.Random.Range(1, 100);
+            if (roll > 0 && roll <= 45 )
             {
                 SphereNum = UnityEngine.Random.Range(1,8);
                 GameObject.Find("Gatcha_Output").GetComponent<TextMesh>().text = "Sphere " + SphereNum;
             }
             else
             {
-                int t = UnityEngine.Random.Range(1, 4);
-                if (t == 1)
+                int coinRoll = UnityEngine.Random.Range(1, 4);
+                if (coinRoll == 1)
                 {
                     CoinNum = 50;
                     print("Coins50");
                     Totalcoins += 50;
                 }
-                else if (t == 2)
+                else if (coinRoll == 2)
                 {
                     CoinNum = 100;
                     Totalcoins += 100;
                 }
-                else if(t ==3)
+                else if(coinRoll ==3)
                 {
                     CoinNum = 500;
                     Totalcoins += 500;

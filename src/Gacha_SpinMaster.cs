@@ -363,18 +363,18 @@ public class Gacha_SpinMaster : MonoBehaviour
         if (time == 5f)
         {
             // Outer odds out of 99: 1-35 shot branch, 36-70 coin branch, 71-99 loss.
-            int m = Random.Range(1, 100);
-            if (m <= 35)
+            int outcomeRoll = Random.Range(1, 100);
+            if (outcomeRoll <= 35)
             {
                 GameObject.Find("spin_mouth").transform.localScale = new Vector3(0.27321f, 0.2185f, 0.3986148f);
                 // Within the shot branch: 1-46 lose, 47-56 double heat seek, 57-67 explosive,
                 // 68-82 rapid, 83-94 heat seeker, 95-99 nuclear.
-                int t = Random.Range(1, 100);
+                int shotRoll = Random.Range(1, 100);
                 // The side faces show the exclamation texture unless the loss case below replaces
                 // it with the cross.
                 GameObject.Find("spin_left").renderer.material.mainTexture = Resources.Load("spin_Excla") as Texture2D; 
                 GameObject.Find("spin_right").renderer.material.mainTexture = Resources.Load("spin_Excla") as Texture2D;
-                if (t <= 46)
+                if (shotRoll <= 46)
                 {
 
                     gacha_output = "Lose";
@@ -385,22 +385,22 @@ public class Gacha_SpinMaster : MonoBehaviour
 
 
                 }
-                else if (t >= 47 && t <= 56)
+                else if (shotRoll >= 47 && shotRoll <= 56)
                 {
                     gacha_output = "DoubleHeatSeekShots";
                     GameObject.Find("spin_mouth").renderer.material.mainTexture = Resources.Load("Choose_ball_screen/DoubleHeatSeekShots") as Texture2D;
                 }
-                else if (t >= 57 && t <= 67)
+                else if (shotRoll >= 57 && shotRoll <= 67)
                 {
                     gacha_output = "Explosion";
                     GameObject.Find("spin_mouth").renderer.material.mainTexture = Resources.Load("Choose_ball_screen/ExplosiveShots") as Texture2D;
                 }
-                else if (t >= 68 && t <= 82)
+                else if (shotRoll >= 68 && shotRoll <= 82)
                 {
                     gacha_output = "Rapid";
                     GameObject.Find("spin_mouth").renderer.material.mainTexture = Resources.Load("Choose_ball_screen/RapidFireShots") as Texture2D;
                 }
-                else if (t >= 83 && t <= 94)
+                else if (shotRoll >= 83 && shotRoll <= 94)
                 {
                     gacha_output = "HeatSeeker";
                     GameObject.Find("spin_mouth").renderer.material.mainTexture = Resources.Load("Choose_ball_screen/HeatSeekingShots") as Texture2D;
@@ -413,24 +413,24 @@ public class Gacha_SpinMaster : MonoBehaviour
 				}
 
             }
-            else if (m >= 36 && m <= 70)
+            else if (outcomeRoll >= 36 && outcomeRoll <= 70)
             {
 
                 // Coin odds out of 99: 1-85 give 50, 86-95 give 100, 96-99 give 200.
-                int n = Random.Range(1, 100);
-                if (n <= 85)
+                int coinRoll = Random.Range(1, 100);
+                if (coinRoll <= 85)
                 {
                     gacha_output = "50coins";
                     GameObject.Find("spin_mouth").renderer.material.mainTexture = Resources.Load("Texture/Gacha_Coins/" + gacha_output) as Texture2D;
                     GameObject.Find("spin_mouth").transform.localScale = new Vector3(0.517321f, 0.35185f, 0.36021f);
                 }
-                else if (n >= 86 && n <= 95)
+                else if (coinRoll >= 86 && coinRoll <= 95)
                 {
                     gacha_output = "100coins";
                     GameObject.Find("spin_mouth").renderer.material.mainTexture = Resources.Load("Texture/Gacha_Coins/" + gacha_output) as Texture2D;
                     GameObject.Find("spin_mouth").transform.localScale = new Vector3(0.517321f, 0.35185f, 0.36021f);
                 }
-                else if (n >= 96 && n <= 100)
+                else if (coinRoll >= 96 && coinRoll <= 100)
                 {
                     gacha_output = "200coins";
                     GameObject.Find("spin_mouth").renderer.material.mainTexture = Resources.Load("Texture/Gacha_Coins/" + gacha_output) as Texture2D;
@@ -522,13 +522,13 @@ public class Gacha_SpinMaster : MonoBehaviour
    
 
     /// <summary>
-    /// Plays the finish sound, waits ti seconds (0.75 here), then opens the result panel and ends
+    /// Plays the finish sound, waits delay seconds (0.75 here), then opens the result panel and ends
     /// the spin.
     /// </summary>
-    IEnumerator WaitForTime(float ti)
+    IEnumerator WaitForTime(float delay)
     {
         MySound.playSound(MySound.SOUND_CLIP.SPIN_MACHINE_DONE, transform.audio);
-        yield return new WaitForSeconds(ti);
+        yield return new WaitForSeconds(delay);
 
         Spinning_Stop_or_not = true;
         // spinning clears only after the delay, and activeSpinBtn stays false until the result OK,

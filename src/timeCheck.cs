@@ -115,22 +115,22 @@ public class timeCheck : MonoBehaviour {
 	
 	public void Add3BallSRandomly() {
 		// Gives 1 to 100, so each threshold below is a percentage.
-		var i = UnityEngine.Random.Range(1,101);
+		var roll = UnityEngine.Random.Range(1,101);
 		BALL_TYPE newtype = BALL_TYPE.NONE;
 
-		if(i <= 20)
+		if(roll <= 20)
 			newtype = BALL_TYPE.EXPLOSIVE;	// 20
-		else if(i <= 40)
+		else if(roll <= 40)
 			newtype = BALL_TYPE.HEAT_SEEKER_1BALL;	// 20
-		else if(i <= 60)
+		else if(roll <= 60)
 			newtype = BALL_TYPE.RAPID_FIRE_2BALL;	// 20
-		else if(i <= 80)
+		else if(roll <= 80)
 			newtype = BALL_TYPE.STAR_POWER_2BALL;	// 20
-		else if(i <= 90)
+		else if(roll <= 90)
 			newtype = BALL_TYPE.RAPID_FIRE_3BALL;	// 10
-		else if(i <= 98)
+		else if(roll <= 98)
 			newtype = BALL_TYPE.HEAT_SEEKER_2BALL;	// 8
-		else if(i <= 100)
+		else if(roll <= 100)
 			newtype = BALL_TYPE.NUCLEAR;	// 2
 		
 		switch (newtype) {
