@@ -77,9 +77,8 @@ public class Achievement : MonoBehaviour
 		// finishes.
 		achievementList.Add(achievementId);
 		
-		string str = ""+achievementId;
 	
-		Debug.Log("Achievement =>> "+achievementId+" Achievement Id ==>>"+str);
+		Debug.Log("Achievement =>> "+achievementId+" Achievement Id ==>>"+achievementId);
 		
 		
 		if(!showAchievement)

@@ -90,26 +90,22 @@ public class timeCheck : MonoBehaviour {
 			// Only this chest grants shots; the other chests' popups pay their coins.
 			Add3BallSRandomly();
 			
-			var popup_CoinFortune = Resources.Load ("ChestPopup/popup - GoldPower") as GameObject;
-			Instantiate (popup_CoinFortune);
+			Instantiate (Resources.Load ("ChestPopup/popup - GoldPower") as GameObject);
 		}
 		
 		if(PlayerPrefs.GetInt("Bonus_2")==1 && CheckHoursDifference("Bonus_Time_2",24))
 		{
-			var popup_BronzeFortune = Resources.Load ("ChestPopup/popup - BronzeFortune") as GameObject;
-			Instantiate (popup_BronzeFortune);
+			Instantiate (Resources.Load ("ChestPopup/popup - BronzeFortune") as GameObject);
 		}
 		
 		if(PlayerPrefs.GetInt("Bonus_3")==1 && CheckHoursDifference("Bonus_Time_3",24))
 		{
-			var popup_SilverFortune = Resources.Load ("ChestPopup/popup - SilverFortune") as GameObject;
-			Instantiate (popup_SilverFortune);
+			Instantiate (Resources.Load ("ChestPopup/popup - SilverFortune") as GameObject);
 		}
 		
 		if(PlayerPrefs.GetInt("Bonus_4")==1 && CheckHoursDifference("Bonus_Time_4",24))
 		{
-			var popup_GoldFortune = Resources.Load ("ChestPopup/popup - GoldFortune") as GameObject;
-			Instantiate (popup_GoldFortune);
+			Instantiate (Resources.Load ("ChestPopup/popup - GoldFortune") as GameObject);
 		}
 	}
 	
