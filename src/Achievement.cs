@@ -7,7 +7,7 @@ public class Achievement : MonoBehaviour
 	private ArrayList achievementList = new ArrayList();
 	
 	private const float PLATE_X_MIN = -53;
-	private float plateX = -53;
+	private float plateX = PLATE_X_MIN;
 	// The notice's icon by ACHIEVEMENTS value, the achievements page's art; PERFECTO has none.
 	private static string[] icons = {
 		string.Empty, "golden axe", "mystic crystal", "golden skull", "pearl necklace", "gong",
