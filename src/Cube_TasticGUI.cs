@@ -88,40 +88,40 @@ public class Cube_TasticGUI : MonoBehaviour
 			
 		if(reload.normal.background == null)
 		{
-			reload.normal.background = ((Texture2D)Resources.Load("Settings_Screen/Reply_normal")) as Texture2D;
-			reload.active.background = ((Texture2D)Resources.Load("Settings_Screen/Reply_active")) as Texture2D;
+			reload.normal.background = (Texture2D)Resources.Load("Settings_Screen/Reply_normal");
+			reload.active.background = (Texture2D)Resources.Load("Settings_Screen/Reply_active");
 
 		}
 		if(playnext.normal.background == null)
 		{
-			playnext.normal.background = ((Texture2D)Resources.Load("Get_balls/next_BTN")) as Texture2D;
-			playnext.active.background = ((Texture2D)Resources.Load("Get_balls/next_BTN_small")) as Texture2D;
+			playnext.normal.background = (Texture2D)Resources.Load("Get_balls/next_BTN");
+			playnext.active.background = (Texture2D)Resources.Load("Get_balls/next_BTN_small");
 		}
 		if(blackTexture == null)
 		{
-			blackTexture = ((Texture2D)Resources.Load("Tutorial/trans_bg")) as Texture2D;
+			blackTexture = (Texture2D)Resources.Load("Tutorial/trans_bg");
 		}
 		if(ScoreBg==null)
 		{
 			if(Application.loadedLevel<=12)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_1")) as Texture2D;
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_1");
 			}
 			else if(Application.loadedLevel<=24)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_2")) as Texture2D;
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_2");
 			}
 			else if(Application.loadedLevel<=36)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_3")) as Texture2D;			
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_3");			
 			}
 			else if(Application.loadedLevel<=48)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_4")) as Texture2D;				
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_4");				
 			}
 			else if(Application.loadedLevel<=60)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_5")) as Texture2D;			
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_5");			
 			}
 
 		}
@@ -138,30 +138,30 @@ public class Cube_TasticGUI : MonoBehaviour
 		StarAnimation.starIndex = 1;
 		if(blackTexture == null)
 		{
-			blackTexture = ((Texture2D)Resources.Load("Tutorial/trans_bg")) as Texture2D;
+			blackTexture = (Texture2D)Resources.Load("Tutorial/trans_bg");
 		}
 
 		if(ScoreBg==null)
 		{
 			if(Application.loadedLevel<=12)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_1")) as Texture2D;
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_1");
 			}
 			else if(Application.loadedLevel<=24)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_2")) as Texture2D;
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_2");
 			}
 			else if(Application.loadedLevel<=36)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_3")) as Texture2D;			
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_3");			
 			}
 			else if(Application.loadedLevel<=48)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_4")) as Texture2D;				
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_4");				
 			}
 			else if(Application.loadedLevel<=60)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_5")) as Texture2D;			
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_5");			
 			}
 
 		}
@@ -169,32 +169,32 @@ public class Cube_TasticGUI : MonoBehaviour
 		{
 			if(Application.loadedLevel<=12)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_1")) as Texture2D;
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_1");
 			}
 			else if(Application.loadedLevel<=24)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_2")) as Texture2D;
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_2");
 			}
 			else if(Application.loadedLevel<=36)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_3")) as Texture2D;			
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_3");			
 			}
 			else if(Application.loadedLevel<=48)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_4")) as Texture2D;				
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_4");				
 			}
 			else if(Application.loadedLevel<=60)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_5")) as Texture2D;			
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_5");			
 			}
 		}
 		if(tex_MultiPly==null)
 		{
-			tex_MultiPly = ((Texture2D)Resources.Load("Menu/multyply")) as Texture2D;	
+			tex_MultiPly = (Texture2D)Resources.Load("Menu/multyply");	
 		}
 		if(EqualTo==null)
 		{
-			EqualTo = ((Texture2D)Resources.Load("Menu/equal")) as Texture2D;	
+			EqualTo = (Texture2D)Resources.Load("Menu/equal");	
 		}
 
 
@@ -289,7 +289,7 @@ public class Cube_TasticGUI : MonoBehaviour
 
 			if(blackTexture == null)
 			{
-				blackTexture = ((Texture2D)Resources.Load("Tutorial/trans_bg")) as Texture2D;
+				blackTexture = (Texture2D)Resources.Load("Tutorial/trans_bg");
 			}
 
 			GUI.DrawTexture(new Rect(0, 0,Screen.width, Screen.height), blackTexture);
@@ -396,23 +396,23 @@ public class Cube_TasticGUI : MonoBehaviour
 		{
 			if(Application.loadedLevel<=12)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_1")) as Texture2D;
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_1");
 			}
 			else if(Application.loadedLevel<=24)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_2")) as Texture2D;
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_2");
 			}
 			else if(Application.loadedLevel<=36)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_3")) as Texture2D;			
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_3");			
 			}
 			else if(Application.loadedLevel<=48)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_4")) as Texture2D;				
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_4");				
 			}
 			else if(Application.loadedLevel<=60)
 			{
-				ScoreBg = ((Texture2D)Resources.Load("Menu/ScoreBg_5")) as Texture2D;			
+				ScoreBg = (Texture2D)Resources.Load("Menu/ScoreBg_5");			
 			}
 		
 		}
@@ -420,32 +420,32 @@ public class Cube_TasticGUI : MonoBehaviour
 		{
 			if(Application.loadedLevel<=12)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_1")) as Texture2D;
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_1");
 			}
 			else if(Application.loadedLevel<=24)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_2")) as Texture2D;
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_2");
 			}
 			else if(Application.loadedLevel<=36)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_3")) as Texture2D;			
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_3");			
 			}
 			else if(Application.loadedLevel<=48)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_4")) as Texture2D;				
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_4");				
 			}
 			else if(Application.loadedLevel<=60)
 			{
-				tex_Cubes = ((Texture2D)Resources.Load("Menu/Cubes_5")) as Texture2D;			
+				tex_Cubes = (Texture2D)Resources.Load("Menu/Cubes_5");			
 			}
 		}
 		if(tex_MultiPly==null)
 		{
-			tex_MultiPly = ((Texture2D)Resources.Load("Menu/multyply")) as Texture2D;	
+			tex_MultiPly = (Texture2D)Resources.Load("Menu/multyply");	
 		}
 		if(EqualTo==null)
 		{
-			EqualTo = ((Texture2D)Resources.Load("Menu/equal")) as Texture2D;	
+			EqualTo = (Texture2D)Resources.Load("Menu/equal");	
 		}
 		
 		
@@ -642,7 +642,7 @@ public class Cube_TasticGUI : MonoBehaviour
 	{
 		if(ballunlock == null)
 		{
-			ballunlock = ((Texture2D)Resources.Load("Menu/ballunlocked")) as Texture2D;
+			ballunlock = (Texture2D)Resources.Load("Menu/ballunlocked");
 		}
 
 		if(starButton == null)
