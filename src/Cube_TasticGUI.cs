@@ -507,13 +507,13 @@ public class Cube_TasticGUI : MonoBehaviour
 			// multiplier, rounded. Example: 3 kings worth 10 each with a multiplier of 1.5 give
 			// 45.
 			int King_Points = Mathf.RoundToInt(((float)GameController.Total_King_Destroyed 
-			                                    * (float)Hit_Box_Script.KingScoreValue * PlayerScore.coinMultiplier));
+			                                    * Hit_Box_Script.KingScoreValue * PlayerScore.coinMultiplier));
 			int Queen_Points = Mathf.RoundToInt(((float)GameController.Total_Queen_Destroyed 
-			                                     * (float)Hit_Box_Script.QueenScoreValue * PlayerScore.coinMultiplier));
+			                                     * Hit_Box_Script.QueenScoreValue * PlayerScore.coinMultiplier));
 			int Black_Points = Mathf.RoundToInt(((float)GameController.Total_BlackCube_Destroyed 
-			                                     * (float)Hit_Box_Script.BlackScoreValue * PlayerScore.coinMultiplier));
+			                                     * Hit_Box_Script.BlackScoreValue * PlayerScore.coinMultiplier));
 			int White_Points = Mathf.RoundToInt(((float)GameController.Total_WhiteCube_Destroyed 
-			                                     * (float)Hit_Box_Script.whiteScoreValue * PlayerScore.coinMultiplier));
+			                                     * Hit_Box_Script.whiteScoreValue * PlayerScore.coinMultiplier));
 
 			int totalEarned = King_Points + Queen_Points + Black_Points + White_Points;
 
