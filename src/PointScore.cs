@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class PointScore : MonoBehaviour {
 	public string Point;
-	private float GetHitEffect;
+	private float fadeProgress;
 	private float targY;
 	public GUISkin PointSkin;
 	public GUISkin PointSkinShadow;
@@ -25,10 +25,10 @@ public class PointScore : MonoBehaviour {
 			return;
 		Vector3 position = Camera.main.camera.WorldToScreenPoint(PointPosition);
 		
-		GetHitEffect += ((Time.deltaTime/GameManager.TimeScale) * 30.0f);
-		// Alpha stays at 1 or above until GetHitEffect reaches 50, about 1.7 s, then falls to 0
+		fadeProgress += ((Time.deltaTime/GameManager.TimeScale) * 30.0f);
+		// Alpha stays at 1 or above until fadeProgress reaches 50, about 1.7 s, then falls to 0
 		// over the next 7 units, about 0.23 s.
-		GUI.color = new Color (1,1,1,(1 - ((GetHitEffect-50)/7)));
+		GUI.color = new Color (1,1,1,(1 - ((fadeProgress-50)/7)));
 		GUI.skin = PointSkinShadow;
 		GUI.Label(new Rect(position.x - 10,targY-2,fontWidth+40,fontHeight+40) , Point);
 		GUI.skin = PointSkin;

@@ -6,7 +6,7 @@ public class PopupEffect : MonoBehaviour {
 	public float sw1p;
 	public float sh1p;
 
-	private float GetHitEffect;
+	private float fadeProgress;
 	private bool startFading = false;
 	private RaycastHit hit;
 	private GUITexture texture;
@@ -39,12 +39,12 @@ public class PopupEffect : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Mask of every layer except layer 9, so the raycast ignores objects on that layer.
-		int m = 1 << 9;
-		m = ~m;
+		int layerMask = 1 << 9;
+		layerMask = ~layerMask;
 		if (Input.GetMouseButton(0)){
 			
 			// We need to actually hit an object
-			if (Physics.Raycast (Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000, m) && hit.transform.name == transform.name && texture == null || (texture != null && texture.HitTest (Input.mousePosition))) {
+			if (Physics.Raycast (Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000, layerMask) && hit.transform.name == transform.name && texture == null || (texture != null && texture.HitTest (Input.mousePosition))) {
 				startFading = true;
 				
 				if (GameManager.currentScreen == GameManager.GAME_SCREEN.BALL_BONUS_POP_UP_SCREEN) {
@@ -59,7 +59,7 @@ public class PopupEffect : MonoBehaviour {
 		if (startFading) {
 			// Alpha drops by 0.5 per scaled second, so a full fade takes two seconds when
 			// TimeScale is 1.
-			GetHitEffect += 0.5f * (Time.deltaTime/GameManager.TimeScale);
+			fadeProgress += 0.5f * (Time.deltaTime/GameManager.TimeScale);
 			if (texture != null) {
 				textureFading ();
 			} else {
@@ -90,14 +90,14 @@ public class PopupEffect : MonoBehaviour {
     }
 	
 	void materialFading() {
-		transform.renderer.material.color = new Color(1, 1, 1,1-GetHitEffect);
+		transform.renderer.material.color = new Color(1, 1, 1,1-fadeProgress);
 		if (transform.renderer.material.color.a <= 0) {
 			Destroy(transform.gameObject);
 		}
 	}
 	
 	void textureFading() {
-		texture.color = new Color(texture.color.r, texture.color.g, texture.color.b,1-GetHitEffect);
+		texture.color = new Color(texture.color.r, texture.color.g, texture.color.b,1-fadeProgress);
 		if (texture.color.a <= 0) {
 			if (GameManager.currentScreen == GameManager.GAME_SCREEN.BALL_BONUS_POP_UP_SCREEN) {
 				GameObject.FindGameObjectWithTag("Player").GetComponent<GameController>().showLevelWinScreen();
