@@ -725,27 +725,27 @@ public class Cube_TasticGUI : MonoBehaviour
 	/// </summary>
 	int getCoinCounter(int coinValue)
 	{
-		int Count = 1;
+		int step = 1;
 
 		switch(coinValue.ToString().Length)
 		{
 		case 1:
-			Count = 1;
+			step = 1;
 			break;
 		case 2:
-			Count = 10;
+			step = 10;
 			break;
 		case 3:
-			Count = 50;
+			step = 50;
 			break;
 		case 4:
-			Count = 200;
+			step = 200;
 			break;
 		case 5:
-			Count = 1000;
+			step = 1000;
 			break;
 		}
-		return Count;
+		return step;
 	}
 
 	public class StarButtonAnimation

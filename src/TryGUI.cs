@@ -599,7 +599,7 @@ public class TryGUI : MonoBehaviour
             int coinQueen = Mathf.RoundToInt(GameController.Total_Queen_Destroyed * Hit_Box_Script.QueenScoreValue * PlayerScore.coinMultiplier);
             int coinBlack = Mathf.RoundToInt(GameController.Total_BlackCube_Destroyed * Hit_Box_Script.BlackScoreValue * PlayerScore.coinMultiplier);
             int coinWhite = Mathf.RoundToInt(GameController.Total_WhiteCube_Destroyed * Hit_Box_Script.whiteScoreValue * PlayerScore.coinMultiplier);
-            int resultTotall = coinKing + coinQueen + coinBlack + coinWhite;
+            int totalEarned = coinKing + coinQueen + coinBlack + coinWhite;
             // The tallies only advance while the coin sound loops, which the else branch below
             // turns on until every tally reaches its target. Steps are at least 0.01 seconds
             // apart, so at most one step is taken per tick however often OnGUI runs.
@@ -625,7 +625,7 @@ public class TryGUI : MonoBehaviour
             // 0 counts as finished at once.
             if (kingcount >= coinKing && Queencount >= coinQueen && Blackcount >= coinBlack && Whitecount >= coinWhite)
             {
-                Fonts.drawNumber(322, 532, 35, 35, resultTotall, true, true, false, false);
+                Fonts.drawNumber(322, 532, 35, 35, totalEarned, true, true, false, false);
                 Fonts.drawNumber(322, 599, 35, 35, PlayerScore.ScoreDeducted, true, true, false, false);
                 Fonts.drawNumber(322, 665, 35, 35, PlayerScore.Score, true, true, false, false);
 
@@ -678,27 +678,27 @@ public class TryGUI : MonoBehaviour
     /// digit, and six or more digits fall back to a step of 1.
     /// </summary>
     int getCoinCounter( int coinValue){
-        int i = 1;
+        int step = 1;
         switch (coinValue.ToString().Length)
         {
             case 1:
-                i = 1;
+                step = 1;
                 break;
             case 2:
-                i = 10;
+                step = 10;
                 break;
             case 3:
-                i = 50;
+                step = 50;
                 break;
             case 4:
-                i = 200;
+                step = 200;
                 break;
             case 5 :
-                i = 1000;
+                step = 1000;
                 break;
             
         }
-        return i;
+        return step;
     }
 
     void OnDestroy()
