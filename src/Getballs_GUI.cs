@@ -8,7 +8,7 @@ public class Getballs_GUI : MonoBehaviour
 	private float numberXPos,numberYPos;
 	private Rect buttonRect;
 	private Rect starRect;
-	private int LevelIndex;
+	private int pageIndex;
 	public Texture2D[] getBallTexture;
 	public bool guienabled=true;
 	
@@ -95,8 +95,8 @@ public class Getballs_GUI : MonoBehaviour
 		Menu_BG.setGUIScale ();
 		GUI.depth=2;
 		// The object's name must parse as an integer page index, or int.Parse throws every frame.
-		LevelIndex=int.Parse(transform.name);
-		if(LevelIndex == 0){
+		pageIndex=int.Parse(transform.name);
+		if(pageIndex == 0){
 			GUI.DrawTexture(new Rect((320-getBallScript.getcoinbg.width/2),24.5f,getBallScript.getcoinbg.width,getBallScript.getcoinbg.height),getBallScript.getcoinbg);
 		}
 		GUI.BeginGroup(new Rect (0, 160, 640, 960));
@@ -121,7 +121,7 @@ public class Getballs_GUI : MonoBehaviour
 		}
 		else if(getBallTexture[0] == null && numberXPos+Width>=0 && numberXPos<=Screen.width)
 		{
-			getBallTexture[0]=Resources.Load("Menu/Upgrades/upgradeinsidepages_"+(LevelIndex+1))as Texture2D;
+			getBallTexture[0]=Resources.Load("Menu/Upgrades/upgradeinsidepages_"+(pageIndex+1))as Texture2D;
 			Width=getBallTexture[0].width;
 		}
 		
@@ -131,24 +131,24 @@ public class Getballs_GUI : MonoBehaviour
 			
 			// Chest slot 3 maps to Bonus_1 and slots 4, 5, 6 to Bonus_2, 3, 4; bonusIndex starts
 			// at 1 on page 0 and 2 on page 1 and steps only on chest rows, keeping that mapping.
-			int bonusIndex = (LevelIndex ==0)? 1:2;
-			for(int i=0;i<((LevelIndex== 0)? 4:3);i++){
-				// Slot numbers run LevelIndex*4 + i. Slots 0 to 2 are the three cubes and slots 3
+			int bonusIndex = (pageIndex ==0)? 1:2;
+			for(int i=0;i<((pageIndex== 0)? 4:3);i++){
+				// Slot numbers run pageIndex*4 + i. Slots 0 to 2 are the three cubes and slots 3
 				// and up are bonus chests; page 0 shows four rows (slots 0-3) and later pages
 				// three rows, e.g. page 1 shows slots 4-6.
-				if(LevelIndex*4 + i > 2){
+				if(pageIndex*4 + i > 2){
 					if(PlayerPrefs.GetInt("Bonus_"+bonusIndex)==1 ){
 						displayRemainingTime(buttonRect.x+430,buttonRect.y +87 + i*170,"Bonus_Time_"+bonusIndex);
 					}else if( GUI.Button(new Rect(buttonRect.x+430,buttonRect.y +87 + i*170,108,58),"",getBallScript.style_buyBtn)){
 						MySound.playSound(MySound.SOUND_CLIP.MENUBUTTON,transform.audio);
-						GetUpgradeFun(LevelIndex*4 + i);
+						GetUpgradeFun(pageIndex*4 + i);
 					}
 					bonusIndex++;
-				}else if(PlayerPrefs.GetInt("UnlockCubeId"+(LevelIndex*4 + i+2))==0){
+				}else if(PlayerPrefs.GetInt("UnlockCubeId"+(pageIndex*4 + i+2))==0){
 
 					if(GUI.Button(new Rect(buttonRect.x+430,buttonRect.y +87 + i*170,108,58),"",getBallScript.style_buyBtn)){
 						MySound.playSound(MySound.SOUND_CLIP.MENUBUTTON,transform.audio);
-						GetUpgradeFun(LevelIndex*4 + i);
+						GetUpgradeFun(pageIndex*4 + i);
 					}
 				}else{
 					if (purchasedTex == null)
@@ -166,7 +166,7 @@ public class Getballs_GUI : MonoBehaviour
 
 					if(GUI.Button(new Rect(buttonRect.x+430,buttonRect.y +87 + i*170,108,58),"",selectStyle)){
 						MySound.playSound(MySound.SOUND_CLIP.MENUBUTTON,transform.audio);
-						SelectCube(LevelIndex*4 + i);
+						SelectCube(pageIndex*4 + i);
 						isSelectPopup = true;
 					}
 				}
