@@ -184,13 +184,13 @@ public class GameController : MonoBehaviour {
 		// CurrentCubeID is expected to be between 1 and 4 here; before the defaults below store
 		// it, the starting cube 1 is read.
 		Texture2D tex = normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID", 1)];
-		shot1.guiTexture.texture = tex as Texture;
-		shot2.guiTexture.texture = tex as Texture;
-		shot3.guiTexture.texture = tex as Texture;
-		shot4.guiTexture.texture = tex as Texture;
-		shot5.guiTexture.texture = tex as Texture;
-		shot6.guiTexture.texture = tex as Texture;
-		shot7.guiTexture.texture = tex as Texture;
+		shot1.guiTexture.texture = tex;
+		shot2.guiTexture.texture = tex;
+		shot3.guiTexture.texture = tex;
+		shot4.guiTexture.texture = tex;
+		shot5.guiTexture.texture = tex;
+		shot6.guiTexture.texture = tex;
+		shot7.guiTexture.texture = tex;
 
 		isReadyToPlay = false;
 		game_win = false;
@@ -440,7 +440,7 @@ public class GameController : MonoBehaviour {
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS
                                                     .COLLECTION_AXE);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables") as GameObject) as GameObject;
+                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
                                                 hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
@@ -451,7 +451,7 @@ public class GameController : MonoBehaviour {
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS
                                                     .COLLECTION_CRYSTAL);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables") as GameObject) as GameObject;
+                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
                                                 hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
@@ -461,7 +461,7 @@ public class GameController : MonoBehaviour {
                                             if (PlayerPrefs.GetInt("no_Skull_Collected") >= 10)
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS.COLLECTION_SKULL);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables") as GameObject) as GameObject;
+                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
                                                 hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
@@ -472,7 +472,7 @@ public class GameController : MonoBehaviour {
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS
                                                     .COLLECTION_PEARL);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables") as GameObject) as GameObject;
+                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
                                                 hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
@@ -482,7 +482,7 @@ public class GameController : MonoBehaviour {
                                             if (PlayerPrefs.GetInt("no_Bell_Collected") >= 10)
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS.COLLECTION_GONG);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables") as GameObject) as GameObject;
+                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
                                                 hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
@@ -936,7 +936,7 @@ public class GameController : MonoBehaviour {
 
 				// Picks the slot of the next free shot. For example, with totalBalls 6, ballLimit
 				// 6 and freeShotFireCount 1, it picks "shot1".
-				GameObject.Find("shot"+ (totalBalls - ballLimit + freeShotFireCount )).guiTexture.texture = normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID")] as Texture;
+				GameObject.Find("shot"+ (totalBalls - ballLimit + freeShotFireCount )).guiTexture.texture = normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID")];
 				freeShots --;
 				freeShotFireCount ++;
 				PlayerPrefs.SetInt("freeShots",freeShots);
@@ -1123,7 +1123,7 @@ public class GameController : MonoBehaviour {
 				shot.guiTexture.texture = (Texture) Resources.Load("Choose_ball_screen/NuclearShots");
 			}else 
 			{
-				shot.guiTexture.texture =  normalBallTextures [PlayerPrefs.GetInt("CurrentCubeID")] as Texture;
+				shot.guiTexture.texture =  normalBallTextures [PlayerPrefs.GetInt("CurrentCubeID")];
 			}
 
 			
@@ -1233,7 +1233,7 @@ public class GameController : MonoBehaviour {
 				// the count and shows the child renderer instead.
 				if (SphereSelectionClick) {	
 					GameObject.Find ("FreeShot_Count").GetComponent<TextMesh> ().text = string.Empty;
-					GameObject.Find ("FreeShot_child").renderer.material.mainTexture = normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID")] as Texture;
+					GameObject.Find ("FreeShot_child").renderer.material.mainTexture = normalBallTextures [PlayerPrefs.GetInt ("CurrentCubeID")];
 					
 					if (PlayerPrefs.GetInt ("ExplosiveShots") <= 0) {	
 						GameObject.Find ("Explosive_Count").GetComponent<TextMesh> ().text = string.Empty;

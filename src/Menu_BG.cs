@@ -117,7 +117,7 @@ public class Menu_BG : MonoBehaviour {
 								backgroundBg.renderer.material.mainTexture=	Levels_GUI.levelScript.tex_levelBackBg_arr[csharp_java.currentSwipe];
 						
 						// deactive All levels
-						GameObject Camvas = (GameObject)GameObject.Find("Level_Menu");
+						GameObject Camvas = GameObject.Find("Level_Menu");
 						if(Camvas != null)
 						{
 								foreach(Transform item in Camvas.transform)
