@@ -19,7 +19,7 @@ public class GameController : MonoBehaviour {
 
 	public GUIStyle scoreStyle;
 
-	private float perObjectsDestroyed;
+	private float percentObjectsDestroyed;
 
 	private Transform mainCamera;
 
@@ -55,7 +55,7 @@ public class GameController : MonoBehaviour {
 	Transform Legs_Right;
 	Transform Legs_Inner_Left;
 	Transform Legs_Inner_Right;
-	bool done = false;
+	bool legsSwapped = false;
 	public static int totalBalls = 0;
 	public static int ballUsed = 0;
 	GameObject Gachapon;
@@ -440,8 +440,8 @@ public class GameController : MonoBehaviour {
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS
                                                     .COLLECTION_AXE);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
-                                                hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
+                                                GameObject collectablesPopup = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
+                                                collectablesPopup.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
                                         case "Crystal":
@@ -451,8 +451,8 @@ public class GameController : MonoBehaviour {
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS
                                                     .COLLECTION_CRYSTAL);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
-                                                hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
+                                                GameObject collectablesPopup = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
+                                                collectablesPopup.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
                                         case "Skull":
@@ -461,8 +461,8 @@ public class GameController : MonoBehaviour {
                                             if (PlayerPrefs.GetInt("no_Skull_Collected") >= 10)
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS.COLLECTION_SKULL);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
-                                                hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
+                                                GameObject collectablesPopup = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
+                                                collectablesPopup.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
                                         case "Pearl":
@@ -472,8 +472,8 @@ public class GameController : MonoBehaviour {
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS
                                                     .COLLECTION_PEARL);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
-                                                hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
+                                                GameObject collectablesPopup = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
+                                                collectablesPopup.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
                                         case "Bell":
@@ -482,8 +482,8 @@ public class GameController : MonoBehaviour {
                                             if (PlayerPrefs.GetInt("no_Bell_Collected") >= 10)
                                             {
                                                 Achievement.SharedInstance.UnLock(ACHIEVEMENTS.COLLECTION_GONG);
-                                                GameObject hub = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
-                                                hub.GetComponent<ChestPopup_Collectables>().PropName = PropName;
+                                                GameObject collectablesPopup = Instantiate(Resources.Load("ChestPopup/popup - Collectiables")) as GameObject;
+                                                collectablesPopup.GetComponent<ChestPopup_Collectables>().PropName = PropName;
                                             }
                                             break;
                                     }
@@ -506,8 +506,8 @@ public class GameController : MonoBehaviour {
                                 // destroyed gives 700 / 10 = 70. The next line turns it into
                                 // stars: 70 * 3 / 100 = 2.1, cast to 2. Full destruction gives
                                 // exactly 3.
-                                perObjectsDestroyed = ((totalObjectsDestroyed*100)/totalObjectsTODestroy);
-                                destructBonus = (int) ((perObjectsDestroyed*3f)/100f);
+                                percentObjectsDestroyed = ((totalObjectsDestroyed*100)/totalObjectsTODestroy);
+                                destructBonus = (int) ((percentObjectsDestroyed*3f)/100f);
                                 // A gem is awarded only on the first win of each level, keyed by
                                 // scene name.
                                 if (PlayerPrefs.GetInt("Gems_" + Application.loadedLevelName) == 0)
@@ -547,30 +547,30 @@ public class GameController : MonoBehaviour {
                                 StartCoroutine(showLevelEndScreen(
                                         base.transform.animation.GetClip("win").length*2f));
 
-                                GameObject props = null;
+                                GameObject propObject = null;
                                 if (Application.loadedLevel <= 12)
                                 {
-                                    props = GameObject.Find("Prop - Stump");
+                                    propObject = GameObject.Find("Prop - Stump");
                                 }
                                 else if (Application.loadedLevel <= 24)
                                 {
-                                    props = GameObject.Find("Prop - Hills_01");
+                                    propObject = GameObject.Find("Prop - Hills_01");
                                 }
                                 else if (Application.loadedLevel <= 36)
                                 {
-                                    props = GameObject.Find("Prop - Skull");
+                                    propObject = GameObject.Find("Prop - Skull");
                                 }
                                 else if (Application.loadedLevel <= 48)
                                 {
-                                    props = GameObject.Find("Aqua - Pearl");
+                                    propObject = GameObject.Find("Aqua - Pearl");
                                 }
                                 else if (Application.loadedLevel <= 60)
                                 {
-                                    props = GameObject.Find("FightStage - Bell");
+                                    propObject = GameObject.Find("FightStage - Bell");
                                 }
                                 // Levels without a prop object are flagged as 2, so the star cap
                                 // below never applies to them.
-                                if (props == null)
+                                if (propObject == null)
                                 {
 
                                     Props_Script.isPropCollected = 2;
@@ -704,8 +704,8 @@ public class GameController : MonoBehaviour {
 
                                 // The same truncated percentage as on a win. For example, 4 of 10
                                 // destroyed gives 40%, and 40 * 3 / 100 = 1.2, so 1 star.
-                                perObjectsDestroyed = ((totalObjectsDestroyed*100)/totalObjectsTODestroy);
-                                destructBonus = (int) ((perObjectsDestroyed*3f)/100f);
+                                percentObjectsDestroyed = ((totalObjectsDestroyed*100)/totalObjectsTODestroy);
+                                destructBonus = (int) ((percentObjectsDestroyed*3f)/100f);
 
                                 StarsWin = (int) destructBonus;
 
@@ -780,9 +780,9 @@ public class GameController : MonoBehaviour {
 
 	//swap the outer legs for the inner ones, using the cube's material
 	public void setCubeLegs() {
-		// Runs only once, through done, and only after the start and camera animations finish.
+		// Runs only once, through legsSwapped, and only after the start and camera animations finish.
 		// Otherwise the legs would swap mid-animation.
-		if (!done && !this.transform.animation.IsPlaying("start") && !mainCamera.animation.isPlaying)
+		if (!legsSwapped && !this.transform.animation.IsPlaying("start") && !mainCamera.animation.isPlaying)
 		{
 			Renderer rend = Legs_Inner_Left.renderer;
 			Material mat = base.transform.renderer.material;
@@ -800,7 +800,7 @@ public class GameController : MonoBehaviour {
 			Legs_Inner_Right.GetChild(0).gameObject.SetActive (true);
 
 
-			done = true;
+			legsSwapped = true;
 		}
 	}
 	
@@ -817,10 +817,10 @@ public class GameController : MonoBehaviour {
 	}
 	
 	//delay play level end sound till the cube is destroyed
-	IEnumerator playLevelEndSound(float sec, MySound.SOUND_CLIP SOUND_TYPE){
+	IEnumerator playLevelEndSound(float sec, MySound.SOUND_CLIP sound){
 		
 		yield return new WaitForSeconds(sec);
-		MySound.playSound(SOUND_TYPE, Camera.main.transform.audio);
+		MySound.playSound(sound, Camera.main.transform.audio);
 	}
 	
 	IEnumerator ballBonusPopup(float sec){
@@ -828,8 +828,8 @@ public class GameController : MonoBehaviour {
 		GameManager.currentScreen = GameManager.GAME_SCREEN.BALL_BONUS_POP_UP_SCREEN;
 		GameManager.previousScreen = GameManager.GAME_SCREEN.LEVEL_END_SCREEN;
 		yield return new WaitForSeconds(sec);
-		GameObject popups = (Resources.Load("Prefabs/Pop-ups/Popup_BallBonus", (typeof(GameObject))) as GameObject);
-		Instantiate(popups, popups.transform.position, popups.transform.rotation);
+		GameObject popupPrefab = (Resources.Load("Prefabs/Pop-ups/Popup_BallBonus", (typeof(GameObject))) as GameObject);
+		Instantiate(popupPrefab, popupPrefab.transform.position, popupPrefab.transform.rotation);
 	}
 	
 	IEnumerator Stage_End_Popup(float sec){
