@@ -315,7 +315,7 @@ public class GameController : MonoBehaviour {
 		}
 
 		//load game sound clip
-		gameManager.GetComponent<MySound> ().LoadSounClip ();
+		gameManager.GetComponent<MySound> ().LoadSoundClips ();
 
 		resetAchievementsVariables ();
 
