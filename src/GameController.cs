@@ -211,8 +211,6 @@ public class GameController : MonoBehaviour {
 			Tutorial.tutorialStep = (-1);
 		}
 
-		int a = PlayerPrefs.GetInt("Level", Application.loadedLevel);
-
 		// "CubeStats" guards the one-time defaults, so later launches keep the player's upgraded
 		// values.
 		if(PlayerPrefs.GetInt("CubeStats") == 0) {
