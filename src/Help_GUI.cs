@@ -9,7 +9,7 @@ public class Help_GUI : MonoBehaviour
 	public Texture2D tex_Menu_Black_Bg;
 	public static float sw1p=0,sh1p;
 	private Transform mytransform;
-	private int name_int;
+	private int pageNumber;
 	private static float width;
 	// Use this for initialization
 	void Start ()
@@ -21,8 +21,8 @@ public class Help_GUI : MonoBehaviour
 			GameObject.Find("Plane").transform.localScale = new Vector3(20f,10f,26.5f);
 		}
 		mytransform = transform;
-		name_int = int.Parse(mytransform.name);
-		tex_Menu_Black_Bg = (Texture2D)Resources.Load("Help_menu/cubeCompendium_page_"+name_int) ;
+		pageNumber = int.Parse(mytransform.name);
+		tex_Menu_Black_Bg = (Texture2D)Resources.Load("Help_menu/cubeCompendium_page_"+pageNumber) ;
 		// Width is static, so every page's visibility test uses the width of whichever page
 		// started last.
 		width = tex_Menu_Black_Bg.width;
@@ -49,7 +49,7 @@ public class Help_GUI : MonoBehaviour
 				{
 					if(mytransform.position.x <=  Screen.width)
 					{
-						tex_Menu_Black_Bg = (Texture2D)Resources.Load("Help_menu/cubeCompendium_page_"+name_int) ;
+						tex_Menu_Black_Bg = (Texture2D)Resources.Load("Help_menu/cubeCompendium_page_"+pageNumber) ;
 					}
 				}
 			}

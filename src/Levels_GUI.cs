@@ -19,7 +19,7 @@ public class Levels_GUI : MonoBehaviour
 	public float StartXpos = 121.8f; // as designer designed 
 	public float startYpos = 205.6f; // as designer designed 
 	public static LevelScript levelScript;
-	private int fWidth = 46;
+	private int fontSize = 46;
 	//-------------------------------------
 	float TempW;
 	//-------------------------------------
@@ -32,8 +32,8 @@ public class Levels_GUI : MonoBehaviour
 		{
 			buttonWidth = 110f;
 			buttonHeight = 114f;
-			levelScript.levelShawdowFont.fontSize = fWidth;
-			levelScript.levelNoShawdowFont.fontSize = fWidth;
+			levelScript.levelShawdowFont.fontSize = fontSize;
+			levelScript.levelNoShawdowFont.fontSize = fontSize;
 		}else{
 			buttonWidth = 100f;//normallized
 			buttonHeight = 104f;//normallized

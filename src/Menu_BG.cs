@@ -12,9 +12,9 @@ public class Menu_BG : MonoBehaviour {
 		/// Computed once, from the screen size when the class initializes; a 1280×1920 screen
 		/// doubles the 640×960 layout.
 		/// </summary>
-		private static Vector3  vect3= new Vector3(Screen.width/640.0f,Screen.height/960.0f,0.1f);
+		private static Vector3  guiScale= new Vector3(Screen.width/640.0f,Screen.height/960.0f,0.1f);
 		public static void setGUIScale(){
-				GUI.matrix = Matrix4x4.Scale(vect3);
+				GUI.matrix = Matrix4x4.Scale(guiScale);
 		}
 		
 		public float X;
@@ -117,10 +117,10 @@ public class Menu_BG : MonoBehaviour {
 								backgroundBg.renderer.material.mainTexture=	Levels_GUI.levelScript.tex_levelBackBg_arr[csharp_java.currentSwipe];
 						
 						// deactive All levels
-						GameObject Camvas = GameObject.Find("Level_Menu");
-						if(Camvas != null)
+						GameObject levelMenu = GameObject.Find("Level_Menu");
+						if(levelMenu != null)
 						{
-								foreach(Transform item in Camvas.transform)
+								foreach(Transform item in levelMenu.transform)
 								{
 										item.gameObject.SetActive(false);
 								}
