@@ -46,11 +46,11 @@ public class ApplicationManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The parameter is actually the focus flag; true means focus was gained.
+	/// hasFocus is true when focus was gained.
 	/// </summary>
-	void OnApplicationFocus(bool pauseStatus)//Focus Mode
+	void OnApplicationFocus(bool hasFocus)//Focus Mode
 	{
-		if(pauseStatus)
+		if(hasFocus)
 		{
 			applicationWillEnterForeground();
 		}

@@ -6,7 +6,7 @@ public  class  Fonts
 	static Texture2D minusTex;
 	static  Texture2D tex_Multiply;
 	static  int totalDigits = 7;
-	static  Texture2D[] coins;
+	static  Texture2D[] digitTextures;
 	
 	/// <summary>
 	/// Zero or negative numbers draw as "000000" (or "0" with isSingleZero), so a negative value
@@ -16,13 +16,13 @@ public  class  Fonts
 	{
 		if(Loading_Script.loading)
 			return;
-		if(coins == null){
+		if(digitTextures == null){
 			// Eleven slots but only 0 to 9 are loaded; index 10 stays null.
-			coins = new Texture2D[11];
+			digitTextures = new Texture2D[11];
 			
 			for(int i = 0 ;i<=9;i++ )
 			{
-				coins[i] = Resources.Load("Numbers/"+i) as Texture2D;
+				digitTextures[i] = Resources.Load("Numbers/"+i) as Texture2D;
 				
 			}
 		}
@@ -53,7 +53,7 @@ public  class  Fonts
 			if(isMultiplyTex && count == maxLen-1){
 				GUI.DrawTexture(new Rect(xPos+ (isMiddleAlign?-(maxLen*width)/2+2:0)-maxLen*width +(count*  width+2) ,yPos+10 ,width,25),tex_Multiply);
 			}
-			GUI.DrawTexture(new Rect(xPos+ (isMiddleAlign?-(maxLen*width)/2+2:0) +(count*  width+2)   ,yPos ,width,height),coins[ int.Parse(stringNumber.Substring(count,1))]);
+			GUI.DrawTexture(new Rect(xPos+ (isMiddleAlign?-(maxLen*width)/2+2:0) +(count*  width+2)   ,yPos ,width,height),digitTextures[ int.Parse(stringNumber.Substring(count,1))]);
 		}
 		if( isShowCoinIcon){
 			if(tex_coin == null)

@@ -24,15 +24,15 @@ public class TotalCoin : MonoBehaviour {
 			coinArr1[i].guiTexture.enabled = false;
 		}
 		
-		string _str = PlayerPrefs.GetInt("totalCoins").ToString();
-		int _length = _str.Length;
-		if(_length > 0)
+		string digits = PlayerPrefs.GetInt("totalCoins").ToString();
+		int digitCount = digits.Length;
+		if(digitCount > 0)
 		{
-			for(int i = 0 ; i < _length && i < totalDigits; i++)
+			for(int i = 0 ; i < digitCount && i < totalDigits; i++)
 			{
 				// Digits are read right to left, so slot 0 holds the ones digit: a total of 305
 				// puts 5, 0 and 3 in slots 0, 1 and 2.
-				coinArray[i] = _str.Substring(_length-i-1,1);
+				coinArray[i] = digits.Substring(digitCount-i-1,1);
 				coinArr1[i].guiTexture.texture = numbers[int.Parse(coinArray[i])];
 				coinArr1[i].guiTexture.enabled = true;
 			
