@@ -70,7 +70,7 @@ public class Loading_Script : MonoBehaviour
 		objectToLoad = string.Empty;
 		timer = 0;
 		try {
-			AdMobAndroid.init("YOUR_ADMOB_PUBLISHER_ID");
+			AdMobAndroid.init(Constants.ADMOB_PUBLISHERID);
 		}
 		catch(System.Exception e){
 			Debug.Log("Exception at Loading Script admob" + e);
