@@ -493,7 +493,7 @@ public class GameController : MonoBehaviour {
                                 base.transform.animation.CrossFade("win");
                                 base.transform.animation.CrossFadeQueued("win");
                                 base.transform.animation.CrossFadeQueued("win");
-                                DestroyObject();
+                                DestroyTrajectory();
                                 MySound.playSound(MySound.SOUND_CLIP.CRAZY_CUBE_WIN,
                                     (base.transform).audio);
                                 StartCoroutine(playLevelEndSound(
@@ -718,7 +718,7 @@ public class GameController : MonoBehaviour {
                                 gameManager.GetComponent<GameManager>().ReleaseAllResources();
                                 GetComponent<BallFireScript>().DestroyTrajectory();
                                 base.transform.animation.CrossFade("lose");
-                                DestroyObject();
+                                DestroyTrajectory();
                                 StartCoroutine(showLevelEndScreen(
                                         base.transform.animation.GetClip("lose").length + 0.2f));
                                 MySound.playSound(MySound.SOUND_CLIP.CRAZY_CUBE_LOST,
@@ -810,7 +810,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	//destroy the trajectory
-	void DestroyObject() {
+	void DestroyTrajectory() {
 		GetComponent <BallFireScript> ().DestroyTrajectory ();
 	}
 	
