@@ -313,7 +313,7 @@ public class GameController : MonoBehaviour {
 		}
 
 		//load game sound clip
-		gameManager.GetComponent<MySound> ().LoadSoundClips ();
+		gameManager.GetComponent<MySound> ().LoadSounClip ();
 
 		resetAchievementsVariables ();
 

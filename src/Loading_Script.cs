@@ -56,7 +56,7 @@ public class Loading_Script : MonoBehaviour
 		"Advertisements help developers to sustain, thank you for your support !"
 	};
 
-	static string objectToLoad = string.Empty;
+	static string objectToLaod = string.Empty;
 
 	/// <summary>
 	/// Percent units: sw1p and sh1p are one percent of the screen, so every rect below scales with
@@ -67,7 +67,7 @@ public class Loading_Script : MonoBehaviour
 		sw1p = Screen.width * 0.01f;
 		sh1p = Screen.height * 0.01f;
 
-		objectToLoad = string.Empty;
+		objectToLaod = string.Empty;
 		timer = 0;
 		try {
 			AdMobAndroid.init(Constants.ADMOB_PUBLISHERID);
@@ -100,9 +100,9 @@ public class Loading_Script : MonoBehaviour
 
 			// The requested prefab is spawned once, on the first loading frame, then the name is
 			// cleared so it is not spawned again.
-			if (objectToLoad != string.Empty) {
-				Instantiate (Resources.Load (objectToLoad, typeof(GameObject)));
-				objectToLoad = string.Empty;
+			if (objectToLaod != string.Empty) {
+				Instantiate (Resources.Load (objectToLaod, typeof(GameObject)));
+				objectToLaod = string.Empty;
 			}
 		}
 		
@@ -264,7 +264,7 @@ public class Loading_Script : MonoBehaviour
 	public static void LoadObject(string objectName)
 	{
 		GameManager.setTimeScale(1);
-		objectToLoad = objectName;
+		objectToLaod = objectName;
 		loading = true;
 		startTime = Time.time;
 		try {
@@ -292,7 +292,7 @@ public class Loading_Script : MonoBehaviour
 		no5 = false;
 		no6 = false;
 		timer = 0;
-		objectToLoad = string.Empty;
+		objectToLaod = string.Empty;
 		lodingtransparence = null;
 		lodingDotBg = null;
 		lodingText = null;

@@ -111,7 +111,7 @@ public class MySound : MonoBehaviour
 	}
 
 	/// <summary>Fills the cache for the level about to be played.</summary>
-	public void LoadSoundClips()
+	public void LoadSounClip()
 	{
 		for (int i = 0; i < totalSounds; i++)
 			getClip((SOUND_CLIP)i);
