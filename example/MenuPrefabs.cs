@@ -1,5 +1,5 @@
 // The menus' paged prefabs, which GameManager spawns through Loading_Script.LoadObject: the
-// csharp_java swiper on the root and the pages as children "0".."n-1", a screen width apart.
+// PageSwiper on the root and the pages as children "0".."n-1", a screen width apart.
 using UnityEngine;
 
 public static partial class Prefabs
@@ -18,7 +18,7 @@ public static partial class Prefabs
 	static GameObject Paged<T>(string name, int count, float x) where T : MonoBehaviour
 	{
 		GameObject root = Scenes.Make(name);
-		root.AddComponent<csharp_java>();
+		root.AddComponent<PageSwiper>();
 		for (int i = 0; i < count; i++)
 		{
 			GameObject page = Scenes.Make(i.ToString(), root.transform);

@@ -24,9 +24,9 @@ public class AchievementGUI : MonoBehaviour
 	
 	void Start()
 	{
-		csharp_java.SwipeEnable = true;
-		csharp_java.allowInputSwipe = true;
-		csharp_java.currentSwipe = 0;
+		PageSwiper.SwipeEnable = true;
+		PageSwiper.allowInputSwipe = true;
+		PageSwiper.currentSwipe = 0;
 		
 		// Wider screens stretch the background plane to fill the extra width.
 		if(Screen.width >= 740)

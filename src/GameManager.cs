@@ -1533,8 +1533,8 @@ public class GameManager : MonoBehaviour
 					// Going back to level select from pause re-enables swipe input and clears the
 					// pending cube-select and purchase state, so none of it carries into the next
 					// level.
-					csharp_java.SwipeEnable = true;
-					csharp_java.allowInputSwipe = true;
+					PageSwiper.SwipeEnable = true;
+					PageSwiper.allowInputSwipe = true;
 					GameManager.cubeSelectedAnim = false;
 					MySound.playSound(MySound.SOUND_CLIP.backButtonClicked, base.transform.audio);
 					GameManager.previousScreen = GameManager.GAME_SCREEN.MAIN_MENU;

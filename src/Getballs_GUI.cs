@@ -77,9 +77,9 @@ public class Getballs_GUI : MonoBehaviour
 	void Start(){
 		getBallScript=transform.parent.GetComponent<GetBallScript>();
 		getBallTexture=new Texture2D[1];
-		csharp_java.SwipeEnable=true;
-		csharp_java.allowInputSwipe=true;
-		csharp_java.currentSwipe=0;
+		PageSwiper.SwipeEnable=true;
+		PageSwiper.allowInputSwipe=true;
+		PageSwiper.currentSwipe=0;
 	}
 
 	void OnGUI ()
@@ -264,8 +264,8 @@ public class Getballs_GUI : MonoBehaviour
 			OkStyle = null;
 			CubeTex = null;
 			starButton = null;
-			csharp_java.SwipeEnable=true;
-			csharp_java.allowInputSwipe=true;
+			PageSwiper.SwipeEnable=true;
+			PageSwiper.allowInputSwipe=true;
 			MySound.playSound(MySound.SOUND_CLIP.MENUBUTTON,transform.audio);
 		}
 	}
@@ -275,8 +275,8 @@ public class Getballs_GUI : MonoBehaviour
 	/// </summary>
 	private void SelectCube(int index)
 	{
-		csharp_java.SwipeEnable=false;
-		csharp_java.allowInputSwipe=false;
+		PageSwiper.SwipeEnable=false;
+		PageSwiper.allowInputSwipe=false;
 
 		selectedIndex = index;
 
@@ -530,12 +530,12 @@ public class Getballs_GUI : MonoBehaviour
 	
 	public void purchasePopup()
 	{
-		csharp_java.SwipeEnable=false;
-		csharp_java.allowInputSwipe=false;
+		PageSwiper.SwipeEnable=false;
+		PageSwiper.allowInputSwipe=false;
 		if (getBallScript.purchaseTexture == null)
 		{
-			csharp_java.SwipeEnable=false;
-			csharp_java.allowInputSwipe=false;
+			PageSwiper.SwipeEnable=false;
+			PageSwiper.allowInputSwipe=false;
 			getBallScript.purchaseTexture1 = Resources.Load("Settings_Screen/onsplash1024") as Texture2D;
 			getBallScript.purchaseTexture = Resources.Load("CubeSelect_Ingame/kaching_bord") as Texture2D;
 		}
@@ -553,8 +553,8 @@ public class Getballs_GUI : MonoBehaviour
 		
 		if(GUI.Button(new Rect(sw1p*38,sh1p*51.5f,sw1p*24.5f,sh1p*11.3f),"",getBallScript.OkStyle)){
 			MySound.playSound(MySound.SOUND_CLIP.MENUBUTTON,transform.audio);
-			csharp_java.SwipeEnable=true;
-			csharp_java.allowInputSwipe=true;
+			PageSwiper.SwipeEnable=true;
+			PageSwiper.allowInputSwipe=true;
 			purchaseSuccessfull = false;
 			guiEnabledBall = false;
 			getBallScript.purchaseTexture = null;
@@ -577,8 +577,8 @@ public class Getballs_GUI : MonoBehaviour
 
 	public void insufficientPopup()	{
 
-		csharp_java.SwipeEnable=false;
-		csharp_java.allowInputSwipe=false;
+		PageSwiper.SwipeEnable=false;
+		PageSwiper.allowInputSwipe=false;
 		if(style_BackBtn == null){
 			style_BackBtn = new GUIStyle();
 		}
@@ -619,8 +619,8 @@ public class Getballs_GUI : MonoBehaviour
 		{
 			
 			MySound.playSound(MySound.SOUND_CLIP.MENUBUTTON,transform.audio);
-			csharp_java.SwipeEnable=true;
-			csharp_java.allowInputSwipe=true;
+			PageSwiper.SwipeEnable=true;
+			PageSwiper.allowInputSwipe=true;
 			Insufficient = false;
 			guienabled = true;
 			style_VaultBtn.normal.background = null;
@@ -638,8 +638,8 @@ public class Getballs_GUI : MonoBehaviour
 		if(GUI.Button(new Rect(sw1p*21,sh1p*51.5f,sw1p*27.8f,sh1p*8.5f),"",style_BackBtn))
 		{
 			MySound.playSound(MySound.SOUND_CLIP.MENUBUTTON,transform.audio);
-			csharp_java.SwipeEnable=true;
-			csharp_java.allowInputSwipe=true;
+			PageSwiper.SwipeEnable=true;
+			PageSwiper.allowInputSwipe=true;
 			Insufficient = false;
 			guienabled = true;
 			purchaseTexture = null;

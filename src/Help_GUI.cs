@@ -26,9 +26,9 @@ public class Help_GUI : MonoBehaviour
 		// Width is static, so every page's visibility test uses the width of whichever page
 		// started last.
 		width = tex_Menu_Black_Bg.width;
-		csharp_java.SwipeEnable = true;
-		csharp_java.allowInputSwipe = true;
-		csharp_java.currentSwipe = 0;
+		PageSwiper.SwipeEnable = true;
+		PageSwiper.allowInputSwipe = true;
+		PageSwiper.currentSwipe = 0;
 	}
 
 	void OnGUI()

@@ -56,7 +56,7 @@ public class LevelScript : MonoBehaviour {
 		tex_levelBackBg_arr[3] = Resources.Load("AquaBG")as Texture2D;
 		tex_levelBackBg_arr[4] = Resources.Load("FightStageBG")as Texture2D;
 		
-		// Levels_GUI indexes this by csharp_java.currentSwipe, so entry n is the banner for page
+		// Levels_GUI indexes this by PageSwiper.currentSwipe, so entry n is the banner for page
 		// n; a null entry is skipped there.
 		titelBg_arr = new Texture2D[5];
 		titelBg_arr[0] = Resources.Load("LevelsName/forest_tital")as Texture2D;

@@ -63,9 +63,9 @@ public class Levels_GUI : MonoBehaviour
 				LevelState[i] = 0;
 			}			
 		}
-		csharp_java.SwipeEnable = true;
-		csharp_java.allowInputSwipe = true;
-		csharp_java.currentSwipe = 0;
+		PageSwiper.SwipeEnable = true;
+		PageSwiper.allowInputSwipe = true;
+		PageSwiper.currentSwipe = 0;
 		
 	}
 
@@ -76,7 +76,7 @@ public class Levels_GUI : MonoBehaviour
 		Menu_BG.setGUIScale();
 		
 		// Page p starts at level p*12+1, so page 2 shows levels 25 to 36.
-		LevelIndex = csharp_java.currentSwipe*12+1;
+		LevelIndex = PageSwiper.currentSwipe*12+1;
 		for(int i=1;i<=12;i++)
 		{
 			// Three columns, four rows: button 5 sits in column 1, row 1, one button width plus
@@ -133,10 +133,10 @@ public class Levels_GUI : MonoBehaviour
 			LevelIndex++;
 		}
 		
-		if(csharp_java.currentSwipe < 5)
+		if(PageSwiper.currentSwipe < 5)
 		{
-			if(levelScript.titelBg_arr!= null && levelScript.titelBg_arr[csharp_java.currentSwipe] != null)
-				GUI.DrawTexture(new Rect(135,35,373,70),levelScript.titelBg_arr[csharp_java.currentSwipe]);
+			if(levelScript.titelBg_arr!= null && levelScript.titelBg_arr[PageSwiper.currentSwipe] != null)
+				GUI.DrawTexture(new Rect(135,35,373,70),levelScript.titelBg_arr[PageSwiper.currentSwipe]);
 			
 			// Runs after the loop because the loop still draws with the styles this releases.
 			if(GameManager.currentScreen == GameManager.GAME_SCREEN.LOADING_LEVEL)

@@ -79,7 +79,7 @@ public class Menu_BG : MonoBehaviour {
 				}
 
 				if(GUI.Button(new Rect(28,12,581,149),"",GUIStyle.none)){
-						csharp_java.currentSwipe = 0;
+						PageSwiper.currentSwipe = 0;
 						GameManager.isLevelViewScreen = false;
 				}
 				
@@ -87,22 +87,22 @@ public class Menu_BG : MonoBehaviour {
 				// clicked.
 				if(unLockKingdom2 && GUI.Button(new Rect(28,179, 581,149), "",GUIStyle.none))
 				{
-						csharp_java.currentSwipe = 1;
+						PageSwiper.currentSwipe = 1;
 						GameManager.isLevelViewScreen = false;
 				}
 				if(unLockKingdom3 && GUI.Button(new Rect(28,355,581,149), "",GUIStyle.none))
 				{
-						csharp_java.currentSwipe = 2;
+						PageSwiper.currentSwipe = 2;
 						GameManager.isLevelViewScreen = false;
 				}
 				if(unLockKingdom4 && GUI.Button(new Rect(28,520,581,149), "",GUIStyle.none))
 				{
-						csharp_java.currentSwipe = 3;
+						PageSwiper.currentSwipe = 3;
 						GameManager.isLevelViewScreen = false;
 				}
 				if(unLockKingdom5 && GUI.Button(new Rect(28,690,581,149), "",GUIStyle.none))
 				{
-						csharp_java.currentSwipe = 4;
+						PageSwiper.currentSwipe = 4;
 						GameManager.isLevelViewScreen = false;
 				}
 		
@@ -114,7 +114,7 @@ public class Menu_BG : MonoBehaviour {
 						// currentSwipe, 0 to 4, picks the matching level background.
 						GameObject backgroundBg  =  GameObject.Find("backgroundBg");
 						if(backgroundBg!=null)
-								backgroundBg.renderer.material.mainTexture=	Levels_GUI.levelScript.tex_levelBackBg_arr[csharp_java.currentSwipe];
+								backgroundBg.renderer.material.mainTexture=	Levels_GUI.levelScript.tex_levelBackBg_arr[PageSwiper.currentSwipe];
 						
 						// deactive All levels
 						GameObject levelMenu = GameObject.Find("Level_Menu");

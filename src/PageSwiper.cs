@@ -6,7 +6,7 @@ using UnityEngine;
 /// GUI layout. A horizontal swipe, while both flags are on, moves currentSwipe one page, stopping
 /// at the first and the last, and the pages slide until page currentSwipe is where page 0 started.
 /// </summary>
-public class csharp_java : MonoBehaviour
+public class PageSwiper : MonoBehaviour
 {
 	public static bool SwipeEnable = true;
 	public static bool allowInputSwipe = true;

@@ -62,7 +62,7 @@ public class LevelSelectionTests : GameTest
 		Assert.Equal(0, Times("Texture/lock_button"));
 
 		Run("tap 300 250");
-		Assert.Equal(1, csharp_java.currentSwipe);
+		Assert.Equal(1, PageSwiper.currentSwipe);
 		Assert.Equal("ArcticBG", GameObject.Find("backgroundBg").renderer.material.mainTexture.name);
 		Assert.Equal(1, Times("LevelsName/arctic_tital"));
 		Assert.Equal(12, Times("Texture/lock_button"));

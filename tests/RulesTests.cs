@@ -70,14 +70,14 @@ public class RulesTests : GameTest
 		Engine.Build(() =>
 		{
 			GameObject help = Scenes.Make("Help");
-			help.AddComponent<csharp_java>();
+			help.AddComponent<PageSwiper>();
 			for (int i = 0; i < 3; i++) pages[i] = Scenes.Make(i.ToString(), help.transform).transform;
 		});
 		Run("touch 500 400", "move 300 400", "release", "wait 0.3");
-		Assert.Equal(1, csharp_java.currentSwipe);
+		Assert.Equal(1, PageSwiper.currentSwipe);
 		Assert.Equal(new[] { -640f, 0, 640 }, pages.Select(p => p.position.x));
 		Run("touch 500 400", "move 300 400", "release", "touch 500 400", "move 300 400", "release", "wait 0.3");
-		Assert.Equal(2, csharp_java.currentSwipe);
+		Assert.Equal(2, PageSwiper.currentSwipe);
 		Assert.Equal(new[] { -1280f, -640, 0 }, pages.Select(p => p.position.x));
 	}
 
