@@ -89,7 +89,7 @@ public class Achievement : MonoBehaviour
 	
 	public bool isUnLock(ACHIEVEMENTS achievementId)
 	{
-		return PlayerPrefs.GetInt(""+achievementId) == 1 ? true : false;
+		return PlayerPrefs.GetInt(""+achievementId) == 1;
 	}
 	
 	IEnumerator moveAchievementPlate()

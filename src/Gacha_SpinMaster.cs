@@ -214,7 +214,7 @@ public class Gacha_SpinMaster : MonoBehaviour
                 purchaseTexture1 = Resources.Load("Settings_Screen/onsplash1024") as Texture2D;
                 purchaseTexture = Resources.Load("NewGraphics/InSufficientFunds_0914_AE_v03_01") as Texture2D;
             }
-            GUI.DrawTexture(new Rect(new Rect(0, 0, Screen.width, Screen.height)), purchaseTexture1);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), purchaseTexture1);
             GUI.DrawTexture(ScaleRect.scaledRect(sw1p * 5f, sh1p * 30f, sw1p * 88.20f, sh1p * 27.35f), purchaseTexture);
             // From the gacha screen this switches to the pause screen and pauses the game;
             // otherwise it returns to the previous screen. The machine screen is then destroyed.
@@ -287,10 +287,10 @@ public class Gacha_SpinMaster : MonoBehaviour
                 else
                     purchaseTexture = Resources.Load("Gacha_Win") as Texture2D;
             }
-            GUI.DrawTexture(new Rect(new Rect(0, 0, Screen.width, Screen.height)), purchaseTexture1);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), purchaseTexture1);
             if (purchaseTexture != null)
             {
-                GUI.DrawTexture(new Rect(new Rect(sw1p * 8.80f, sh1p * 24f, sw1p * 82.34375f, sh1p * 38.41f)), purchaseTexture);
+                GUI.DrawTexture(new Rect(sw1p * 8.80f, sh1p * 24f, sw1p * 82.34375f, sh1p * 38.41f), purchaseTexture);
             }
 
             if (GUI.Button(new Rect(sw1p * 38f, sh1p * 55.2f, sw1p * 24.5f, sh1p * 11.3f), string.Empty, OkBtnStyle) || GameManager.isBackKeyPressed)

@@ -295,11 +295,11 @@ public class GameController : MonoBehaviour {
 		mainCamera = Camera.main.transform;
 
 		//get the mech variable
-		toggleMech = PlayerPrefs.GetInt("toggleMech") == 0 ? false : true;
+		toggleMech = PlayerPrefs.GetInt("toggleMech") != 0;
 
 		
 		//get the invert_Y_axis value
-		isInvert_Y_Axis = PlayerPrefs.GetInt("invertButton") == 0 ? false : true;
+		isInvert_Y_Axis = PlayerPrefs.GetInt("invertButton") != 0;
 
 		//switch to normal state of sphere selection button
 		SphereSelectionClick = false;
@@ -614,7 +614,7 @@ public class GameController : MonoBehaviour {
                                 }
                                 // 60 is treated as the final level, so reaching it marks every
                                 // level as cleared.
-                                isAllLevelCleared = PlayerPrefs.GetInt("levelUnlock") >= 60 ? true : false;
+                                isAllLevelCleared = PlayerPrefs.GetInt("levelUnlock") >= 60;
                                 FlurryAndroid.logEvent("LEVEL_UNLOCK_" + PlayerPrefs.GetInt("levelUnlock"), false);
                             }
                             else if ((ballLimit <= 0) && (totalObjectsDestroyed < totalObjectsTODestroy))
@@ -674,7 +674,7 @@ public class GameController : MonoBehaviour {
                                         PlayerPrefs.SetInt("levelUnlock", GameManager.totalNumberOfLevels);
                                     }
 
-                                    isAllLevelCleared = PlayerPrefs.GetInt("levelUnlock") >= 60 ? true : false;
+                                    isAllLevelCleared = PlayerPrefs.GetInt("levelUnlock") >= 60;
                                     FlurryAndroid.logEvent("LOSE_LEVEL_UNLOCK_" +
                                                            PlayerPrefs.GetInt("levelUnlock"), false);
                                     switch (Application.loadedLevel)
@@ -773,7 +773,7 @@ public class GameController : MonoBehaviour {
 		totalwhiteCubeHitcount = PlayerPrefs.GetInt("totalwhiteCubeHitcount");
 		totalBlackCubeHitcount = PlayerPrefs.GetInt("totalBlackCubeHitcount");
 
-		isAllLevelCleared = PlayerPrefs.GetInt("levelUnlock") >= 60 ? true : false;
+		isAllLevelCleared = PlayerPrefs.GetInt("levelUnlock") >= 60;
 	}
 
 	//swap the outer legs for the inner ones, using the cube's material

@@ -904,8 +904,8 @@ public class GameManager : MonoBehaviour
 		this.splashStartTime = Time.time;
 		// The stored flag is inverted: 0 means on. A key that was never set reads as 0, so sound
 		// and music start on for a new install.
-		MySound.soundON = ((PlayerPrefs.GetInt("soundON") == 0) ? true : false);
-		MySound.musicON = ((PlayerPrefs.GetInt("musicON") == 0) ? true : false);
+		MySound.soundON = PlayerPrefs.GetInt("soundON") == 0;
+		MySound.musicON = PlayerPrefs.GetInt("musicON") == 0;
 		if (MySound.musicON)
 		{
 			Camera.main.audio.clip = MySound.getClip(MySound.SOUND_CLIP.backgroundMusic);
@@ -917,8 +917,8 @@ public class GameManager : MonoBehaviour
 		}
 		// These two use the opposite sense from sound and music: nonzero means on, so a missing
 		// key means off.
-		GameController.isInvert_Y_Axis = ((PlayerPrefs.GetInt("invertButton") != 0) ? true : false);
-		GameController.toggleMech = ((PlayerPrefs.GetInt("toggleMech") != 0) ? true : false);
+		GameController.isInvert_Y_Axis = PlayerPrefs.GetInt("invertButton") != 0;
+		GameController.toggleMech = PlayerPrefs.GetInt("toggleMech") != 0;
 		if (PlayerPrefs.GetInt("CurrentCubeID") == 0)
 		{
 			PlayerPrefs.SetInt("CurrentCubeID", 1);
@@ -1723,8 +1723,8 @@ public class GameManager : MonoBehaviour
 			{
 				GameManager.messagePopUP = true;
 				this.isEnterBuycoinsAndNotPurchased = false;
-				GUI.DrawTexture(new Rect(new Rect(0f, 0f, 640f, 960f)), this.purchaseTexture1);
-				GUI.DrawTexture(new Rect(new Rect(320f - this.purchaseTexture.width * 0.8f / 2f, 480f - this.purchaseTexture.height * 0.8f / 2f, this.purchaseTexture.width * 0.8f, this.purchaseTexture.height * 0.8f)), this.purchaseTexture);
+				GUI.DrawTexture(new Rect(0f, 0f, 640f, 960f), this.purchaseTexture1);
+				GUI.DrawTexture(new Rect(320f - this.purchaseTexture.width * 0.8f / 2f, 480f - this.purchaseTexture.height * 0.8f / 2f, this.purchaseTexture.width * 0.8f, this.purchaseTexture.height * 0.8f), this.purchaseTexture);
 				if (GUI.Button(new Rect(320f - this.purchaseTexture.width * 0.8f / 2f + 145f, 480f - this.purchaseTexture.height * 0.8f / 2f + 283.58f, 125.6f, 87.200005f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed)
 				{
 					// Clearing messagePopUP here unblocks the buy buttons and back on the next
@@ -1739,8 +1739,8 @@ public class GameManager : MonoBehaviour
 			else if (GameManager.PurchaseFailed)
 			{
 				GameManager.messagePopUP = true;
-				GUI.DrawTexture(new Rect(new Rect(0f, 0f, 640f, 960f)), this.purchaseTexture1);
-				GUI.DrawTexture(new Rect(new Rect(320 - this.purchaseFailedTexture.width / 2, 480 - this.purchaseFailedTexture.height / 2, this.purchaseFailedTexture.width, this.purchaseFailedTexture.height)), this.purchaseFailedTexture);
+				GUI.DrawTexture(new Rect(0f, 0f, 640f, 960f), this.purchaseTexture1);
+				GUI.DrawTexture(new Rect(320 - this.purchaseFailedTexture.width / 2, 480 - this.purchaseFailedTexture.height / 2, this.purchaseFailedTexture.width, this.purchaseFailedTexture.height), this.purchaseFailedTexture);
 				if (GUI.Button(new Rect(320 - this.purchaseFailedTexture.width / 2 + 168.4f, 480 - this.purchaseFailedTexture.height / 2 + 277.1f, 125.6f, 87.200005f), string.Empty, this.OkStyle) || GameManager.isBackKeyPressed)
 				{
 					GameManager.isBackKeyPressed = false;

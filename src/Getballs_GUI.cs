@@ -90,7 +90,7 @@ public class Getballs_GUI : MonoBehaviour
 
 		// While any popup is up the page buttons stay drawn but inactive, so a click cannot start
 		// a second purchase underneath.
-		GUI.enabled = (Insufficient || purchaseSuccessfull || isSelectPopup) ? false : true;
+		GUI.enabled = !(Insufficient || purchaseSuccessfull || isSelectPopup);
 
 		Menu_BG.setGUIScale ();
 		GUI.depth=2;
@@ -548,7 +548,7 @@ public class Getballs_GUI : MonoBehaviour
 			getBallScript.OkStyle.normal.background = Resources.Load ("CubeSelect_Ingame/ok_BTN") as Texture2D;
 		}
 
-		GUI.DrawTexture(new Rect (new Rect (0, 0, 640, 960)), getBallScript.purchaseTexture1);
+		GUI.DrawTexture(new Rect (0, 0, 640, 960), getBallScript.purchaseTexture1);
 		GUI.DrawTexture(new Rect(sw1p*10, sh1p*20, sw1p*80, sh1p * 39.3f), getBallScript.purchaseTexture);
 		
 		if(GUI.Button(new Rect(sw1p*38,sh1p*51.5f,sw1p*24.5f,sh1p*11.3f),"",getBallScript.OkStyle)){
@@ -611,7 +611,7 @@ public class Getballs_GUI : MonoBehaviour
 		
 		// Negative depth draws this popup above GUI drawn at depth 2, such as the page.
 		GUI.depth=-1;
-		GUI.DrawTexture(new Rect (new Rect (0, 0, 640, 960)), purchaseTexture1);
+		GUI.DrawTexture(new Rect (0, 0, 640, 960), purchaseTexture1);
 		GUI.DrawTexture(new Rect(sw1p*5, sh1p*30, sw1p*88.2f, sh1p * 27.35f), purchaseTexture);
 		
 		

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using static MySound;
 
 /// <summary>
 /// Full-screen loading overlay drawn from OnGUI while the static loading flag is set; the static
@@ -109,7 +108,7 @@ public class Loading_Script : MonoBehaviour
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), lodingtransparence);
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), transBg);
 		GUI.DrawTexture(new Rect(sw1p * 10.0f, sh1p * (24.34f + levelGuide_info), sw1p * 82.2f, sh1p * 49f), lodingDotBg);
-		GUI.DrawTexture(new Rect(new Rect(sw1p * 10.0f, sh1p * (39.04f + levelGuide_info), sw1p * 79.8f, sh1p * 20)), lodingText);
+		GUI.DrawTexture(new Rect(sw1p * 10.0f, sh1p * (39.04f + levelGuide_info), sw1p * 79.8f, sh1p * 20), lodingText);
 		
 		// Six grey slots drawn first; the green slots drawn after cover them as the no-flags turn
 		// on.

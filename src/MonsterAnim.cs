@@ -26,7 +26,7 @@ public class MonsterAnim : MonoBehaviour {
 		// tick of playing forward.
 		if(frame == 0 || frame == (animFrameSequence.Length - 1))
 		{
-			up = (Random.Range(0,100) <= 2)?true:false; 
+			up = Random.Range(0,100) <= 2; 
 		}
 		frameCtr++;
 		// One frame step every 11 fixed updates.
